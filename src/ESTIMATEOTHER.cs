@@ -1,0 +1,754 @@
+using System;
+using System.Linq;
+using System.Data;
+using System.Windows.Forms;
+using System.Data.SqlClient;
+using System.Drawing.Printing;
+
+namespace ESTIMATE_SOFTWARE
+{
+    public partial class ESTIMATEOTHER : Form
+    {
+        /// <summary>
+        /// Works out which settlement column the net amount belongs in, then, only for a new
+        /// estimate, writes every grid line and one header row into the print tables and prints.
+        /// Nothing is written when the edit option is selected.
+        /// </summary>
+        private void IUPBILL()
+        {
+            try
+            {
+               
+                // The settlement code is looked up by the description shown in the combo box; an
+                // unknown or empty description leaves getsettmode empty and the bill falls to the
+                // customer credit branch at the end.
+                string strselect = "select Settlement_Mode from PCSNP_SETTLEMENT where Description=@Description";
+                da = new SqlDataAdapter(strselect, con);
+                da.SelectCommand.Parameters.AddWithValue("@Description", cmbSMODE.Text.Trim());
+                ds = new DataSet();
+                da.Fill(ds, "APOS_Settlement_Master");
+                if (ds.Tables["APOS_Settlement_Master"].Rows.Count > 0)
+                {
+
+                    getsettmode = ds.Tables["APOS_Settlement_Master"].Rows[0]["Settlement_Mode"].ToString();
+
+                }
+                else
+                {
+                    getsettmode = "";
+                }
+                if (getsettmode.Equals("C - CASH PAYMENT", StringComparison.InvariantCultureIgnoreCase))
+                {
+                    settmode = cmbSMODE.Text.Trim();
+                    cashpayment = Convert.ToDouble(txtNETAMT.Text.Trim()).ToString("0.00");
+                    bchand1 = Convert.ToDouble(txtNETAMT.Text.Trim()).ToString("0.00");
+                    ccredit = "0.00";
+                    custcredit = "0.00";
+                    custgrcredit = "0.00";
+                    cheque = "0.00";
+                    tranamt = "0.00";
+                    paytm = "0.00";
+                    settamount = Convert.ToDouble(txtNETAMT.Text.Trim()).ToString("0.00");
+                }
+                else if (getsettmode.Equals("B - BANKER CHEQUE", StringComparison.InvariantCultureIgnoreCase))
+                {
+                    settmode = cmbSMODE.Text.Trim();
+                    cheque = Convert.ToDouble(txtNETAMT.Text.Trim()).ToString("0.00");
+                    settamount = Convert.ToDouble(txtNETAMT.Text.Trim()).ToString("0.00");
+                    bchand1 = "0.00";
+                    cashpayment = "0.00";
+                    custcredit = "0.00";
+                    custgrcredit = "0.00";
+                    ccredit = "0.00";
+                    tranamt = "0.00";
+                    paytm = "0.00";
+                }
+
+                else if (getsettmode.Equals("R - CREDIT CARD", StringComparison.InvariantCultureIgnoreCase))
+                {
+                    settmode = cmbSMODE.Text.Trim();
+                    ccredit = Convert.ToDouble(txtNETAMT.Text.Trim()).ToString("0.00");
+                    settamount = Convert.ToDouble(txtNETAMT.Text.Trim()).ToString("0.00");
+                    bchand1 = "0.00";
+                    cashpayment = "0.00";
+                    custcredit = "0.00";
+                    custgrcredit = "0.00";
+                    cheque = "0.00";
+                    tranamt = "0.00";
+                    paytm = "0.00";
+                }
+
+                else if (getsettmode.Equals("B - BANK TRANSFER", StringComparison.InvariantCultureIgnoreCase))
+                {
+                    settmode = cmbSMODE.Text.Trim();
+                    ccredit = "0.00";
+                    settamount = Convert.ToDouble(txtNETAMT.Text.Trim()).ToString("0.00");
+                    bchand1 = "0.00";
+                    cashpayment = "0.00";
+                    custcredit = "0.00";
+                    custgrcredit = "0.00";
+                    cheque = "0.00";
+                    tranamt = Convert.ToDouble(txtNETAMT.Text.Trim()).ToString("0.00");
+                    paytm = "0.00";
+                }
+                else if (getsettmode.Equals("P - PAYTM", StringComparison.InvariantCultureIgnoreCase))
+                {
+                    settmode = cmbSMODE.Text.Trim();
+                    ccredit = "0.00";
+                    settamount = Convert.ToDouble(txtNETAMT.Text.Trim()).ToString("0.00");
+                    bchand1 = "0.00";
+                    cashpayment = "0.00";
+                    custcredit = "0.00";
+                    custgrcredit = "0.00";
+                    cheque = "0.00";
+                    tranamt = "0.00";
+                    paytm = Convert.ToDouble(txtNETAMT.Text.Trim()).ToString("0.00");
+                }
+                else if (getsettmode.Equals("GR - GOODS RETURN", StringComparison.InvariantCultureIgnoreCase))
+                {
+                    settmode = cmbSMODE.Text.Trim();
+                    custgrcredit = Convert.ToDouble(txtNETAMT.Text.Trim()).ToString("0.00");
+                    settamount = Convert.ToDouble(txtNETAMT.Text.Trim()).ToString("0.00");
+                    bchand1 = "0.00";
+                    cashpayment = "0.00";
+                    ccredit = "0.00";
+                    custcredit = "0.00";
+                    cheque = "0.00";
+                    tranamt = "0.00";
+                    paytm = "0.00";
+                }
+                else
+                {
+                    settmode = cmbSMODE.Text.Trim();
+                    custcredit = Convert.ToDouble(txtNETAMT.Text.Trim()).ToString("0.00");
+                    settamount = Convert.ToDouble(txtNETAMT.Text.Trim()).ToString("0.00");
+                    bchand1 = "0.00";
+                    cashpayment = "0.00";
+                    ccredit = "0.00";
+                    custgrcredit = "0.00";
+                    cheque = "0.00";
+                    tranamt = "0.00";
+                    paytm = "0.00";
+                }
+                if (rbtnCRORDER.Checked == true)
+                {
+                    // Each grid row is its own insert, opened and closed one at a time with no
+                    // transaction, so a failure partway leaves the earlier lines saved without a
+                    // header row.
+                    for (int i = 0; i < dgvORDER.Rows.Count; i++)
+                    {
+
+                        string thermalcombillinsert = "insert into PCSNP_PRINTBILL(BillNo,SNo,Particular,PCS,Box,UOM,Rate,Total,TaxCode,TaxableAmt,GST,DiscPer,DiscAmt,ActRate,BillDate,BillTime,BillStatus,SettType,Session,Firm"
+                              + ")values(@BillNo,@SNo,@Particular,@PCS,@Box,@UOM,@Rate,@Total,@TaxCode,@TaxableAmt,@GST,@DiscPer,@DiscAmt,@ActRate,@BillDate,@BillTime,@BillStatus,@SettType,@Session,@Firm)";
+                        cmd = new SqlCommand(thermalcombillinsert, con);
+                        cmd.Parameters.AddWithValue("@BillNo", txtORDERNO.Text.Trim());
+                        // Cells are read by position, so the grid's column order must match the
+                        // order assigned in txtORDERNO_TextChanged: 2 is Box, 3 is PCS, 12 is
+                        // ActRate.
+                        cmd.Parameters.AddWithValue("@SNo", dgvORDER.Rows[i].Cells[0].FormattedValue.ToString());
+                        cmd.Parameters.AddWithValue("@Particular", dgvORDER.Rows[i].Cells[1].FormattedValue.ToString());
+                        cmd.Parameters.AddWithValue("@Box", dgvORDER.Rows[i].Cells[2].FormattedValue.ToString());
+                        cmd.Parameters.AddWithValue("@PCS", dgvORDER.Rows[i].Cells[3].FormattedValue.ToString());
+                        cmd.Parameters.AddWithValue("@UOM", dgvORDER.Rows[i].Cells[4].FormattedValue.ToString());
+                        cmd.Parameters.AddWithValue("@Rate", dgvORDER.Rows[i].Cells[5].FormattedValue.ToString());
+                        cmd.Parameters.AddWithValue("@Total", dgvORDER.Rows[i].Cells[6].FormattedValue.ToString());
+                        cmd.Parameters.AddWithValue("@TaxCode", dgvORDER.Rows[i].Cells[7].FormattedValue.ToString());
+                        cmd.Parameters.AddWithValue("@TaxableAmt", dgvORDER.Rows[i].Cells[8].FormattedValue.ToString());
+                        cmd.Parameters.AddWithValue("@GST", dgvORDER.Rows[i].Cells[9].FormattedValue.ToString());
+                        cmd.Parameters.AddWithValue("@DiscPer", dgvORDER.Rows[i].Cells[10].FormattedValue.ToString());
+                        cmd.Parameters.AddWithValue("@DiscAmt", dgvORDER.Rows[i].Cells[11].FormattedValue.ToString());
+                        cmd.Parameters.AddWithValue("@ActRate", dgvORDER.Rows[i].Cells[12].FormattedValue.ToString());
+                        // estimateDATE text must parse under the current culture; the date picker
+                        // is set with the "dd MMMM yyyy" format elsewhere on this form.
+                        cmd.Parameters.AddWithValue("@BillDate", Convert.ToDateTime(estimateDATE.Text));
+                        // Time is saved as 12-hour text with AM/PM, not as a time value, and is
+                        // taken again for the header, so lines and header may differ by a second.
+                        cmd.Parameters.AddWithValue("@BillTime", DateTime.Now.ToString("hh:mm:ss tt"));
+                        cmd.Parameters.AddWithValue("@BillStatus", cmbESTATUS.Text.Trim());
+                        cmd.Parameters.AddWithValue("@SettType", "WP");
+                        cmd.Parameters.AddWithValue("@Session", session);
+                        cmd.Parameters.AddWithValue("@Firm", firm);
+                        con.Open();
+                        cmd.ExecuteNonQuery();
+                        con.Close();
+                    }
+                    string thermalcombillprintinsert = "insert into PCSNP_PRINTBILLPRINT(BillNo,CustomerName,Mobile_No,Address,TransportName,Gross_Amt,Total_Amt,Adv_Amt,Bal_Amt,Tax_Amt,GST,PackingCharge,ForwardingCharge,Misc,SettMode,Cash,Cheque,ChequeNo,CBCard,TransferAmt,Paytm,Credit,GRCredit,CurrBal,TotalCase,Remark,BillStatus,SettType,BillDate,BillTime,Session,Firm"
+                        + ")values(@BillNo,@CustomerName,@Mobile_No,@Address,@TransportName,@Gross_Amt,@Total_Amt,@Adv_Amt,@Bal_Amt,@Tax_Amt,@GST,@PackingCharge,@ForwardingCharge,@Misc,@SettMode,@Cash,@Cheque,@ChequeNo,@CBCard,@TransferAmt,@Paytm,@Credit,@GRCredit,@CurrBal,@TotalCase,@Remark,@BillStatus,@SettType,@BillDate,@BillTime,@Session,@Firm)";
+
+                    cmd = new SqlCommand(thermalcombillprintinsert, con);
+                    cmd.Parameters.AddWithValue("@BillNo", txtORDERNO.Text.Trim());
+                    cmd.Parameters.AddWithValue("@CustomerName", txtCUSTNAME.Text.Trim());
+                    cmd.Parameters.AddWithValue("@Mobile_No", txtMOBILENO.Text.Trim());
+                    cmd.Parameters.AddWithValue("@Address", txtADDRESS.Text.Trim());
+                    cmd.Parameters.AddWithValue("@TransportName", txtTRANSPORT.Text.Trim());
+                    cmd.Parameters.AddWithValue("@Gross_Amt", txtGROSSAMT.Text.Trim());
+                    cmd.Parameters.AddWithValue("@Total_Amt", txtNETAMT.Text.Trim());
+                    cmd.Parameters.AddWithValue("@Adv_Amt", txtADVAMT.Text.Trim());
+                    cmd.Parameters.AddWithValue("@Bal_Amt", txtBALAMT.Text.Trim());
+                    cmd.Parameters.AddWithValue("@Tax_Amt", txtTAXAMT.Text.Trim());
+                    cmd.Parameters.AddWithValue("@GST", txtGST.Text.Trim());
+                    cmd.Parameters.AddWithValue("@PackingCharge", txtPCKCHARGE.Text.Trim());
+                    cmd.Parameters.AddWithValue("@ForwardingCharge", txtFWDCHARGE.Text.Trim());
+                    cmd.Parameters.AddWithValue("@Misc", "0.00");
+                    cmd.Parameters.AddWithValue("@SettMode", settmode);
+                    cmd.Parameters.AddWithValue("@Cash", cashpayment);
+                    cmd.Parameters.AddWithValue("@Cheque", cheque);
+                    cmd.Parameters.AddWithValue("@ChequeNo", "");
+                    cmd.Parameters.AddWithValue("@CBCard", ccredit);
+                    cmd.Parameters.AddWithValue("@TransferAmt", tranamt);
+                    cmd.Parameters.AddWithValue("@Paytm", paytm);
+                    cmd.Parameters.AddWithValue("@Credit", custcredit);
+                    cmd.Parameters.AddWithValue("@GRCredit", custgrcredit);
+                    // The current balance is taken from the label as it is, without trimming or
+                    // number formatting.
+                    cmd.Parameters.AddWithValue("@CurrBal", lblBALANCE.Text);
+                    cmd.Parameters.AddWithValue("@TotalCase", txtNOC.Text.Trim());
+                    cmd.Parameters.AddWithValue("@Remark", txtREMARK.Text.Trim());
+                    cmd.Parameters.AddWithValue("@BillStatus", cmbESTATUS.Text.Trim());
+                    cmd.Parameters.AddWithValue("@SettType", "WP");
+                    cmd.Parameters.AddWithValue("@BillDate", Convert.ToDateTime(estimateDATE.Text));
+                    cmd.Parameters.AddWithValue("@BillTime", DateTime.Now.ToString("hh:mm:ss tt"));
+                    cmd.Parameters.AddWithValue("@Session", session);
+                    cmd.Parameters.AddWithValue("@Firm", firm);
+                    con.Open();
+                    cmd.ExecuteNonQuery();
+                    con.Close();
+                    // Printing happens only after both inserts succeed; an exception skips it and
+                    // shows the message instead.
+                    GETEPRINT();
+                }
+            }
+            catch (SqlException sqlex)
+            {
+                MessageBox.Show(sqlex.Message.ToString());
+            }
+            catch (Exception ex)
+            {
+                MessageBox.Show(ex.Message.ToString());
+            }
+            finally
+            {
+                // Closing here covers an exception thrown between an Open and its Close in the
+                // loop or the header insert.
+                con.Close();
+            }
+        }
+        private void btnNEW_Click(object sender, EventArgs e)
+        {
+            GETRESET();
+        }
+        private void GETRESET()
+        {
+            txtCUSTNAME.Text = "";
+            txtMOBILENO.Text = "";
+            txtADDRESS.Text = "";
+            txtTRANSPORT.Text = "";
+            txtPARTICULAR.Text = "";
+            txtRATE.Text = "";
+            txtREMARK.Text = "";
+            txtQUANTITY.Text = "";
+            txtBOX.Text = "";
+            txtPCKCHARGE.Text = "";
+            txtFWDCHARGE.Text = "";
+            txtTAXAMT.Text = "";
+            txtGST.Text = "";
+            lblBALANCE.Text = "0.00";
+            cmbESTATUS.Text = "Paid";
+            txtGROSSAMT.Text = "";
+            txtNETAMT.Text = "";
+            txtADVAMT.Text = "";
+            txtBALAMT.Text = "";
+            txtNOC.Text = "";
+            // The grid is unbound first; Rows.Clear throws on a data-bound grid, which it is after
+            // an estimate is loaded.
+            dgvORDER.DataSource = null;
+            dgvORDER.Rows.Clear();
+            // count is the running serial used when renumbering after a row is deleted; it
+            // restarts with the form.
+            count = 0;
+            txtSNO.Text = "1";
+            dgvCUSTSALE.DataSource = null;
+            CUSTOMERBIND();
+            TRANSPORTBIND();
+            // A new estimate gets a fresh reference number, while edit mode clears the number so
+            // the user types the one to reopen.
+            if (rbtnCRORDER.Checked == true)
+            {
+                REFERENCENO();
+                this.ActiveControl = estimateDATE;
+            }
+            if (rbtnEORDER.Checked == true)
+            {
+                txtORDERNO.Text = "";
+                this.ActiveControl = txtORDERNO;
+            }
+        }
+        private void btnCLOSE_Click(object sender, EventArgs e)
+        {
+            if (MessageBox.Show("Do You want to Close ?", "Warning", MessageBoxButtons.OKCancel, MessageBoxIcon.Asterisk) == DialogResult.OK)
+            {
+                this.Close();
+            }
+        }
+        private void PROCESSORDER_KeyDown(object sender, KeyEventArgs e)
+        {
+            // In the item name box, Enter or Tab on an empty name ends item entry and jumps to the
+            // packing charge; with a name, focus moves to the next field as usual.
+            if (txtPARTICULAR.Focused == true)
+            {
+                if (e.KeyCode == Keys.Return || e.KeyCode == Keys.Tab)
+                {
+                    if (string.IsNullOrEmpty(txtPARTICULAR.Text.Trim()))
+                    {
+                        txtPCKCHARGE.Focus();
+                    }
+                    else
+                    {
+                        e.SuppressKeyPress = true;
+                        this.SelectNextControl(this.ActiveControl, true, true, true, true);
+                    }
+                }
+            }
+            else if (e.KeyCode == Keys.Return)
+            {
+                // Return is swallowed so it does not beep or reach the control, and acts like Tab
+                // everywhere else on the form.
+                e.SuppressKeyPress = true;
+                this.SelectNextControl(this.ActiveControl, true, true, true, true);
+            }
+            // Escape, F1, F2, F3 and F7 are checked whatever control has focus, so they need
+            // KeyPreview on the form.
+            if (e.KeyCode == Keys.Escape)
+            {
+                DialogResult dsresult = MessageBox.Show("Do You want to Close ?", "Warning", MessageBoxButtons.OKCancel, MessageBoxIcon.Asterisk);
+                if (dsresult == DialogResult.OK)
+                {
+                    this.Close();
+                }
+                if (dsresult == DialogResult.Cancel)
+                {
+                    return;
+                }
+            }
+            if (e.KeyCode == Keys.F1)
+            {
+                rbtnCRORDER.Checked = true;
+            }
+            if (e.KeyCode == Keys.F2)
+            {
+                rbtnEORDER.Checked = true;
+            }
+            if (e.KeyCode == Keys.F3)
+            {
+                GETTOTAL();
+            }
+            if (e.KeyCode == Keys.F7)
+            {
+                txtPARTICULAR.Text = "";
+                txtPARTICULAR.Focus();
+
+            }
+        }
+        private void toolStripClose_Click(object sender, EventArgs e)
+        {
+            if (MessageBox.Show("Do You want to Close ?", "Warning", MessageBoxButtons.OKCancel, MessageBoxIcon.Asterisk) == DialogResult.OK)
+            {
+                this.Close();
+            }
+        }
+        private void toolStripNew_Click(object sender, EventArgs e)
+        {
+            GETRESET();
+        }
+
+        private void txtMOBILENO_TextChanged(object sender, EventArgs e)
+        {
+
+        }
+        private void txtMOBILENO_KeyPress(object sender, KeyPressEventArgs e)
+        {
+            tooltip.Hide(txtMOBILENO);
+            // Mobile numbers allow digits, '-' and ',' so more than one number can be entered;
+            // control keys such as Backspace still pass.
+            if (!char.IsControl(e.KeyChar) && !char.IsDigit(e.KeyChar) && (e.KeyChar != '-') && (e.KeyChar != ','))
+            {
+                e.Handled = true;
+            }
+        }
+        private void txtGROSSAMT_KeyPress(object sender, KeyPressEventArgs e)
+        {
+            // Only one decimal point is allowed; a second '.' is dropped.
+            if (e.KeyChar == '.')
+            {
+                if (txtGROSSAMT.Text.Contains("."))
+                {
+                    e.Handled = true;
+                    return;
+                }
+            }
+            else if (!char.IsControl(e.KeyChar) && !char.IsDigit(e.KeyChar) && (e.KeyChar != '.'))
+            {
+                e.Handled = true;
+            }
+        }
+        private void txtGROSSAMT_Leave(object sender, EventArgs e)
+        {
+            if (string.IsNullOrEmpty(txtGROSSAMT.Text.Trim()))
+            {
+                txtGROSSAMT.Text = "0.00";
+            }
+            else
+            {
+                txtGROSSAMT.Text = Convert.ToDouble(txtGROSSAMT.Text.Trim()).ToString("0.00");
+            }
+        }
+
+        private void btnCCLOSE_Click(object sender, EventArgs e)
+        {
+            if (MessageBox.Show("Do You want to Close ?", "Warning", MessageBoxButtons.OKCancel, MessageBoxIcon.Asterisk) == DialogResult.OK)
+            {
+                this.Close();
+            }
+        }
+        private void txtPARTICULAR_TextChanged(object sender, EventArgs e)
+        {
+            try
+            {
+               
+            }
+            finally
+            {
+                con.Close();
+            }
+        }
+        private void rbtnCRORDER_CheckedChanged(object sender, EventArgs e)
+        {
+            if (rbtnCRORDER.Checked == true)
+            {
+                // A new estimate's number comes from REFERENCENO and is not typed by the user.
+                txtORDERNO.ReadOnly = true;
+                // Date text goes in this format so the Convert.ToDateTime calls when saving can
+                // read it back.
+                estimateDATE.Text = DateTime.Now.ToString("dd MMMM yyyy");
+                GETRESET();
+            }
+        }
+
+        private void rbtnEORDER_CheckedChanged(object sender, EventArgs e)
+        {
+            if (rbtnEORDER.Checked == true)
+            {
+                // Clearing the number here also raises txtORDERNO_TextChanged, which with edit
+                // mode checked reloads against an empty bill number.
+                txtORDERNO.ReadOnly = false;
+                txtORDERNO.Text = "";
+                dgvORDER.DataSource = null;
+                dgvORDER.Rows.Clear();
+                txtSNO.Text = "1";
+                txtPARTICULAR.Text = "";
+                txtQUANTITY.Text = "";
+                txtBOX.Text = "";
+                txtRATE.Text = "";
+                txtTAXAMT.Text = "";
+                txtPCKCHARGE.Text = "0.00";
+                txtFWDCHARGE.Text = "0.00";
+                txtGST.Text = "";
+                txtGROSSAMT.Text = "";
+                txtNETAMT.Text = "";
+                txtADVAMT.Text = "";
+                txtBALAMT.Text = "";
+                txtNOC.Text = "";
+                txtREMARK.Text = "";
+                cmbESTATUS.Text = "Paid";
+                GETORDERNO();
+                this.ActiveControl = txtORDERNO;
+            }
+        }
+
+        /// <summary>
+        /// These amount boxes are display only; every typed character is dropped.
+        /// </summary>
+        private void txtBAMT_KeyPress(object sender, KeyPressEventArgs e)
+        {
+            e.Handled = true;
+        }
+
+        private void txtCTAMT_KeyPress(object sender, KeyPressEventArgs e)
+        {
+            e.Handled = true;
+        }
+
+        private void txtCPAMT_KeyPress(object sender, KeyPressEventArgs e)
+        {
+            e.Handled = true;
+        }
+
+        private void txtCBAMT_KeyPress(object sender, KeyPressEventArgs e)
+        {
+            e.Handled = true;
+        }
+
+        private void txtCGROSSAMT_KeyPress(object sender, KeyPressEventArgs e)
+        {
+            e.Handled = true;
+        }
+
+        private void cmbCOSTATUS_KeyPress(object sender, KeyPressEventArgs e)
+        {
+            e.Handled = true;
+        }
+
+        private void txtMOBILENO_Leave(object sender, EventArgs e)
+        {
+     
+        }
+
+        private void txtORDERNO_TextChanged(object sender, EventArgs e)
+        {
+            try
+            {
+                // Loading happens on every keystroke in the order number box, and only in edit
+                // mode; a partial number simply finds no rows and clears the fields.
+                if (rbtnEORDER.Checked == true)
+                {
+                    dgvORDER.DataSource = null;
+                    // Lines are sorted by the letter prefix of SNo, then by the number after it;
+                    // an SNo with no digit gives PATINDEX 0, so LEFT gets length -1 and SQL Server
+                    // raises an error, which lands in the catch below.
+                    string strselect = "select SNo,Particular,Box,PCS,UOM,Rate,Total,TaxCode,TaxableAmt,GST,DiscPer,DiscAmt,ActRate from PCSNP_BILL where BillNo=@BillNo and SettType='WP' and Session=@Session order by LEFT(SNo,PATINDEX('%[0-9]%', SNo)-1), CONVERT(INT,SUBSTRING(SNo,PATINDEX('%[0-9]%',SNo),LEN(SNo)))";
+                    da = new SqlDataAdapter(strselect, con);
+                    da.SelectCommand.Parameters.AddWithValue("@BillNo", txtORDERNO.Text.Trim());
+                    da.SelectCommand.Parameters.AddWithValue("@Session", session);
+                    dt = new DataTable();
+                    da.Fill(dt);
+                    if (dt.Rows.Count > 0)
+                    {
+                        // Columns were built in the designer, so auto generation is turned off and
+                        // each one is bound by name, keeping the positional cell indexes used
+                        // elsewhere valid.
+                        dgvORDER.AutoGenerateColumns = false;
+
+                        dgvORDER.Columns[0].Name = "SNo";
+                        dgvORDER.Columns[0].DataPropertyName = "SNo";
+
+                        dgvORDER.Columns[1].Name = "Particular";
+                        dgvORDER.Columns[1].DataPropertyName = "Particular";
+
+                        dgvORDER.Columns[2].Name = "Box";
+                        dgvORDER.Columns[2].DataPropertyName = "Box";
+
+                        dgvORDER.Columns[3].Name = "PCS";
+                        dgvORDER.Columns[3].DataPropertyName = "PCS";
+
+                        dgvORDER.Columns[4].Name = "UOM";
+                        dgvORDER.Columns[4].DataPropertyName = "UOM";
+
+                        dgvORDER.Columns[5].Name = "Rate";
+                        dgvORDER.Columns[5].DataPropertyName = "Rate";
+
+                        dgvORDER.Columns[6].Name = "Total";
+                        dgvORDER.Columns[6].DataPropertyName = "Total";
+
+                        dgvORDER.Columns[7].Name = "TaxCode";
+                        dgvORDER.Columns[7].DataPropertyName = "TaxCode";
+
+                        dgvORDER.Columns[8].Name = "TaxableAmt";
+                        dgvORDER.Columns[8].DataPropertyName = "TaxableAmt";
+
+                        dgvORDER.Columns[9].Name = "GST";
+                        dgvORDER.Columns[9].DataPropertyName = "GST";
+
+                        dgvORDER.Columns[10].Name = "DiscPer";
+                        dgvORDER.Columns[10].DataPropertyName = "DiscPer";
+
+                        dgvORDER.Columns[11].Name = "DiscAmt";
+                        dgvORDER.Columns[11].DataPropertyName = "DiscAmt";
+
+                        dgvORDER.Columns[12].Name = "ActRate";
+                        dgvORDER.Columns[12].DataPropertyName = "ActRate";
+
+                        dgvORDER.DataSource = dt;
+                        dgvORDER.ClearSelection();
+                    }
+
+                    if (dgvORDER.Rows.Count > 0)
+                    {
+                        // The next serial number is one past the largest numeric SNo in the grid;
+                        // for rows 1, 2 and 5 this gives 6. A non-numeric SNo makes
+                        // Convert.ToInt32 throw and the method ends in the catch with a message
+                        // box.
+                        int maxoid = dgvORDER.Rows.Cast<DataGridViewRow>().Max(r => Convert.ToInt32(r.Cells[0].Value));
+                        maxoid = maxoid + 1;
+                        txtSNO.Text = maxoid.ToString();
+                    }
+                    else
+                    {
+                        txtSNO.Text = "1";
+                    }
+
+                    gst = 0;
+                    taxableamt = 0;
+                    // Running totals of GST and taxable amount are rebuilt from the loaded lines,
+                    // ready for a later deletion to subtract from.
+                    for (int j = 0; j < dgvORDER.Rows.Count; j++)
+                    {
+                        gst = gst + Convert.ToDouble(dgvORDER[9, j].FormattedValue.ToString());
+                        taxableamt = taxableamt + Convert.ToDouble(dgvORDER[8, j].FormattedValue.ToString());
+                    }
+                    // The customer box gets name and address joined with '-', and the address is
+                    // also loaded into its own box.
+                    strselect = "select CustomerName+'-'+Address as CustomerName,Mobile_No,Address,TransportName,Gross_Amt,Total_Amt,Adv_Amt,Bal_Amt,Tax_Amt,GST,PackingCharge,ForwardingCharge,Misc,BillDate,BillStatus,BillType,SettMode,TotalCase,Remark from PCSNP_BILLPRINT where BillNo=@BillNo and SettType='WP' and Session=@Session";
+                    da = new SqlDataAdapter(strselect, con);
+                    da.SelectCommand.Parameters.AddWithValue("@BillNo", txtORDERNO.Text.Trim());
+                    da.SelectCommand.Parameters.AddWithValue("@Session", session);
+                    ds = new DataSet();
+                    da.Fill(ds, "PCSNP_BILLPRINT");
+                    if (ds.Tables["PCSNP_BILLPRINT"].Rows.Count > 0)
+                    {
+                        txtCUSTNAME.Text = ds.Tables["PCSNP_BILLPRINT"].Rows[0]["CustomerName"].ToString();
+                        txtMOBILENO.Text = ds.Tables["PCSNP_BILLPRINT"].Rows[0]["Mobile_No"].ToString();
+                        txtADDRESS.Text = ds.Tables["PCSNP_BILLPRINT"].Rows[0]["Address"].ToString();
+                        txtTRANSPORT.Text = ds.Tables["PCSNP_BILLPRINT"].Rows[0]["TransportName"].ToString();
+                        txtTAXAMT.Text = ds.Tables["PCSNP_BILLPRINT"].Rows[0]["Tax_Amt"].ToString();
+                        txtPCKCHARGE.Text = ds.Tables["PCSNP_BILLPRINT"].Rows[0]["PackingCharge"].ToString();
+                        txtFWDCHARGE.Text = ds.Tables["PCSNP_BILLPRINT"].Rows[0]["ForwardingCharge"].ToString();
+                        txtGST.Text = ds.Tables["PCSNP_BILLPRINT"].Rows[0]["GST"].ToString();
+                        txtGROSSAMT.Text = ds.Tables["PCSNP_BILLPRINT"].Rows[0]["Gross_Amt"].ToString();
+                        txtNETAMT.Text = ds.Tables["PCSNP_BILLPRINT"].Rows[0]["Total_Amt"].ToString();
+                        txtADVAMT.Text = ds.Tables["PCSNP_BILLPRINT"].Rows[0]["Adv_Amt"].ToString();
+                        txtBALAMT.Text = ds.Tables["PCSNP_BILLPRINT"].Rows[0]["Bal_Amt"].ToString();
+                        cmbESTATUS.Text = ds.Tables["PCSNP_BILLPRINT"].Rows[0]["BillStatus"].ToString();
+                        estimateDATE.Text = ds.Tables["PCSNP_BILLPRINT"].Rows[0]["BillDate"].ToString();
+                        cmbSMODE.Text = ds.Tables["PCSNP_BILLPRINT"].Rows[0]["SettMode"].ToString();
+                        txtNOC.Text = ds.Tables["PCSNP_BILLPRINT"].Rows[0]["TotalCase"].ToString();
+                        txtREMARK.Text = ds.Tables["PCSNP_BILLPRINT"].Rows[0]["Remark"].ToString();
+                        // Mobile number is set a second time with the same value.
+                        txtMOBILENO.Text = ds.Tables["PCSNP_BILLPRINT"].Rows[0]["Mobile_No"].ToString();
+                        GETCURRBAL();
+                    }
+                    else
+                    {
+                        txtCUSTNAME.Text = "";
+                        txtMOBILENO.Text = "";
+                        txtADDRESS.Text = "";
+                        txtTRANSPORT.Text = "";
+                        txtTAXAMT.Text = "";
+                        txtPCKCHARGE.Text = "0.00";
+                        txtFWDCHARGE.Text = "0.00";
+                        txtGST.Text = "";
+                        txtGROSSAMT.Text = "";
+                        txtNETAMT.Text = "";
+                        txtADVAMT.Text = "";
+                        txtBALAMT.Text = "";
+                        txtNOC.Text = "";
+                        txtREMARK.Text = "";
+                        cmbESTATUS.Text = "Paid";
+                        lblBALANCE.Text = "0.00";
+                    }
+                }                
+            }
+            catch (SqlException sqlex)
+            {
+                MessageBox.Show(sqlex.Message.ToString());
+            }
+            catch (Exception ex)
+            {
+                MessageBox.Show(ex.Message.ToString());
+            }
+            finally
+            {
+                con.Close();
+            }
+        }
+
+        private void PROCESSORDER_FormClosed(object sender, FormClosedEventArgs e)
+        {
+
+        }
+
+        private void dgvORDER_RowHeaderMouseClick(object sender, DataGridViewCellMouseEventArgs e)
+        {
+            try
+            {
+                //--------MESSAGE BOX COMES WHILE CLICKING DATAGRIDVIEW ROW HEADER----------
+                DialogResult dsresult = MessageBox.Show("What you want to do ?", "Modify/Delete Particular", MessageBoxButtons.YesNoCancel, MessageBoxIcon.Question);
+                //------------IF YES IS CLICKED, PARTICULAR NAME, BOX, QTY, UOM, RATE IS TO BE TRANSFER TO TEXTBOX "TO BE MODIFY"---------
+                if (dsresult == DialogResult.Yes)
+                {
+                    // The row to modify is the current cell's row, while the values below come
+                    // from the clicked header row e.RowIndex; the two are normally the same after
+                    // a header click.
+                    index = -1;
+                    index = dgvORDER.CurrentCell.RowIndex;
+                    txtPARTICULAR.Focus();
+                    txtPARTICULAR.Text = dgvORDER[1, e.RowIndex].Value.ToString();
+                    txtRATE.Text = dgvORDER[12, e.RowIndex].Value.ToString();
+                    txtBOX.Text = dgvORDER[2, e.RowIndex].Value.ToString();
+                    cmbUOM.Text = dgvORDER[4, e.RowIndex].Value.ToString();
+                    txtQUANTITY.Text = dgvORDER[3, e.RowIndex].Value.ToString();
+                    cmbGST.Text = dgvORDER[7, e.RowIndex].Value.ToString();
+                }
+                //--------------if NO is cliked getting down the amt from gross amt --const tax from TAXAMT ---- DELETE THE PARTICULAR NAME=====
+                if (dsresult == DialogResult.No)
+                {
+                    // After a deletion the rows are renumbered from 1 in grid order, so serials
+                    // stay gapless; with rows 1, 2, 3 and row 2 removed, the rest become 1 and 2
+                    // and the next serial is 3.
+                    count = 1;
+                    // RemoveAt throws on a data-bound grid, so on a reopened estimate the
+                    // exception is swallowed below and the row stays.
+                    dgvORDER.Rows.RemoveAt(e.RowIndex);
+                    //---------------------------------RESETING THE NO FROM 1-----------
+                    gst = 0;
+                    taxableamt = 0;
+                    for (int j = 0; j < dgvORDER.Rows.Count; j++)
+                    {
+                        gst = gst + Convert.ToDouble(dgvORDER[9, j].FormattedValue.ToString());
+                        taxableamt = taxableamt + Convert.ToDouble(dgvORDER[8, j].FormattedValue.ToString());
+                    }
+                    // Totals are rebuilt from the remaining rows rather than subtracted, so gross
+                    // stays equal to taxable amount plus GST: 1000.00 taxable and 180.00 GST give
+                    // 1180.00.
+                    txtTAXAMT.Text = taxableamt.ToString("0.00");
+                    txtGST.Text = gst.ToString("0.00");
+                    txtGROSSAMT.Text = (taxableamt + gst).ToString("0.00");
+
+                    for (int i = 0; i < dgvORDER.Rows.Count; i++)
+                    {
+                        dgvORDER.Rows[i].Cells[0].Value = count.ToString();
+                        count++;
+                        //-----------------SNO INCREMENTED AFTER DELETING THE PARTICULAR -------
+                        txtSNO.Text = count.ToString();
+                    }
+                    // With no rows left, Max over an empty sequence would throw, so the serial is
+                    // reset to 1 directly.
+                    if (Convert.ToInt32(dgvORDER.Rows.Count.ToString()) == 0)
+                    {
+                        txtSNO.Text = "1";
+                    }
+                    else
+                    {
+                        int maxoid = dgvORDER.Rows.Cast<DataGridViewRow>().Max(r => Convert.ToInt32(r.Cells[0].Value));
+                        maxoid = maxoid + 1;
+                        txtSNO.Text = maxoid.ToString();
+                    }
+                    txtPARTICULAR.Focus();
+                }
+            }
+            catch (SqlException sqlex)
+            {
+                // Exceptions here are discarded with no message, so a failed modify or delete
+                // leaves the grid as it was without telling the user.
+                sqlex.ToString();
+            }
+            catch (Exception ex)
+            {
+                ex.ToString();
+            }
+            finally
+            {
+                con.Close();
+            }
+        }
+    }
+}
