@@ -5,10 +5,6 @@ using System.Linq;
 using System.Windows.Forms;
 using System.Drawing.Imaging;
 using System.Drawing.Printing;
-using Microsoft.SqlServer.Management.Common;
-using Microsoft.SqlServer.Management.Smo;
-using Microsoft.SqlServer.Management.Sdk.Sfc;
-using System.Linq.Dynamic;
 using System.Net.Mail;
 namespace ESTIMATE_SOFTWARE
 {

@@ -9,8 +9,6 @@ using System.Windows.Forms;
 using System.Data.SqlClient;
 using Microsoft.SqlServer.Server;
 using System.Data.Sql;
-using Microsoft.SqlServer.Management.Smo;
-using Microsoft.SqlServer.Management.Common;
 using CrystalDecisions.CrystalReports.Engine;
 using CrystalDecisions.Shared;
 using System.Diagnostics.Eventing.Reader;
@@ -23,7 +21,6 @@ using System.Speech.Synthesis;
 using System.Linq;
 using System.Xml.Serialization;
 using System.Diagnostics.Eventing;
-using Selenium;
 
 #endregion Using Directives
 
