@@ -23,11 +23,8 @@ namespace ESTIMATE_SOFTWARE
             txtREMARK.Text = "";
             txtPARTICULAR.Text = "";
             txtBOX.Text = "";
-            // This "0.00" is overwritten two lines later by an empty string, so the packing charge
-            // ends up blank after a reset.
             txtPCKCHARGE.Text = "0.00";
             txtPCSDOZEN.Text = "";
-            txtPCKCHARGE.Text = "";
             txtTAXAMT.Text = "";
             txtGST.Text = "";
             txtMISCELLANEOUS.Text = "";
@@ -434,7 +431,7 @@ namespace ESTIMATE_SOFTWARE
                     txtDNO.Text = dgvORDER[2, e.RowIndex].Value.ToString();
                     txtBOX.Text = dgvORDER[3, e.RowIndex].Value.ToString();
                     txtPCSDOZEN.Text = dgvORDER[4, e.RowIndex].Value.ToString();
-                    txtPRICE.Text = dgvORDER[5, e.RowIndex].Value.ToString();
+                    txtPRICE.Text = dgvORDER[15, e.RowIndex].Value.ToString();
                     txtDISCPER.Text = dgvORDER[6, e.RowIndex].Value.ToString();
                     // Column 10 holds the tax code, which is loaded into the GST combo for
                     // editing.

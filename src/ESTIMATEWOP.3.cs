@@ -893,8 +893,7 @@ namespace ESTIMATE_SOFTWARE
                 {
                     // These steps run in sequence: the balance is read, then the bill is saved,
                     // the customer checked, the print made, the estimate deleted and the form
-                    // reset. If one throws, the remaining steps are skipped and the message is
-                    // shown.
+                    // reset. Each step catches its own errors, so the remaining steps still run.
                     GETCURRBAL();
                     IUEBILL();
                     CUSTCHECK();

@@ -95,7 +95,7 @@ namespace ESTIMATE_SOFTWARE
                     WHATSAPPAUTOMATION.SendFormEstimateSms(path + REPLACEPATTERN.GetReplaceValue(txtORDERNO.Text.Trim() + "-" + Convert.ToDateTime(estimateDATE.Text).ToString("dd MMMM yyyy")) + ".pdf", (string.IsNullOrEmpty(txtMOBILENO.Text.Trim()) ? mobileno : txtMOBILENO.Text.Trim()), defmsgtype);
                     // The PDF is deleted only after the send call returns. If sending throws, the
                     // catch below runs and the file stays on disk.
-                    File.Delete(Path.Combine(path, REPLACEPATTERN.GetReplaceValue(txtORDERNO.Text.Trim() + "-" + Convert.ToDateTime(estimateDATE.Text).ToString("dd MMMM yyyy")) + ".pdf"));
+                    File.Delete(path + REPLACEPATTERN.GetReplaceValue(txtORDERNO.Text.Trim() + "-" + Convert.ToDateTime(estimateDATE.Text).ToString("dd MMMM yyyy")) + ".pdf");
                 }
                 else
                 {
@@ -103,7 +103,7 @@ namespace ESTIMATE_SOFTWARE
                     // This path also passes the message text, image path, file type, session and
                     // firm, which the automation path does not.
                     SMSWHATSAPP.SendSms(smsg, imagepath, path + REPLACEPATTERN.GetReplaceValue(txtORDERNO.Text.Trim() + "-" + Convert.ToDateTime(estimateDATE.Text).ToString("dd MMMM yyyy")) + ".pdf", (string.IsNullOrEmpty(txtMOBILENO.Text.Trim()) ? mobileno : txtMOBILENO.Text.Trim().ToString()), txtCUSTNAME.Text.Trim().ToString(), filetype, defmsgtype, session, firm);
-                    File.Delete(Path.Combine(path, REPLACEPATTERN.GetReplaceValue(txtORDERNO.Text.Trim() + "-" + Convert.ToDateTime(estimateDATE.Text).ToString("dd MMMM yyyy")) + ".pdf"));
+                    File.Delete(path + REPLACEPATTERN.GetReplaceValue(txtORDERNO.Text.Trim() + "-" + Convert.ToDateTime(estimateDATE.Text).ToString("dd MMMM yyyy")) + ".pdf");
                 }
 
                 rd.Close();
