@@ -165,7 +165,7 @@ namespace ESTIMATE_SOFTWARE
             // label1
             // 
             this.label1.AutoSize = true;
-            this.label1.Location = new System.Drawing.Point(200, 39);
+            this.label1.Location = new System.Drawing.Point(240, 39);
             this.label1.Name = "label1";
             this.label1.Text = "Order No.";
             this.label1.TabIndex = 3;
@@ -174,17 +174,17 @@ namespace ESTIMATE_SOFTWARE
             // 
             this.txtORDERNO.AutoCompleteMode = System.Windows.Forms.AutoCompleteMode.SuggestAppend;
             this.txtORDERNO.AutoCompleteSource = System.Windows.Forms.AutoCompleteSource.CustomSource;
-            this.txtORDERNO.Location = new System.Drawing.Point(265, 36);
+            this.txtORDERNO.Location = new System.Drawing.Point(305, 36);
             this.txtORDERNO.Name = "txtORDERNO";
             this.txtORDERNO.ReadOnly = true;
-            this.txtORDERNO.Size = new System.Drawing.Size(110, 20);
+            this.txtORDERNO.Size = new System.Drawing.Size(100, 20);
             this.txtORDERNO.TabIndex = 4;
             this.txtORDERNO.TextChanged += new System.EventHandler(this.txtORDERNO_TextChanged);
             // 
             // label2
             // 
             this.label2.AutoSize = true;
-            this.label2.Location = new System.Drawing.Point(390, 39);
+            this.label2.Location = new System.Drawing.Point(420, 39);
             this.label2.Name = "label2";
             this.label2.Text = "Date";
             this.label2.TabIndex = 5;
@@ -193,7 +193,7 @@ namespace ESTIMATE_SOFTWARE
             // 
             this.estimateDATE.CustomFormat = "dd MMMM yyyy";
             this.estimateDATE.Format = System.Windows.Forms.DateTimePickerFormat.Custom;
-            this.estimateDATE.Location = new System.Drawing.Point(425, 36);
+            this.estimateDATE.Location = new System.Drawing.Point(455, 36);
             this.estimateDATE.Name = "estimateDATE";
             this.estimateDATE.Size = new System.Drawing.Size(150, 20);
             this.estimateDATE.TabIndex = 6;
@@ -201,7 +201,7 @@ namespace ESTIMATE_SOFTWARE
             // label3
             // 
             this.label3.AutoSize = true;
-            this.label3.Location = new System.Drawing.Point(590, 39);
+            this.label3.Location = new System.Drawing.Point(620, 39);
             this.label3.Name = "label3";
             this.label3.Text = "Bill Type";
             this.label3.TabIndex = 7;
@@ -213,16 +213,16 @@ namespace ESTIMATE_SOFTWARE
             this.cmbBILLTYPE.Items.AddRange(new object[] {
             "NET",
             "DISCOUNT"});
-            this.cmbBILLTYPE.Location = new System.Drawing.Point(645, 36);
+            this.cmbBILLTYPE.Location = new System.Drawing.Point(680, 36);
             this.cmbBILLTYPE.Name = "cmbBILLTYPE";
-            this.cmbBILLTYPE.Size = new System.Drawing.Size(100, 21);
+            this.cmbBILLTYPE.Size = new System.Drawing.Size(90, 21);
             this.cmbBILLTYPE.TabIndex = 8;
             this.cmbBILLTYPE.TextChanged += new System.EventHandler(this.cmbBILLTYPE_TextChanged);
             // 
             // label4
             // 
             this.label4.AutoSize = true;
-            this.label4.Location = new System.Drawing.Point(760, 39);
+            this.label4.Location = new System.Drawing.Point(785, 39);
             this.label4.Name = "label4";
             this.label4.Text = "Status";
             this.label4.TabIndex = 9;
@@ -236,7 +236,7 @@ namespace ESTIMATE_SOFTWARE
             "Cancel",
             "Ready",
             "Complete"});
-            this.cmbESTATUS.Location = new System.Drawing.Point(805, 36);
+            this.cmbESTATUS.Location = new System.Drawing.Point(830, 36);
             this.cmbESTATUS.Name = "cmbESTATUS";
             this.cmbESTATUS.Size = new System.Drawing.Size(110, 21);
             this.cmbESTATUS.TabIndex = 10;
