@@ -1,0 +1,248 @@
+using System;
+using System.Collections.Generic;
+using System.Configuration;
+using System.Data;
+using System.Data.SqlClient;
+using System.Diagnostics;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Runtime.ExceptionServices;
+using System.Threading;
+using System.Windows.Forms;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+namespace ESTIMATE_SOFTWARE.Tests
+{
+    /// <summary>
+    /// The SQL Server stand-in on a fresh database made from db/ESTIMATE.sql, started once per run,
+    /// and the settings the forms read.
+    /// </summary>
+    public static class Env
+    {
+        static readonly object gate = new object();
+        static Process server;
+        static Dictionary<string, string> defaults;
+
+        public static string Root
+        {
+            get
+            {
+                string dir = AppDomain.CurrentDomain.BaseDirectory;
+                while (!File.Exists(Path.Combine(dir, "ESTIMATE_SOFTWARE.csproj")))
+                    dir = Path.GetDirectoryName(dir.TrimEnd(Path.DirectorySeparatorChar));
+                return dir;
+            }
+        }
+
+        public static void Init()
+        {
+            lock (gate)
+            {
+                if (server != null) return;
+                string db = Path.Combine(Path.GetTempPath(), "estimate-test-" + Guid.NewGuid().ToString("N") + ".db");
+                string dll = Path.Combine(Root, "stubs", "SqlServer", "bin", "Release", "net10.0", "SqlServer.dll");
+                var info = new ProcessStartInfo("dotnet", "\"" + dll + "\" \"" + db + "\" \"" + Path.Combine(Root, "db", "ESTIMATE.sql") + "\" 0")
+                {
+                    UseShellExecute = false,
+                    RedirectStandardOutput = true,
+                };
+                server = Process.Start(info);
+                string line;
+                while ((line = server.StandardOutput.ReadLine()) != null && !line.StartsWith("listening on ")) { }
+                if (line == null) throw new InvalidOperationException("the SQL Server stand-in did not start");
+                string port = line.Substring(line.LastIndexOf(':') + 1).Trim();
+                AppDomain.CurrentDomain.DomainUnload += (s, e) => Stop(db);
+                AppDomain.CurrentDomain.ProcessExit += (s, e) => Stop(db);
+
+                Configuration config = Open();
+                var cs = config.ConnectionStrings.ConnectionStrings["ESTIMATE"];
+                cs.ConnectionString = cs.ConnectionString.Replace("127.0.0.1,1433", "127.0.0.1," + port);
+                defaults = config.AppSettings.Settings.AllKeys.ToDictionary(k => k, k => config.AppSettings.Settings[k].Value);
+                config.Save(ConfigurationSaveMode.Modified);
+                ConfigurationManager.RefreshSection("connectionStrings");
+                ConfigurationManager.RefreshSection("appSettings");
+            }
+        }
+
+        static void Stop(string db)
+        {
+            try { if (!server.HasExited) server.Kill(); server.WaitForExit(5000); File.Delete(db); } catch { }
+        }
+
+        static Configuration Open()
+        {
+            var map = new ExeConfigurationFileMap { ExeConfigFilename = AppDomain.CurrentDomain.SetupInformation.ConfigurationFile };
+            return ConfigurationManager.OpenMappedExeConfiguration(map, ConfigurationUserLevel.None);
+        }
+
+        /// <summary>Sets an appSettings value; Ui.Run puts every setting back when its body ends.</summary>
+        public static void Setting(string key, string value)
+        {
+            Init();
+            Configuration config = Open();
+            config.AppSettings.Settings.Remove(key);
+            if (value != null) config.AppSettings.Settings.Add(key, value);
+            config.Save(ConfigurationSaveMode.Modified);
+            ConfigurationManager.RefreshSection("appSettings");
+        }
+
+        internal static void RestoreSettings()
+        {
+            Configuration config = Open();
+            foreach (string key in config.AppSettings.Settings.AllKeys.Except(defaults.Keys).ToList())
+                config.AppSettings.Settings.Remove(key);
+            foreach (var pair in defaults)
+            {
+                if (config.AppSettings.Settings[pair.Key] == null) config.AppSettings.Settings.Add(pair.Key, pair.Value);
+                else config.AppSettings.Settings[pair.Key].Value = pair.Value;
+            }
+            config.Save(ConfigurationSaveMode.Modified);
+            ConfigurationManager.RefreshSection("appSettings");
+        }
+    }
+
+    /// <summary>Straight SQL on the stand-in; args bind to @p0, @p1, ...</summary>
+    public static class Db
+    {
+        static T With<T>(string sql, object[] args, Func<SqlCommand, T> run)
+        {
+            Env.Init();
+            using (var con = new SqlConnection(ConfigurationManager.ConnectionStrings["ESTIMATE"].ConnectionString))
+            using (var cmd = new SqlCommand(sql, con))
+            {
+                for (int i = 0; i < args.Length; i++) cmd.Parameters.AddWithValue("@p" + i, args[i] ?? DBNull.Value);
+                con.Open();
+                return run(cmd);
+            }
+        }
+
+        public static DataTable Query(string sql, params object[] args)
+        {
+            return With(sql, args, cmd => { var dt = new DataTable(); new SqlDataAdapter(cmd).Fill(dt); return dt; });
+        }
+
+        public static object Scalar(string sql, params object[] args)
+        {
+            return With(sql, args, cmd => cmd.ExecuteScalar());
+        }
+
+        public static int Exec(string sql, params object[] args)
+        {
+            return With(sql, args, cmd => cmd.ExecuteNonQuery());
+        }
+    }
+
+    /// <summary>Drives the forms on one UI thread, as a user would.</summary>
+    public static class Ui
+    {
+        static Form marshal;
+
+        static void Start()
+        {
+            if (marshal != null) return;
+            var ready = new ManualResetEvent(false);
+            var thread = new Thread(() =>
+            {
+                marshal = new Form { ShowInTaskbar = false };
+                IntPtr handle = marshal.Handle;
+                ready.Set();
+                Application.Run();
+            });
+            thread.SetApartmentState(ApartmentState.STA);
+            thread.IsBackground = true;
+            thread.Start();
+            ready.WaitOne();
+        }
+
+        /// <summary>Runs the test body on the UI thread, then closes what it opened and puts the settings back.</summary>
+        public static void Run(Action body)
+        {
+            Env.Init();
+            Start();
+            ExceptionDispatchInfo error = null;
+            marshal.Invoke((Action)(() =>
+            {
+                try { body(); }
+                catch (Exception e) { error = ExceptionDispatchInfo.Capture(e); }
+                finally
+                {
+                    foreach (Form f in Application.OpenForms.Cast<Form>().Where(f => f != marshal).ToList())
+                        f.Dispose();
+                }
+            }));
+            Env.RestoreSettings();
+            if (error != null) error.Throw();
+        }
+
+        /// <summary>Creates the form as Program does and shows it, which runs its Load.</summary>
+        public static T Open<T>() where T : Form
+        {
+            T form = (T)Activator.CreateInstance(typeof(T));
+            form.Show();
+            form.Activate();
+            Application.DoEvents();
+            return form;
+        }
+
+        public static T Get<T>(Form form, string name) where T : class
+        {
+            for (Type t = form.GetType(); t != null; t = t.BaseType)
+            {
+                FieldInfo f = t.GetField(name, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
+                if (f != null) return (T)f.GetValue(form);
+            }
+            throw new MissingFieldException(form.GetType().Name, name);
+        }
+
+        public static object Call(object target, string method, params object[] args)
+        {
+            for (Type t = target.GetType(); t != null; t = t.BaseType)
+            {
+                MethodInfo m = t.GetMethods(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly)
+                    .FirstOrDefault(x => x.Name == method && x.GetParameters().Length == args.Length);
+                if (m == null) continue;
+                try { return m.Invoke(target, args); }
+                catch (TargetInvocationException e) { ExceptionDispatchInfo.Capture(e.InnerException).Throw(); }
+            }
+            throw new MissingMethodException(target.GetType().Name, method);
+        }
+
+        /// <summary>Runs action, answers every MessageBox it opens with answer, and returns their texts in order.</summary>
+        public static List<string> Messages(Action action, DialogResult answer = DialogResult.OK)
+        {
+            var texts = new List<string>();
+            var seen = new HashSet<Form>();
+            var timer = new System.Windows.Forms.Timer { Interval = 50 };
+            timer.Tick += (s, e) =>
+            {
+                foreach (Form f in Application.OpenForms.Cast<Form>().ToList())
+                {
+                    if (!f.GetType().Name.Contains("MessageBox") || !f.Visible || !seen.Add(f)) continue;
+                    FieldInfo text = f.GetType().GetField("msgbox_text", BindingFlags.Instance | BindingFlags.NonPublic);
+                    texts.Add((string)text.GetValue(f));
+                    f.DialogResult = answer;
+                }
+            };
+            timer.Start();
+            try { action(); }
+            finally { timer.Stop(); timer.Dispose(); }
+            return texts;
+        }
+
+        /// <summary>Focuses a control, then raises the form's KeyDown for the key.</summary>
+        public static void Key(Form form, Control focus, Keys key)
+        {
+            if (focus != null) focus.Focus();
+            Application.DoEvents();
+            Call(form, "OnKeyDown", new KeyEventArgs(key));
+        }
+
+        public static List<Form> OpenForms(string typeName)
+        {
+            return Application.OpenForms.Cast<Form>().Where(f => f.GetType().Name == typeName).ToList();
+        }
+    }
+}
