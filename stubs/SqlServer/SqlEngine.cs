@@ -153,7 +153,6 @@ namespace SqlServerStandIn
             public bool InProcedure, NoCount;
             public bool Has(string name) => values.ContainsKey(name);
             public object Get(string name) => values[name];
-            public IEnumerable<KeyValuePair<string, object>> All => values;
             public void Set(string name, object value, string type)
             {
                 if (!name.StartsWith("@")) name = "@" + name;
@@ -319,6 +318,7 @@ namespace SqlServerStandIn
         // a select-list item that is an expression without alias gets one that comes back as ""
         static void NameColumns(List<Node> st)
         {
+            if (st.Count < 2) return;
             int start = IsWord(st[1], "DISTINCT") ? 2 : 1;
             int end = st.FindIndex(start, n => IsWord(n, "FROM") || IsWord(n, "WHERE") || IsWord(n, "ORDER") || IsWord(n, "GROUP") || IsWord(n, "UNION") || IsWord(n, "INTO") || IsWord(n, "HAVING"));
             if (end < 0) end = st.Count;
@@ -660,6 +660,11 @@ namespace SqlServerStandIn
             sqlite3 db = conn.Handle;
             int rc = raw.sqlite3_prepare_v2(db, sql, out sqlite3_stmt stmt, out string tail);
             if (rc != raw.SQLITE_OK) throw new SqlEngineException(raw.sqlite3_errmsg(db).utf8_to_string());
+            if (!string.IsNullOrWhiteSpace(tail) && tail.Trim() != ";")
+            {
+                stmt?.Dispose();
+                throw new SqlEngineException("Incorrect syntax near '" + tail.Trim() + "'.");
+            }
             if (stmt == null || stmt.IsInvalid) return new SqlResult { Rows = new List<object[]>(), RecordsAffected = -1 };
             using (stmt)
             {
