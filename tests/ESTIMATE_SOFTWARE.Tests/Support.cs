@@ -1,6 +1,8 @@
 using System;
 using System.Collections.Generic;
+using System.Collections.Specialized;
 using System.Configuration;
+using System.Configuration.Internal;
 using System.Data;
 using System.Data.SqlClient;
 using System.Diagnostics;
@@ -8,6 +10,7 @@ using System.IO;
 using System.Linq;
 using System.Reflection;
 using System.Runtime.ExceptionServices;
+using System.Text.RegularExpressions;
 using System.Threading;
 using System.Windows.Forms;
 using Xunit;
@@ -24,7 +27,7 @@ namespace ESTIMATE_SOFTWARE.Tests
     {
         static readonly object gate = new object();
         static Process server;
-        static Dictionary<string, string> defaults;
+        static NameValueCollection defaults;
 
         public static string Root
         {
@@ -57,13 +60,13 @@ namespace ESTIMATE_SOFTWARE.Tests
                 AppDomain.CurrentDomain.DomainUnload += (s, e) => Stop(db);
                 AppDomain.CurrentDomain.ProcessExit += (s, e) => Stop(db);
 
-                Configuration config = Open();
-                var cs = config.ConnectionStrings.ConnectionStrings["ESTIMATE"];
-                cs.ConnectionString = cs.ConnectionString.Replace("127.0.0.1,1433", "127.0.0.1," + port);
-                defaults = config.AppSettings.Settings.AllKeys.ToDictionary(k => k, k => config.AppSettings.Settings[k].Value);
-                config.Save(ConfigurationSaveMode.Modified);
-                ConfigurationManager.RefreshSection("connectionStrings");
-                ConfigurationManager.RefreshSection("appSettings");
+                var cs = ConfigurationManager.ConnectionStrings["ESTIMATE"];
+                Writable(cs);
+                cs.ConnectionString = Regex.Replace(cs.ConnectionString, @"127\.0\.0\.1,\d+", "127.0.0.1," + port);
+                defaults = new NameValueCollection(ConfigurationManager.AppSettings);
+                FieldInfo system = typeof(ConfigurationManager).GetFields(BindingFlags.Static | BindingFlags.NonPublic)
+                    .First(f => f.FieldType == typeof(IInternalConfigSystem));
+                system.SetValue(null, new Settings((IInternalConfigSystem)system.GetValue(null), new NameValueCollection(defaults)));
             }
         }
 
@@ -72,35 +75,45 @@ namespace ESTIMATE_SOFTWARE.Tests
             try { if (!server.HasExited) server.Kill(); server.WaitForExit(5000); File.Delete(db); } catch { }
         }
 
-        static Configuration Open()
+        // The connection string is read-only once loaded; the run points it at the stand-in in memory.
+        static void Writable(ConfigurationElement element)
         {
-            var map = new ExeConfigurationFileMap { ExeConfigFilename = AppDomain.CurrentDomain.SetupInformation.ConfigurationFile };
-            return ConfigurationManager.OpenMappedExeConfiguration(map, ConfigurationUserLevel.None);
+            for (Type t = element.GetType(); t != null; t = t.BaseType)
+                foreach (FieldInfo f in t.GetFields(BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
+                    if (f.FieldType == typeof(bool) && f.Name.ToLower().Contains("readonly")) f.SetValue(element, false);
+        }
+
+        // Hands the forms an appSettings collection that tests may change, as if App.config said so.
+        sealed class Settings : IInternalConfigSystem
+        {
+            readonly IInternalConfigSystem inner;
+            internal readonly NameValueCollection Values;
+            internal Settings(IInternalConfigSystem inner, NameValueCollection values) { this.inner = inner; Values = values; }
+            public object GetSection(string name) { return name == "appSettings" ? Values : inner.GetSection(name); }
+            public void RefreshConfig(string name) { inner.RefreshConfig(name); }
+            public bool SupportsUserConfig { get { return inner.SupportsUserConfig; } }
+        }
+
+        static NameValueCollection Values
+        {
+            get
+            {
+                Init();
+                return ((Settings)typeof(ConfigurationManager).GetFields(BindingFlags.Static | BindingFlags.NonPublic)
+                    .First(f => f.FieldType == typeof(IInternalConfigSystem)).GetValue(null)).Values;
+            }
         }
 
         /// <summary>Sets an appSettings value; Ui.Run puts every setting back when its body ends.</summary>
         public static void Setting(string key, string value)
         {
-            Init();
-            Configuration config = Open();
-            config.AppSettings.Settings.Remove(key);
-            if (value != null) config.AppSettings.Settings.Add(key, value);
-            config.Save(ConfigurationSaveMode.Modified);
-            ConfigurationManager.RefreshSection("appSettings");
+            Values[key] = value;
         }
 
         internal static void RestoreSettings()
         {
-            Configuration config = Open();
-            foreach (string key in config.AppSettings.Settings.AllKeys.Except(defaults.Keys).ToList())
-                config.AppSettings.Settings.Remove(key);
-            foreach (var pair in defaults)
-            {
-                if (config.AppSettings.Settings[pair.Key] == null) config.AppSettings.Settings.Add(pair.Key, pair.Value);
-                else config.AppSettings.Settings[pair.Key].Value = pair.Value;
-            }
-            config.Save(ConfigurationSaveMode.Modified);
-            ConfigurationManager.RefreshSection("appSettings");
+            Values.Clear();
+            Values.Add(defaults);
         }
     }
 
