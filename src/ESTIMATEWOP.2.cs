@@ -247,7 +247,7 @@ namespace ESTIMATE_SOFTWARE
                         txtMISCELLANEOUS.Text = ds.Tables["PCSNP_BILLPRINT"].Rows[0]["Misc"].ToString();
                         txtGROSSAMT.Text = ds.Tables["PCSNP_BILLPRINT"].Rows[0]["Total_Amt"].ToString();
                         cmbESTATUS.Text = ds.Tables["PCSNP_BILLPRINT"].Rows[0]["BillStatus"].ToString();
-                        estimateDATE.Text = ds.Tables["PCSNP_BILLPRINT"].Rows[0]["BillDate"].ToString();
+                        estimateDATE.Text = Convert.ToDateTime(ds.Tables["PCSNP_BILLPRINT"].Rows[0]["BillDate"]).ToString("dd MMMM yyyy");
                         cmbBILLTYPE.Text = ds.Tables["PCSNP_BILLPRINT"].Rows[0]["BillType"].ToString();
                         cmbSMODE.Text = ds.Tables["PCSNP_BILLPRINT"].Rows[0]["SettMode"].ToString();
                         txtREMARK.Text = ds.Tables["PCSNP_BILLPRINT"].Rows[0]["Remark"].ToString();

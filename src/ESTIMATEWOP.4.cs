@@ -383,7 +383,8 @@ namespace ESTIMATE_SOFTWARE
         /// <summary>
         /// Shows the customer's balance for the session and firm: the debits less the credits of
         /// the opening balance and of the customer settlements. It is read before the bill is
-        /// written, so it is the balance before this estimate.
+        /// written, so it is the balance before this estimate. A reopened estimate shows its
+        /// customer as "name-address", which finds the same rows.
         /// </summary>
         private void GETCURRBAL()
         {
@@ -391,12 +392,12 @@ namespace ESTIMATE_SOFTWARE
             {
                 double dr = 0, cr = 0, amt;
                 DataTable dtBAL = new DataTable();
-                da = new SqlDataAdapter("select DR,CR from PCSNP_OPNBAL where CustomerName=@CustomerName and Session=@Session and Firm=@Firm", con);
+                da = new SqlDataAdapter("select DR,CR from PCSNP_OPNBAL where (CustomerName=@CustomerName or CustomerName+'-'+Address=@CustomerName) and Session=@Session and Firm=@Firm", con);
                 da.SelectCommand.Parameters.AddWithValue("@CustomerName", txtCUSTNAME.Text.Trim());
                 da.SelectCommand.Parameters.AddWithValue("@Session", session);
                 da.SelectCommand.Parameters.AddWithValue("@Firm", firm);
                 da.Fill(dtBAL);
-                da = new SqlDataAdapter("select DR,CR from PCSNP_AR_CUSTSETTLEMENT where Cust_Name=@Cust_Name and Session=@Session and Firm=@Firm", con);
+                da = new SqlDataAdapter("select DR,CR from PCSNP_AR_CUSTSETTLEMENT where (Cust_Name=@Cust_Name or Cust_Name+'-'+Address=@Cust_Name) and Session=@Session and Firm=@Firm", con);
                 da.SelectCommand.Parameters.AddWithValue("@Cust_Name", txtCUSTNAME.Text.Trim());
                 da.SelectCommand.Parameters.AddWithValue("@Session", session);
                 da.SelectCommand.Parameters.AddWithValue("@Firm", firm);
