@@ -595,5 +595,681 @@ namespace ESTIMATE_SOFTWARE
                 con.Close();
             }
         }
+
+        /// <summary>
+        /// Reads the tax settings of the code in cmbGST from PCSNP_TAX into the fields that
+        /// GETCALCULATE works from. An unknown code clears them, so GETCALCULATE does nothing.
+        /// </summary>
+        private void GetTAX()
+        {
+            try
+            {
+                da = new SqlDataAdapter("select CumType,TaxOn,TaxOn1,STax,STax1,TaxType,TaxOD,VAT,VAT1,VAT2,RoundTax from PCSNP_TAX where TaxCode=@TaxCode", con);
+                da.SelectCommand.Parameters.AddWithValue("@TaxCode", cmbGST.Text.Trim());
+                ds = new DataSet();
+                da.Fill(ds, "PCSNP_TAX");
+                if (ds.Tables["PCSNP_TAX"].Rows.Count > 0)
+                {
+                    DataRow dr = ds.Tables["PCSNP_TAX"].Rows[0];
+                    cumtype = dr["CumType"].ToString();
+                    taxon = dr["TaxOn"].ToString();
+                    taxon1 = dr["TaxOn1"].ToString();
+                    stax = dr["STax"].ToString();
+                    stax1 = dr["STax1"].ToString();
+                    taxtype = dr["TaxType"].ToString();
+                    taxod = dr["TaxOD"].ToString();
+                    vat = Convert.ToDouble(dr["VAT"]);
+                    vat1 = Convert.ToDouble(dr["VAT1"]);
+                    vat2 = Convert.ToDouble(dr["VAT2"]);
+                    roundtax = Convert.ToDouble(dr["RoundTax"]);
+                }
+                else
+                {
+                    cumtype = "";
+                    taxon = "";
+                    taxon1 = "";
+                    stax = "";
+                    stax1 = "";
+                    taxtype = "";
+                    taxod = "";
+                    vat = 0;
+                    vat1 = 0;
+                    vat2 = 0;
+                    roundtax = 0;
+                }
+            }
+            catch (SqlException ex)
+            {
+                MessageBox.Show(ex.Message.ToString());
+            }
+            catch (Exception ex)
+            {
+                MessageBox.Show(ex.Message.ToString());
+            }
+            finally
+            {
+                con.Close();
+            }
+        }
+
+        /// <summary>
+        /// Loads the particulars of PCSNP_ITEM as the suggestions of txtPARTICULAR, so an item
+        /// saved by ITEMCHECK is offered next time. Errors are swallowed like ITEMCHECK's.
+        /// </summary>
+        private void ITEMBIND()
+        {
+            try
+            {
+                da = new SqlDataAdapter("select Particular from PCSNP_ITEM", con);
+                DataTable dtITEM = new DataTable();
+                da.Fill(dtITEM);
+                AutoCompleteStringCollection items = new AutoCompleteStringCollection();
+                foreach (DataRow dr in dtITEM.Rows)
+                {
+                    items.Add(dr["Particular"].ToString());
+                }
+                txtPARTICULAR.AutoCompleteCustomSource = items;
+            }
+            catch (SqlException ex)
+            {
+                ex.ToString();
+            }
+            catch (Exception ex)
+            {
+                ex.ToString();
+            }
+            finally
+            {
+                con.Close();
+            }
+        }
+
+        /// <summary>
+        /// Loads the customer names of PCSNP_CUSTOMER as the suggestions of txtCUSTNAME.
+        /// </summary>
+        private void CUSTOMERBIND()
+        {
+            try
+            {
+                da = new SqlDataAdapter("select CustomerName from PCSNP_CUSTOMER", con);
+                DataTable dtCUST = new DataTable();
+                da.Fill(dtCUST);
+                AutoCompleteStringCollection names = new AutoCompleteStringCollection();
+                foreach (DataRow dr in dtCUST.Rows)
+                {
+                    names.Add(dr["CustomerName"].ToString());
+                }
+                txtCUSTNAME.AutoCompleteCustomSource = names;
+            }
+            catch (SqlException ex)
+            {
+                ex.ToString();
+            }
+            catch (Exception ex)
+            {
+                ex.ToString();
+            }
+            finally
+            {
+                con.Close();
+            }
+        }
+
+        /// <summary>
+        /// Hands out the current bill number of the chosen bill type's series into txtORDERNO and
+        /// advances the series. Only the exact text "NET" uses ESTIMATE NET; every other bill type
+        /// uses ESTIMATE DISCOUNT.
+        /// </summary>
+        private void GETCURRBILLSERIES()
+        {
+            try
+            {
+                cmdBID = new SqlCommand("GETCURRBILLSERIES", con);
+                cmdBID.CommandType = CommandType.StoredProcedure;
+                if (cmbBILLTYPE.Text.Trim().Equals("NET"))
+                {
+                    cmdBID.Parameters.AddWithValue("@Transaction_Description", "ESTIMATE NET");
+                }
+                else
+                {
+                    cmdBID.Parameters.AddWithValue("@Transaction_Description", "ESTIMATE DISCOUNT");
+                }
+                cmdBID.Parameters.AddWithValue("@Session", session);
+                cmdBID.Parameters.Add("@CurrNo", SqlDbType.VarChar, 30);
+                cmdBID.Parameters["@CurrNo"].Direction = ParameterDirection.Output;
+                con.Open();
+                cmdBID.ExecuteNonQuery();
+                con.Close();
+                txtORDERNO.Text = cmdBID.Parameters["@CurrNo"].Value.ToString();
+            }
+            catch (SqlException ex)
+            {
+                MessageBox.Show(ex.Message.ToString(), "ERROR", MessageBoxButtons.OK, MessageBoxIcon.Error);
+            }
+            catch (Exception ex)
+            {
+                MessageBox.Show(ex.Message.ToString(), "ERROR", MessageBoxButtons.OK, MessageBoxIcon.Error);
+            }
+            finally
+            {
+                con.Close();
+            }
+        }
+
+        /// <summary>
+        /// Advances the receipt series whose current number IUBILL read with GETRECEIPTSERIES.
+        /// </summary>
+        private void GETCURRRECEIPTSERIES()
+        {
+            try
+            {
+                cmdRID = new SqlCommand("GETCURRRECEIPTSERIES", con);
+                cmdRID.CommandType = CommandType.StoredProcedure;
+                cmdRID.Parameters.AddWithValue("@Transaction_Description", "Receipt");
+                cmdRID.Parameters.AddWithValue("@Session", session);
+                cmdRID.Parameters.Add("@CurrNo", SqlDbType.VarChar, 30);
+                cmdRID.Parameters["@CurrNo"].Direction = ParameterDirection.Output;
+                con.Open();
+                cmdRID.ExecuteNonQuery();
+                con.Close();
+            }
+            catch (SqlException ex)
+            {
+                MessageBox.Show(ex.Message.ToString(), "ERROR", MessageBoxButtons.OK, MessageBoxIcon.Error);
+            }
+            catch (Exception ex)
+            {
+                MessageBox.Show(ex.Message.ToString(), "ERROR", MessageBoxButtons.OK, MessageBoxIcon.Error);
+            }
+            finally
+            {
+                con.Close();
+            }
+        }
+
+        /// <summary>
+        /// Shows the next bill number of the chosen bill type in txtORDERNO without advancing the
+        /// series; GETCURRBILLSERIES hands it out at save.
+        /// </summary>
+        private void REFERENCENO()
+        {
+            try
+            {
+                cmd = new SqlCommand("select Prefix + CONVERT(VARCHAR(20), CurrNo) from PCSNP_SERIES where Transaction_Description=@Transaction_Description and Session=@Session", con);
+                if (cmbBILLTYPE.Text.Trim().Equals("NET"))
+                {
+                    cmd.Parameters.AddWithValue("@Transaction_Description", "ESTIMATE NET");
+                }
+                else
+                {
+                    cmd.Parameters.AddWithValue("@Transaction_Description", "ESTIMATE DISCOUNT");
+                }
+                cmd.Parameters.AddWithValue("@Session", session);
+                con.Open();
+                txtORDERNO.Text = Convert.ToString(cmd.ExecuteScalar());
+                con.Close();
+            }
+            catch (SqlException ex)
+            {
+                MessageBox.Show(ex.Message.ToString());
+            }
+            catch (Exception ex)
+            {
+                MessageBox.Show(ex.Message.ToString());
+            }
+            finally
+            {
+                con.Close();
+            }
+        }
+
+        /// <summary>
+        /// Puts the customer's balance (debits less credits of the opening balance and of the
+        /// settlement rows, for this session and firm) into lblBALANCE, which IUBILL saves as
+        /// CurrBal or ModCurrBal.
+        /// </summary>
+        private void GETCURRBAL()
+        {
+            try
+            {
+                double balance = 0;
+                da = new SqlDataAdapter("select DR,CR from PCSNP_OPNBAL where CustomerName=@CustomerName and Session=@Session and Firm=@Firm", con);
+                da.SelectCommand.Parameters.AddWithValue("@CustomerName", txtCUSTNAME.Text.Trim());
+                da.SelectCommand.Parameters.AddWithValue("@Session", session);
+                da.SelectCommand.Parameters.AddWithValue("@Firm", firm);
+                DataTable dtBAL = new DataTable();
+                da.Fill(dtBAL);
+                da = new SqlDataAdapter("select DR,CR from PCSNP_AR_CUSTSETTLEMENT where Cust_Name=@Cust_Name and Session=@Session and Firm=@Firm", con);
+                da.SelectCommand.Parameters.AddWithValue("@Cust_Name", txtCUSTNAME.Text.Trim());
+                da.SelectCommand.Parameters.AddWithValue("@Session", session);
+                da.SelectCommand.Parameters.AddWithValue("@Firm", firm);
+                da.Fill(dtBAL);
+                foreach (DataRow dr in dtBAL.Rows)
+                {
+                    balance = balance + Convert.ToDouble("0" + dr["DR"].ToString()) - Convert.ToDouble("0" + dr["CR"].ToString());
+                }
+                lblBALANCE.Text = balance.ToString("0.00");
+            }
+            catch (SqlException ex)
+            {
+                MessageBox.Show(ex.Message.ToString());
+            }
+            catch (Exception ex)
+            {
+                MessageBox.Show(ex.Message.ToString());
+            }
+            finally
+            {
+                con.Close();
+            }
+        }
+
+        /// <summary>
+        /// Clears the screen for the next estimate. In create mode the next bill number is shown;
+        /// in edit mode the bill number is cleared for the user to type the one to load.
+        /// </summary>
+        private void GETRESET()
+        {
+            txtCUSTNAME.Text = "";
+            txtMOBILENO.Text = "";
+            txtADDRESS.Text = "";
+            txtPARTICULAR.Text = "";
+            txtDNO.Text = "";
+            txtBOX.Text = "";
+            txtPCSDOZEN.Text = "";
+            txtRATE.Text = "";
+            txtREMARK.Text = "";
+            txtTAXAMT.Text = "0.00";
+            txtGST.Text = "0.00";
+            txtPCKCHARGE.Text = "0.00";
+            txtMISCELLANEOUS.Text = "0.00";
+            txtGROSSAMT.Text = "";
+            lblBALANCE.Text = "0.00";
+            label18.Text = "0.00";
+            label19.Text = "0.00";
+            cmbESTATUS.Text = "Paid";
+            // Rows.Clear throws on a bound grid, so the grid is unbound first.
+            dgvORDER.DataSource = null;
+            dgvORDER.Rows.Clear();
+            txtSNO.Text = "1";
+            index = -1;
+            ITEMBIND();
+            CUSTOMERBIND();
+            if (rbtnCRORDER.Checked == true)
+            {
+                REFERENCENO();
+                this.ActiveControl = cmbBILLTYPE;
+            }
+            if (rbtnEORDER.Checked == true)
+            {
+                txtORDERNO.Text = "";
+                this.ActiveControl = txtORDERNO;
+            }
+        }
+
+        /// <summary>
+        /// The checks run in order and stop at the first failure. The balance is read before the
+        /// bill is written, the customer is checked after it, and the reset comes last because
+        /// the save and the customer check read the form fields.
+        /// </summary>
+        private void btnSAVE_Click(object sender, EventArgs e)
+        {
+            try
+            {
+                if (string.IsNullOrEmpty(txtORDERNO.Text.Trim()))
+                {
+                    tooltip.ToolTipTitle = "EMPTY";
+                    tooltip.Show("BILL NO. SHOULDN'T EMPTY", txtORDERNO);
+                    txtORDERNO.Focus();
+                }
+                else if (string.IsNullOrEmpty(txtCUSTNAME.Text.Trim()))
+                {
+                    tooltip.ToolTipTitle = "EMPTY";
+                    tooltip.Show("CUSTOMER NAME SHOULDN'T EMPTY", txtCUSTNAME);
+                    txtCUSTNAME.Focus();
+                }
+                else if (dgvORDER.Rows.Count < 1)
+                {
+                    MessageBox.Show("ATLEAST ONE ITEM SHOULD BE IN ORDER");
+                }
+                else if (string.IsNullOrEmpty(txtGROSSAMT.Text.Trim()))
+                {
+                    tooltip.ToolTipTitle = "EMPTY";
+                    tooltip.Show("GROSS AMOUNT SHOULDN'T EMPTY", txtGROSSAMT);
+                    txtGROSSAMT.Focus();
+                }
+                else
+                {
+                    GETCURRBAL();
+                    IUBILL(); // INSERT MASTER
+                    CUSTCHECK(); // CHECK CUSTOMER
+                    GETRESET(); // RESET TO DEFAULT
+                }
+            }
+            catch (SqlException ex)
+            {
+                MessageBox.Show(ex.Message.ToString());
+            }
+            catch (Exception exc)
+            {
+                MessageBox.Show(exc.Message.ToString());
+            }
+            finally
+            {
+                con.Close();
+            }
+        }
+
+        private void btnNEW_Click(object sender, EventArgs e)
+        {
+            GETRESET();
+        }
+
+        private void btnCLOSE_Click(object sender, EventArgs e)
+        {
+            DialogResult dr = MessageBox.Show("Do You want to Close ?", "Warning", MessageBoxButtons.OKCancel, MessageBoxIcon.Asterisk);
+            if (dr == DialogResult.OK)
+            {
+                Close();
+            }
+        }
+
+        /// <summary>
+        /// Enter moves to the next control; Enter or Tab on an empty particular ends line entry
+        /// and jumps to the packing charge. Esc asks before closing, F1 and F2 switch between new
+        /// and edit mode, F3 retotals the labels and F7 goes back to the particular.
+        /// </summary>
+        private void ESTIMATE_KeyDown(object sender, KeyEventArgs e)
+        {
+            if (txtPARTICULAR.Focused == true)
+            {
+                if ((e.KeyCode == Keys.Return) || (e.KeyCode == Keys.Tab))
+                {
+                    if (string.IsNullOrEmpty(txtPARTICULAR.Text.Trim()))
+                    {
+                        txtPCKCHARGE.Focus();
+                    }
+                    else
+                    {
+                        e.SuppressKeyPress = true;
+                        this.SelectNextControl(this.ActiveControl, true, true, true, true);
+                    }
+                }
+            }
+            else
+            {
+                if (e.KeyCode == Keys.Return)
+                {
+                    e.SuppressKeyPress = true;
+                    this.SelectNextControl(this.ActiveControl, true, true, true, true);
+                }
+            }
+            if (e.KeyCode == Keys.Escape) // Close
+            {
+                DialogResult dr = MessageBox.Show("Do You want to Close ?", "Warning", MessageBoxButtons.OKCancel, MessageBoxIcon.Asterisk);
+                if (dr == DialogResult.OK)
+                {
+                    Close();
+                }
+                if (dr == DialogResult.Cancel)
+                {
+                    return;
+                }
+            }
+            if (e.KeyCode == Keys.F1)
+            {
+                rbtnCRORDER.Checked = true;
+            }
+            if (e.KeyCode == Keys.F2)
+            {
+                rbtnEORDER.Checked = true;
+            }
+            if (e.KeyCode == Keys.F3)
+            {
+                GETTOTAL();
+            }
+            if (e.KeyCode == Keys.F7)
+            {
+                txtPARTICULAR.Focus();
+            }
+        }
+
+        private void rbtnCRORDER_CheckedChanged(object sender, EventArgs e)
+        {
+            if (rbtnCRORDER.Checked == true)
+            {
+                txtORDERNO.ReadOnly = true;
+                cmbBILLTYPE.Enabled = true;
+                estimateDATE.Text = DateTime.Now.ToString("dd MMMM yyyy");
+                GETRESET();
+            }
+        }
+
+        /// <summary>
+        /// The bill type is locked while editing, so a loaded estimate keeps the type it was saved
+        /// with.
+        /// </summary>
+        private void rbtnEORDER_CheckedChanged(object sender, EventArgs e)
+        {
+            if (rbtnEORDER.Checked == true)
+            {
+                txtORDERNO.ReadOnly = false;
+                cmbBILLTYPE.Enabled = false;
+                GETRESET();
+            }
+        }
+
+        private void cmbBILLTYPE_TextChanged(object sender, EventArgs e)
+        {
+            if (rbtnCRORDER.Checked == true)
+            {
+                REFERENCENO();
+            }
+        }
+
+        /// <summary>
+        /// In edit mode, loads the WP estimate whose number is typed: its lines into the grid, bound
+        /// to a DataTable so that btnADD_Click adds to the table, and its header into the fields.
+        /// The table is bound even when no line is found, so an add never meets an unbound grid.
+        /// </summary>
+        private void txtORDERNO_TextChanged(object sender, EventArgs e)
+        {
+            try
+            {
+                if (rbtnEORDER.Checked == true)
+                {
+                    dgvORDER.DataSource = null;
+                    string qry = "select SNo,Particular,DNO,Box,PCS,Rate,Total,TaxCode,TaxableAmt,GST,DiscPer,DiscAmt,ActRate from PCSNP_BILL where BillNo=@BillNo and SettType='WP' and Session=@Session order by " +
+                        "LEFT(SNo,PATINDEX('%[0-9]%',SNo)-1), CONVERT(INT,SUBSTRING(SNo,PATINDEX('%[0-9]%',SNo),LEN(SNo)))";
+                    da = new SqlDataAdapter(qry, con);
+                    da.SelectCommand.Parameters.AddWithValue("@BillNo", txtORDERNO.Text.Trim());
+                    da.SelectCommand.Parameters.AddWithValue("@Session", session);
+                    DataTable dt = new DataTable();
+                    da.Fill(dt);
+                    dgvORDER.AutoGenerateColumns = false;
+                    string[] names = { "SNo", "Particular", "DNO", "Box", "PCS", "Rate", "Total", "TaxCode", "TaxableAmt", "GST", "DiscPer", "DiscAmt", "ActRate" };
+                    for (int i = 0; i < names.Length; i++)
+                    {
+                        dgvORDER.Columns[i].Name = names[i];
+                        dgvORDER.Columns[i].DataPropertyName = names[i];
+                    }
+                    dgvORDER.DataSource = dt;
+                    dgvORDER.ClearSelection();
+                    if (dgvORDER.Rows.Count > 0)
+                    {
+                        int max = dgvORDER.Rows.Cast<DataGridViewRow>().Max(r => Convert.ToInt32(r.Cells[0].Value));
+                        max = max + 1;
+                        txtSNO.Text = max.ToString();
+                    }
+                    else
+                    {
+                        txtSNO.Text = "1";
+                    }
+                    index = -1;
+                    GETTOTAL();
+
+                    string qry1 = "select CustomerName,Mobile_No,Address,Total_Amt,Tax_Amt,GST,PackingCharge,Misc,BillDate,BillStatus,BillType," +
+                        "SettMode,Remark from PCSNP_BILLPRINT where BillNo=@BillNo and SettType='WP' and Session=@Session";
+                    da = new SqlDataAdapter(qry1, con);
+                    da.SelectCommand.Parameters.AddWithValue("@BillNo", txtORDERNO.Text.Trim());
+                    da.SelectCommand.Parameters.AddWithValue("@Session", session);
+                    ds = new DataSet();
+                    da.Fill(ds, "PCSNP_BILLPRINT");
+                    if (ds.Tables["PCSNP_BILLPRINT"].Rows.Count > 0)
+                    {
+                        DataRow dr = ds.Tables["PCSNP_BILLPRINT"].Rows[0];
+                        txtCUSTNAME.Text = dr["CustomerName"].ToString();
+                        txtMOBILENO.Text = dr["Mobile_No"].ToString();
+                        txtADDRESS.Text = dr["Address"].ToString();
+                        txtTAXAMT.Text = dr["Tax_Amt"].ToString();
+                        txtGST.Text = dr["GST"].ToString();
+                        txtPCKCHARGE.Text = dr["PackingCharge"].ToString();
+                        txtMISCELLANEOUS.Text = dr["Misc"].ToString();
+                        txtGROSSAMT.Text = dr["Total_Amt"].ToString();
+                        cmbESTATUS.Text = dr["BillStatus"].ToString();
+                        estimateDATE.Text = dr["BillDate"].ToString();
+                        cmbBILLTYPE.Text = dr["BillType"].ToString();
+                        cmbSMODE.Text = dr["SettMode"].ToString();
+                        txtREMARK.Text = dr["Remark"].ToString();
+                        GETCURRBAL();
+                    }
+                    else
+                    {
+                        txtCUSTNAME.Text = "";
+                        txtMOBILENO.Text = "";
+                        txtADDRESS.Text = "";
+                        txtTAXAMT.Text = "0.00";
+                        txtGST.Text = "0.00";
+                        txtPCKCHARGE.Text = "0.00";
+                        txtMISCELLANEOUS.Text = "0.00";
+                        txtGROSSAMT.Text = "";
+                        txtREMARK.Text = "";
+                        cmbESTATUS.Text = "Paid";
+                        lblBALANCE.Text = "0.00";
+                    }
+                }
+            }
+            catch (SqlException ex)
+            {
+                MessageBox.Show(ex.Message.ToString());
+            }
+            catch (Exception ex)
+            {
+                MessageBox.Show(ex.Message.ToString());
+            }
+            finally
+            {
+                con.Close();
+            }
+        }
+
+        /// <summary>
+        /// Yes puts the clicked line into the inputs and marks it for btnADD_Click to overwrite. No
+        /// deletes it (through the DataTable when the grid is bound), renumbers the lines from 1
+        /// and retotals.
+        /// </summary>
+        private void dgvORDER_RowHeaderMouseClick(object sender, DataGridViewCellMouseEventArgs e)
+        {
+            try
+            {
+                DialogResult dr = MessageBox.Show("What you want to do ?", "Modify/Delete Particular", MessageBoxButtons.YesNoCancel, MessageBoxIcon.Question);
+                if (dr == DialogResult.Yes)
+                {
+                    index = e.RowIndex;
+                    txtPARTICULAR.Focus();
+                    txtPARTICULAR.Text = dgvORDER[1, e.RowIndex].Value.ToString();
+                    txtDNO.Text = dgvORDER[2, e.RowIndex].Value.ToString();
+                    txtBOX.Text = dgvORDER[3, e.RowIndex].Value.ToString();
+                    txtPCSDOZEN.Text = dgvORDER[4, e.RowIndex].Value.ToString();
+                    txtRATE.Text = dgvORDER[12, e.RowIndex].Value.ToString();
+                    cmbGST.Text = dgvORDER[7, e.RowIndex].Value.ToString();
+                }
+                if (dr == DialogResult.No)
+                {
+                    DataTable dt = dgvORDER.DataSource as DataTable;
+                    if (dt != null)
+                    {
+                        dt.Rows.Remove(((DataRowView)dgvORDER.Rows[e.RowIndex].DataBoundItem).Row);
+                    }
+                    else
+                    {
+                        dgvORDER.Rows.RemoveAt(e.RowIndex);
+                    }
+                    index = -1;
+                    count = 1;
+                    for (int i = 0; i < dgvORDER.Rows.Count; i++)
+                    {
+                        dgvORDER.Rows[i].Cells[0].Value = count.ToString();
+                        count = count + 1;
+                    }
+                    txtSNO.Text = count.ToString();
+                    gst = 0;
+                    taxableamt = 0;
+                    for (int i = 0; i < dgvORDER.Rows.Count; i++)
+                    {
+                        gst = gst + Convert.ToDouble(dgvORDER[9, i].FormattedValue.ToString());
+                        taxableamt = taxableamt + Convert.ToDouble(dgvORDER[8, i].FormattedValue.ToString());
+                    }
+                    label18.Text = taxableamt.ToString("0.00");
+                    label19.Text = gst.ToString("0.00");
+                    txtTAXAMT.Text = taxableamt.ToString("0.00");
+                    txtGST.Text = gst.ToString("0.00");
+                    txtGROSSAMT.Text = (taxableamt + gst).ToString("0.00");
+                    txtPARTICULAR.Focus();
+                }
+            }
+            catch (SqlException ex)
+            {
+                MessageBox.Show(ex.Message.ToString());
+            }
+            catch (Exception ex)
+            {
+                MessageBox.Show(ex.Message.ToString());
+            }
+            finally
+            {
+                con.Close();
+            }
+        }
+
+        private void txtPCKCHARGE_Leave(object sender, EventArgs e)
+        {
+            if (string.IsNullOrEmpty(txtPCKCHARGE.Text.Trim()))
+            {
+                txtPCKCHARGE.Text = "0.00";
+            }
+            else
+            {
+                txtPCKCHARGE.Text = Convert.ToDouble(txtPCKCHARGE.Text.Trim()).ToString("0.00");
+            }
+        }
+
+        /// <summary>
+        /// As on the other estimate screens, leaving the miscellaneous box takes the overall
+        /// discount ovadisc (a percentage) off packing, GST and miscellaneous, and makes the gross
+        /// taxable plus packing plus GST less miscellaneous, so the saved settlement includes them.
+        /// </summary>
+        private void txtMISCELLANEOUS_Leave(object sender, EventArgs e)
+        {
+            try
+            {
+                if (string.IsNullOrEmpty(txtMISCELLANEOUS.Text.Trim()))
+                {
+                    txtMISCELLANEOUS.Text = "0.00";
+                }
+                else
+                {
+                    txtMISCELLANEOUS.Text = Convert.ToDouble(txtMISCELLANEOUS.Text.Trim()).ToString("0.00");
+                }
+                txtPCKCHARGE.Text = (Convert.ToDouble(txtPCKCHARGE.Text.Trim()) - ((Convert.ToDouble(txtPCKCHARGE.Text.Trim()) * ovadisc) / 100)).ToString("0.00");
+                txtGST.Text = (Convert.ToDouble(txtGST.Text.Trim()) - ((Convert.ToDouble(txtGST.Text.Trim()) * ovadisc) / 100)).ToString("0.00");
+                txtMISCELLANEOUS.Text = (Convert.ToDouble(txtMISCELLANEOUS.Text.Trim()) - ((Convert.ToDouble(txtMISCELLANEOUS.Text.Trim()) * ovadisc) / 100)).ToString("0.00");
+                txtGROSSAMT.Text = ((Convert.ToDouble(txtTAXAMT.Text.Trim()) + Convert.ToDouble(txtPCKCHARGE.Text.Trim()) + Convert.ToDouble(txtGST.Text.Trim())) - Convert.ToDouble(txtMISCELLANEOUS.Text.Trim())).ToString("0.00");
+            }
+            catch (Exception ex)
+            {
+                MessageBox.Show(ex.Message.ToString());
+            }
+        }
     }
 }

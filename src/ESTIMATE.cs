@@ -43,6 +43,8 @@ namespace ESTIMATE_SOFTWARE
                 }
                 else
                 {
+                    // An empty box counts as 0, because a merge adds boxes with Convert.ToDouble.
+                    if (String.IsNullOrEmpty(txtBOX.Text.Trim())) txtBOX.Text = "0";
                     rowindex = -1;
                     // When more than one row matches, the loop keeps the last one, and getbox and
                     // getqty come from that row. Rate is compared through cell 12, the actual
@@ -182,8 +184,8 @@ namespace ESTIMATE_SOFTWARE
                             dt.Rows.Add(dr);
 
                             // The next serial is one past the highest serial in the grid, not the
-                            // row count, so gaps left by deleted rows are not reused. A blank
-                            // serial cell converts to 0.
+                            // row count, so gaps left by deleted rows are not reused. txtSNO is
+                            // read-only and reset to 1, so every serial cell holds a number.
                             sno = dgvORDER.Rows.Cast<DataGridViewRow>().Max(r => Convert.ToInt32(r.Cells[0].Value));
                             sno++;
                             txtSNO.Text = sno.ToString();
