@@ -846,7 +846,7 @@ namespace ESTIMATE_SOFTWARE
                 da.Fill(dtBAL);
                 foreach (DataRow dr in dtBAL.Rows)
                 {
-                    balance = balance + Convert.ToDouble("0" + dr["DR"].ToString()) - Convert.ToDouble("0" + dr["CR"].ToString());
+                    balance = balance + Convert.ToDouble(dr["DR"] == DBNull.Value ? 0 : dr["DR"]) - Convert.ToDouble(dr["CR"] == DBNull.Value ? 0 : dr["CR"]);
                 }
                 lblBALANCE.Text = balance.ToString("0.00");
             }
