@@ -270,8 +270,8 @@ namespace ESTIMATE_SOFTWARE
                 }
                 else
                 {
-                    // The master record is written first. If it throws, the customer check and the
-                    // reset are skipped, so the entered data stays on screen for another attempt.
+                    // The master record is written first. IUBILL reports its own errors and does not
+                    // throw, so the customer check and the reset run even after a failed save.
                     IUBILL(); // INSERT MASTER
                     CUSTCHECK(); // CHECK CUSTOMER
 
