@@ -398,8 +398,11 @@ namespace ESTIMATE_SOFTWARE
                 {
                     // After a delete the lines are renumbered from 1 and totals rebuilt from the
                     // remaining rows.
+                    // A bound grid (edit mode) loses the line from its table, where btnADD adds
+                    // lines too; an unbound grid loses the row itself.
                     count = 1;
-                    dgvORDER.Rows.RemoveAt(e.RowIndex);
+                    DataTable dsum = dgvORDER.DataSource as DataTable;
+                    if (dsum != null) dsum.Rows.RemoveAt(e.RowIndex); else dgvORDER.Rows.RemoveAt(e.RowIndex);
                     index = -1;
                     gst = 0; taxableamt = 0;
                     for (int i = 0; i < dgvORDER.Rows.Count; i++)
