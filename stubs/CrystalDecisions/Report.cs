@@ -50,13 +50,13 @@ namespace CrystalDecisions.CrystalReports.Engine
         public void Dispose() { Close(); }
 
         /// <summary>
-        /// The report as text: "Name: value" for each parameter in the order set, then the column
-        /// names and one line per data row, each cell padded to its column's width and the cells
-        /// parted by two spaces.
+        /// The report as text: "Name: value" for each parameter in the order set (a value's further
+        /// lines follow as they are), then the column names and one line per data row, each cell
+        /// padded to its column's width and the cells parted by two spaces.
         /// </summary>
         internal string[] TextLines()
         {
-            var lines = parameters.Select(p => p.Key + ": " + Cell(p.Value)).ToList();
+            var lines = parameters.SelectMany(p => (p.Key + ": " + Convert.ToString(p.Value, CultureInfo.InvariantCulture)).Replace("\r\n", "\n").Split('\n')).ToList();
             if (data != null)
             {
                 var cols = data.Columns.Cast<DataColumn>().ToList();
@@ -107,7 +107,7 @@ namespace CrystalDecisions.CrystalReports.Engine
             };
             for (int p = 0; p < pages; p++)
             {
-                var sb = new StringBuilder("BT /F1 8 Tf 10 TL 40 802 Td\n");
+                var sb = new StringBuilder("BT /F1 8 Tf 10 TL 30 802 Td\n");
                 foreach (var l in lines.Skip(p * PerPage).Take(PerPage))
                     sb.Append('(').Append(l.Replace("\\", "\\\\").Replace("(", "\\(").Replace(")", "\\)")).Append(") Tj T*\n");
                 sb.Append("ET");
