@@ -1127,7 +1127,7 @@ namespace ESTIMATE_SOFTWARE
                         txtMISCELLANEOUS.Text = dr["Misc"].ToString();
                         txtGROSSAMT.Text = dr["Total_Amt"].ToString();
                         cmbESTATUS.Text = dr["BillStatus"].ToString();
-                        estimateDATE.Text = dr["BillDate"].ToString();
+                        estimateDATE.Text = Convert.ToDateTime(dr["BillDate"]).ToString("dd MMMM yyyy");
                         cmbBILLTYPE.Text = dr["BillType"].ToString();
                         cmbSMODE.Text = dr["SettMode"].ToString();
                         txtREMARK.Text = dr["Remark"].ToString();
