@@ -222,6 +222,49 @@ namespace ESTIMATE_SOFTWARE.Tests
             });
         }
 
+        static System.Collections.Generic.List<string> PickRow(Form f, int row, DialogResult answer)
+        {
+            var args = new DataGridViewCellMouseEventArgs(-1, row, 5, 5, new MouseEventArgs(MouseButtons.Left, 1, 5, 5, 0));
+            return Ui.Messages(() => Ui.Call(f, "dgvORDER_RowHeaderMouseClick", Grid(f), args), answer);
+        }
+
+        [Fact]
+        public void PickedLineIsModifiedOnYesAndDeletedOnNoInAReopenedEstimate()
+        {
+            Ui.Run(() =>
+            {
+                var f = Ui.Open<ESTIMATE>();
+                string no = C<TextBox>(f, "txtORDERNO").Text;
+                string first = Unique("CHIFFON"), second = Unique("GEORGETTE");
+                Customer(f, Unique("SITA"));
+                AddLine(f, first, "C1", "1", "2", "100", "GST 5%");
+                AddLine(f, second, "C2", "1", "4", "100", "GST 5%");
+                Ui.Messages(() => C<Button>(f, "btnSAVE").PerformClick());
+                C<RadioButton>(f, "rbtnEORDER").Checked = true;
+                C<TextBox>(f, "txtORDERNO").Text = no;
+
+                Assert.Equal(new[] { "What you want to do ?" }, PickRow(f, 1, DialogResult.Yes));
+                Assert.Equal(second, C<TextBox>(f, "txtPARTICULAR").Text);
+                Assert.Equal("GST 5%", C<ComboBox>(f, "cmbGST").Text);
+                C<TextBox>(f, "txtPCSDOZEN").Text = "6";
+                Assert.Empty(Ui.Messages(() => C<Button>(f, "btnADD").PerformClick()));
+                Assert.Equal(2, Grid(f).Rows.Count);
+                Assert.Equal("6", Cell(f, 4, 1));
+
+                PickRow(f, 0, DialogResult.No);
+                Assert.Equal(1, Grid(f).Rows.Count);
+                Assert.Equal(1, ((DataTable)Grid(f).DataSource).Rows.Count);
+                Assert.Equal("1", Cell(f, 0, 0));
+                Assert.Equal("2", C<TextBox>(f, "txtSNO").Text);
+                Assert.Equal("630.00", C<TextBox>(f, "txtGROSSAMT").Text);
+
+                Assert.Equal(new[] { "BILL UPDATED SUCCESSFULLY" }, Ui.Messages(() => C<Button>(f, "btnSAVE").PerformClick()));
+                DataTable lines = Db.Query("select SNo,Particular,PCS from PCSNP_BILL where BillNo=@p0 and Session=@p1", no, Session);
+                Assert.Equal(1, lines.Rows.Count);
+                Assert.Equal("1|" + second + "|6", lines.Rows[0]["SNo"] + "|" + lines.Rows[0]["Particular"] + "|" + lines.Rows[0]["PCS"]);
+            });
+        }
+
         [Fact]
         public void OnDiscountedValueRoundsAnExtraTax()
         {
