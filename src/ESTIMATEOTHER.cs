@@ -248,17 +248,20 @@ namespace ESTIMATE_SOFTWARE
             txtREMARK.Text = "";
             txtQUANTITY.Text = "";
             txtBOX.Text = "";
-            txtPCKCHARGE.Text = "";
-            txtFWDCHARGE.Text = "";
+            // Charges and advance start at 0.00, as in edit mode, so net amount and balance can be
+            // worked out and saved.
+            txtPCKCHARGE.Text = "0.00";
+            txtFWDCHARGE.Text = "0.00";
             txtTAXAMT.Text = "";
             txtGST.Text = "";
             lblBALANCE.Text = "0.00";
             cmbESTATUS.Text = "Paid";
             txtGROSSAMT.Text = "";
             txtNETAMT.Text = "";
-            txtADVAMT.Text = "";
+            txtADVAMT.Text = "0.00";
             txtBALAMT.Text = "";
             txtNOC.Text = "";
+            index = -1;
             // The grid is unbound first; Rows.Clear throws on a data-bound grid, which it is after
             // an estimate is loaded.
             dgvORDER.DataSource = null;
@@ -708,10 +711,11 @@ namespace ESTIMATE_SOFTWARE
                     }
                     // Totals are rebuilt from the remaining rows rather than subtracted, so gross
                     // stays equal to taxable amount plus GST: 1000.00 taxable and 180.00 GST give
-                    // 1180.00.
+                    // 1180.00. GETTOTAL then brings the net amount and balance up to date.
                     txtTAXAMT.Text = taxableamt.ToString("0.00");
                     txtGST.Text = gst.ToString("0.00");
                     txtGROSSAMT.Text = (taxableamt + gst).ToString("0.00");
+                    GETTOTAL();
 
                     for (int i = 0; i < dgvORDER.Rows.Count; i++)
                     {
@@ -744,6 +748,1405 @@ namespace ESTIMATE_SOFTWARE
             catch (Exception ex)
             {
                 ex.ToString();
+            }
+            finally
+            {
+                con.Close();
+            }
+        }
+
+        SqlConnection con;
+        SqlCommand cmd, cmdBID, cmdRID;
+        SqlDataAdapter da;
+        DataSet ds;
+        DataTable dt;
+        SqlDataReader reader, readerCUST, readerADD;
+        string session, firm, date, esttype, oheader, ofooter, price;
+        string getsettmode, settmode, cashpayment, bchand1, ccredit, custcredit, custgrcredit, cheque, tranamt, paytm, settamount, advamt, prefno;
+        string cumtype, taxon, taxon1, stax, stax1, taxtype, taxod;
+        double vat, vat1, vat2, roundtax, calTaxAmt, calVAT, calVAT1, calVAT2, value, values, round, round1, round2, round3, tvalue;
+        double gst, taxableamt, getbox, getqty, totbox, totqty;
+        int count, ocopies, rowindex, row;
+        // -1 means no grid row is picked for modifying, so btnADD_Click adds a line.
+        int index = -1;
+
+        public ESTIMATEOTHER()
+        {
+            // The connection exists before any handler can run.
+            con = new SqlConnection(System.Configuration.ConfigurationManager.ConnectionStrings["ESTIMATE"].ConnectionString);
+            InitializeComponent();
+        }
+
+        private void ESTIMATEOTHER_Load(object sender, EventArgs e)
+        {
+            try
+            {
+                session = System.Configuration.ConfigurationManager.AppSettings["Session"];
+                firm = System.Configuration.ConfigurationManager.AppSettings["Firm"];
+                date = DateTime.Now.ToString("dd MMMM yyyy");
+                esttype = "WP";
+                da = new SqlDataAdapter("select Description from PCSNP_SETTLEMENT", con);
+                ds = new DataSet();
+                da.Fill(ds, "PCSNP_SETTLEMENT");
+                foreach (DataRow dr in ds.Tables["PCSNP_SETTLEMENT"].Rows)
+                {
+                    cmbSMODE.Items.Add(dr["Description"].ToString());
+                }
+                da = new SqlDataAdapter("select TaxCode from PCSNP_TAX", con);
+                ds = new DataSet();
+                da.Fill(ds, "PCSNP_TAX");
+                foreach (DataRow dr in ds.Tables["PCSNP_TAX"].Rows)
+                {
+                    cmbGST.Items.Add(dr["TaxCode"].ToString());
+                }
+                // Checking the new-estimate option runs its handler, which sets the date and
+                // resets the form with a fresh reference number.
+                rbtnCRORDER.Checked = true;
+            }
+            catch (SqlException sqlex)
+            {
+                MessageBox.Show(sqlex.Message.ToString());
+            }
+            catch (Exception ex)
+            {
+                MessageBox.Show(ex.Message.ToString());
+            }
+            finally
+            {
+                con.Close();
+            }
+        }
+
+        /// <summary>
+        /// Adds the entered line to dgvORDER, or updates one, as ESTIMATE does: a row picked
+        /// through its header (index) is overwritten; a row with the same particular, unit, tax
+        /// code and rate gets the boxes and quantity added; otherwise a new row is appended, to
+        /// the DataTable when the grid shows a reopened estimate. Then the totals are rebuilt.
+        /// </summary>
+        private void btnADD_Click(object sender, EventArgs e)
+        {
+            try
+            {
+                if (String.IsNullOrEmpty(txtPARTICULAR.Text.Trim()))
+                {
+                    MessageBox.Show("PARTICULAR SHOULD NOT EMPTY");
+                    txtPARTICULAR.Focus();
+                }
+                else if (String.IsNullOrEmpty(txtQUANTITY.Text.Trim()))
+                {
+                    MessageBox.Show("QUANTITY SHOULD NOT EMPTY");
+                    txtQUANTITY.Focus();
+                }
+                else if (String.IsNullOrEmpty(txtRATE.Text.Trim()))
+                {
+                    MessageBox.Show("AMOUNT SHOULD NOT EMPTY");
+                    txtRATE.Focus();
+                }
+                else if (String.IsNullOrEmpty(cmbGST.Text.Trim()))
+                {
+                    MessageBox.Show("TAX SHOULD NOT EMPTY");
+                    cmbGST.Focus();
+                }
+                else
+                {
+                    rowindex = -1;
+                    foreach (DataGridViewRow row in dgvORDER.Rows)
+                    {
+                        if (row.Cells[1].Value.ToString().Equals(txtPARTICULAR.Text.Trim()) && row.Cells[4].FormattedValue.ToString().Equals(cmbUOM.Text.Trim()) &&
+                            row.Cells[7].FormattedValue.ToString().Equals(cmbGST.Text.Trim()) && row.Cells[12].FormattedValue.ToString().Equals(txtRATE.Text.Trim()))
+                        {
+                            rowindex = row.Index;
+                            getbox = Convert.ToDouble(dgvORDER.Rows[rowindex].Cells[2].FormattedValue.ToString());
+                            getqty = Convert.ToDouble(dgvORDER.Rows[rowindex].Cells[3].FormattedValue.ToString());
+                        }
+                    }
+                    price = txtRATE.Text.Trim();
+                    if (index != -1)
+                    {
+                        tvalue = Convert.ToDouble(price) * Convert.ToDouble(txtQUANTITY.Text.Trim());
+                        GetTAX();
+                        GETCALCULATE(tvalue);
+                        dgvORDER[1, index].Value = txtPARTICULAR.Text.Trim();
+                        dgvORDER[2, index].Value = txtBOX.Text.Trim();
+                        dgvORDER[3, index].Value = txtQUANTITY.Text.Trim();
+                        dgvORDER[4, index].Value = cmbUOM.Text.Trim();
+                        dgvORDER[5, index].Value = txtRATE.Text.Trim();
+                        dgvORDER[6, index].Value = tvalue;
+                        dgvORDER[7, index].Value = cmbGST.Text.Trim();
+                        dgvORDER[8, index].Value = Math.Round(calTaxAmt, 2);
+                        dgvORDER[9, index].Value = Math.Round(calVAT, 2);
+                        dgvORDER[12, index].Value = txtRATE.Text.Trim();
+                    }
+                    else if (rowindex != -1)
+                    {
+                        // The whole merged quantity is priced again at the current rate.
+                        totqty = getqty + Convert.ToDouble(txtQUANTITY.Text.Trim());
+                        totbox = getbox + Convert.ToDouble(txtBOX.Text.Trim());
+                        tvalue = Convert.ToDouble(price) * totqty;
+                        GetTAX();
+                        GETCALCULATE(tvalue);
+                        dgvORDER[2, rowindex].Value = totbox;
+                        dgvORDER[3, rowindex].Value = totqty;
+                        dgvORDER[6, rowindex].Value = tvalue;
+                        dgvORDER[8, rowindex].Value = Math.Round(calTaxAmt, 2);
+                        dgvORDER[9, rowindex].Value = Math.Round(calVAT, 2);
+                    }
+                    else
+                    {
+                        tvalue = Convert.ToDouble(price) * Convert.ToDouble(txtQUANTITY.Text.Trim());
+                        GetTAX();
+                        GETCALCULATE(tvalue);
+                        // A reopened estimate is bound to a DataTable, where Rows.Add on the grid
+                        // throws, so the line goes into the table.
+                        if (dgvORDER.DataSource is DataTable)
+                        {
+                            DataRow dr = ((DataTable)dgvORDER.DataSource).NewRow();
+                            dr["SNo"] = txtSNO.Text.Trim();
+                            dr["Particular"] = txtPARTICULAR.Text.Trim();
+                            dr["Box"] = txtBOX.Text.Trim();
+                            dr["PCS"] = txtQUANTITY.Text.Trim();
+                            dr["UOM"] = cmbUOM.Text.Trim();
+                            dr["Rate"] = txtRATE.Text.Trim();
+                            dr["Total"] = tvalue.ToString("0.00");
+                            dr["TaxCode"] = cmbGST.Text.Trim();
+                            dr["TaxableAmt"] = Math.Round(calTaxAmt, 2);
+                            dr["GST"] = Math.Round(calVAT, 2);
+                            dr["DiscPer"] = "0.00";
+                            dr["DiscAmt"] = "0.00";
+                            dr["ActRate"] = txtRATE.Text.Trim();
+                            ((DataTable)dgvORDER.DataSource).Rows.Add(dr);
+                        }
+                        else
+                        {
+                            dgvORDER.Rows.Add();
+                            row = dgvORDER.Rows.Count - 1;
+                            dgvORDER[0, row].Value = txtSNO.Text.Trim();
+                            dgvORDER[1, row].Value = txtPARTICULAR.Text.Trim();
+                            dgvORDER[2, row].Value = txtBOX.Text.Trim();
+                            dgvORDER[3, row].Value = txtQUANTITY.Text.Trim();
+                            dgvORDER[4, row].Value = cmbUOM.Text.Trim();
+                            dgvORDER[5, row].Value = txtRATE.Text.Trim();
+                            dgvORDER[6, row].Value = tvalue;
+                            dgvORDER[7, row].Value = cmbGST.Text.Trim();
+                            dgvORDER[8, row].Value = Math.Round(calTaxAmt, 2);
+                            dgvORDER[9, row].Value = Math.Round(calVAT, 2);
+                            dgvORDER[10, row].Value = "0.00";
+                            dgvORDER[11, row].Value = "0.00";
+                            dgvORDER[12, row].Value = txtRATE.Text.Trim();
+                        }
+                        int sno = dgvORDER.Rows.Cast<DataGridViewRow>().Max(r => Convert.ToInt32(r.Cells[0].Value));
+                        sno++;
+                        txtSNO.Text = sno.ToString();
+                    }
+                    GETTOTAL();
+                    dgvORDER.ClearSelection();
+                    txtPARTICULAR.Text = "";
+                    txtBOX.Text = "";
+                    txtQUANTITY.Text = "";
+                    txtRATE.Text = "";
+                    index = -1;
+                    txtPARTICULAR.Focus();
+                }
+            }
+            catch (SqlException ex)
+            {
+                MessageBox.Show(ex.Message.ToString());
+            }
+            catch (Exception d)
+            {
+                MessageBox.Show(d.Message.ToString());
+            }
+            finally
+            {
+                con.Close();
+            }
+        }
+
+        /// <summary>
+        /// Rebuilds the taxable amount, GST and gross amount from the grid, then the net amount
+        /// (gross + packing + forwarding) and the balance (net - advance).
+        /// </summary>
+        private void GETTOTAL()
+        {
+            try
+            {
+                gst = 0;
+                taxableamt = 0;
+                for (int k = 0; k < dgvORDER.Rows.Count; k++)
+                {
+                    gst = gst + Convert.ToDouble(dgvORDER[9, k].FormattedValue.ToString());
+                    taxableamt = taxableamt + Convert.ToDouble(dgvORDER[8, k].FormattedValue.ToString());
+                }
+                txtTAXAMT.Text = taxableamt.ToString("0.00");
+                txtGST.Text = gst.ToString("0.00");
+                txtGROSSAMT.Text = (taxableamt + gst).ToString("0.00");
+                txtNETAMT.Text = (taxableamt + gst + Convert.ToDouble(txtPCKCHARGE.Text.Trim()) + Convert.ToDouble(txtFWDCHARGE.Text.Trim())).ToString("0.00");
+                txtBALAMT.Text = (Convert.ToDouble(txtNETAMT.Text) - Convert.ToDouble(txtADVAMT.Text.Trim())).ToString("0.00");
+            }
+            catch (SqlException ex)
+            {
+                MessageBox.Show(ex.Message.ToString());
+            }
+            catch (Exception a)
+            {
+                MessageBox.Show(a.Message.ToString());
+            }
+            finally
+            {
+                con.Close();
+            }
+        }
+
+        /// <summary>
+        /// Packing, forwarding and advance take digits and one decimal point.
+        /// </summary>
+        private void txtAMOUNT_KeyPress(object sender, KeyPressEventArgs e)
+        {
+            if (e.KeyChar == '.')
+            {
+                if (((TextBox)sender).Text.Contains("."))
+                {
+                    e.Handled = true;
+                }
+            }
+            else if (!char.IsControl(e.KeyChar) && !char.IsDigit(e.KeyChar))
+            {
+                e.Handled = true;
+            }
+        }
+
+        /// <summary>
+        /// An empty packing, forwarding or advance box becomes 0.00; then net amount and balance
+        /// are worked out again.
+        /// </summary>
+        private void txtAMOUNT_Leave(object sender, EventArgs e)
+        {
+            try
+            {
+                TextBox txtAMOUNT = (TextBox)sender;
+                if (string.IsNullOrEmpty(txtAMOUNT.Text.Trim()))
+                {
+                    txtAMOUNT.Text = "0.00";
+                }
+                else
+                {
+                    txtAMOUNT.Text = Convert.ToDouble(txtAMOUNT.Text.Trim()).ToString("0.00");
+                }
+                GETTOTAL();
+            }
+            catch (Exception ex)
+            {
+                MessageBox.Show(ex.Message.ToString());
+            }
+        }
+
+        /// <summary>
+        /// Reads the tax settings of the code in cmbGST from PCSNP_TAX for GETCALCULATE. An
+        /// unknown code is taken as no tax, so a line never keeps the previous line's amounts.
+        /// </summary>
+        private void GetTAX()
+        {
+            try
+            {
+                string strtax = "select CumType,TaxOn,TaxOn1,STax,STax1,TaxType,TaxOD,VAT,VAT1,VAT2,RoundTax from PCSNP_TAX where TaxCode=@TaxCode";
+                da = new SqlDataAdapter(strtax, con);
+                da.SelectCommand.Parameters.AddWithValue("@TaxCode", cmbGST.Text.Trim());
+                ds = new DataSet();
+                da.Fill(ds, "PCSNP_TAX");
+                if (ds.Tables["PCSNP_TAX"].Rows.Count > 0)
+                {
+                    DataRow dr = ds.Tables["PCSNP_TAX"].Rows[0];
+                    cumtype = dr["CumType"].ToString();
+                    taxon = dr["TaxOn"].ToString();
+                    taxon1 = dr["TaxOn1"].ToString();
+                    stax = dr["STax"].ToString();
+                    stax1 = dr["STax1"].ToString();
+                    taxtype = dr["TaxType"].ToString();
+                    taxod = dr["TaxOD"].ToString();
+                    vat = Convert.ToDouble(dr["VAT"].ToString());
+                    vat1 = Convert.ToDouble(dr["VAT1"].ToString());
+                    vat2 = Convert.ToDouble(dr["VAT2"].ToString());
+                    roundtax = Convert.ToDouble(dr["RoundTax"].ToString());
+                }
+                else
+                {
+                    cumtype = "Percentage";
+                    taxon = "On Value";
+                    stax = "Extra";
+                    vat = 0;
+                }
+            }
+            catch (SqlException ex)
+            {
+                MessageBox.Show(ex.Message.ToString());
+            }
+            catch (Exception a)
+            {
+                MessageBox.Show(a.Message.ToString());
+            }
+            finally
+            {
+                con.Close();
+            }
+        }
+
+        /// <summary>
+        /// The tax split of ESTIMATE.GETCALCULATE: sets calTaxAmt and calVAT (and calVAT1, calVAT2
+        /// on the "On Tax" path) from the line value and the settings GetTAX read.
+        /// </summary>
+        private void GETCALCULATE(double tvalue)
+        {
+            try
+            {
+                if (cumtype == "Percentage")
+                {
+                    if (taxon == "On Value")
+                    {
+                        if (stax == "Extra")
+                        {
+                            calTaxAmt = (tvalue);
+                            calVAT = (tvalue) * vat / 100;
+                        }
+                        if (stax == "Inclusive")
+                        {
+                            calTaxAmt = tvalue / (100 + vat) * 100;
+                            calVAT = calTaxAmt * vat / 100;
+                            value = calVAT;
+                            string[] sarray = value.ToString("0.00").Split('.');
+                            values = Convert.ToDouble(sarray[1]);
+                            if (taxtype == "Low")
+                            {
+                                round = Convert.ToDouble("." + values.ToString());
+                                round1 = round1 + round;
+                                if (values < roundtax)
+                                {
+                                    calVAT = Math.Floor(value);
+                                }
+                                else
+                                {
+                                    calVAT = value;
+                                }
+                            }
+                            else if (taxtype == "Both")
+                            {
+                                round = Convert.ToDouble("." + values.ToString());
+                                round1 = round1 + round;
+                                if (values < roundtax)
+                                {
+                                    calVAT = Math.Floor(value);
+                                }
+                                else
+                                {
+                                    calVAT = Math.Ceiling(value);
+                                }
+                            }
+                            else if (taxtype == "High")
+                            {
+                                round = Convert.ToDouble("." + values.ToString());
+                                round1 = round1 + round;
+                                if (values >= roundtax)
+                                {
+                                    calVAT = Math.Ceiling(value);
+                                }
+                                else
+                                {
+                                    calVAT = value;
+                                }
+                            }
+                            else
+                            {
+                                calVAT = value;
+                            }
+                        }
+                    }
+                    if (taxon == "On Discounted Value")
+                    {
+                        if (stax == "Extra")
+                        {
+                            calTaxAmt = (tvalue);
+                            value = calTaxAmt * vat / 100;
+                            string[] sarray = value.ToString("0.00").Split('.');
+                            values = Convert.ToDouble(sarray[1]);
+                            if (taxtype == "Low")
+                            {
+                                if (values < roundtax)
+                                {
+                                    round = values;
+                                    round1 = round1 + round;
+                                    calVAT = Math.Floor(calTaxAmt * vat / 100);
+                                }
+                                else
+                                {
+                                    round = values;
+                                    round1 = round1 + round;
+                                    calVAT = (calTaxAmt) * vat / 100;
+                                }
+                            }
+                            else if (taxtype == "Both")
+                            {
+                                if (values < roundtax)
+                                {
+                                    round = values;
+                                    round1 = round1 + round;
+                                    calVAT = Math.Floor(calTaxAmt * vat / 100);
+                                }
+                                else
+                                {
+                                    round = values;
+                                    round1 = round1 + round;
+                                    calVAT = Math.Ceiling(calTaxAmt * vat / 100);
+                                }
+                            }
+                            else if (taxtype == "High")
+                            {
+                                if (values >= roundtax)
+                                {
+                                    round = values;
+                                    round1 = round1 + round;
+                                    calVAT = Math.Ceiling(calTaxAmt * vat / 100);
+                                }
+                                else
+                                {
+                                    round = values;
+                                    round1 = round1 + round;
+                                    calVAT = (calTaxAmt) * vat / 100;
+                                }
+                            }
+                            else
+                            {
+                                round = values;
+                                round1 = round1 + round;
+                                calVAT = (calTaxAmt) * vat / 100;
+                            }
+                        }
+                        if (stax == "Inclusive")
+                        {
+                            calTaxAmt = tvalue / (100 + vat) * 100;
+                            calVAT = calTaxAmt * vat / 100;
+                            value = calVAT;
+                            string[] sarray = value.ToString("0.00").Split('.');
+                            values = Convert.ToDouble(sarray[1]);
+                            if (taxtype == "Low")
+                            {
+                                round = Convert.ToDouble("." + values.ToString());
+                                round1 = round1 + round;
+                                if (values < roundtax)
+                                {
+                                    calVAT = Math.Floor(value);
+                                }
+                                else
+                                {
+                                    calVAT = value;
+                                }
+                            }
+                            else if (taxtype == "Both")
+                            {
+                                round = Convert.ToDouble("." + values.ToString());
+                                round1 = round1 + round;
+                                if (values < roundtax)
+                                {
+                                    calVAT = Math.Floor(value);
+                                }
+                                else
+                                {
+                                    calVAT = Math.Ceiling(value);
+                                }
+                            }
+                            else if (taxtype == "High")
+                            {
+                                round = Convert.ToDouble("." + values.ToString());
+                                round1 = round1 + round;
+                                if (values >= roundtax)
+                                {
+                                    calVAT = Math.Ceiling(value);
+                                }
+                                else
+                                {
+                                    calVAT = value;
+                                }
+                            }
+                            else
+                            {
+                                calVAT = value;
+                            }
+                        }
+                    }
+                    if (taxon == "On Tax")
+                    {
+                        if (taxon1 == "On Value")
+                        {
+                            if (stax == "Extra")
+                            {
+                                calTaxAmt = (tvalue);
+                                calVAT = (tvalue) * vat / 100;
+                                calVAT1 = calTaxAmt * vat1 / 100;
+                               
+                            }
+                            if (stax == "Inclusive")
+                            {
+                                calTaxAmt = tvalue / (100 + vat) * 100;
+                                calVAT = calTaxAmt * vat / 100;
+                                calVAT1 = calTaxAmt * vat1 / 100;
+                                value = calVAT;
+                                string[] sarray = value.ToString("0.00").Split('.');
+                                values = Convert.ToDouble(sarray[1]);
+                                if (taxtype == "Low")
+                                {
+                                    round = Convert.ToDouble("." + values.ToString());
+                                    round1 = round1 + round;
+                                    if (values < roundtax)
+                                    {
+                                        calVAT = Math.Floor(value);
+                                    }
+                                    else
+                                    {
+                                        calVAT = value;
+                                    }
+                                }
+                                else if (taxtype == "Both")
+                                {
+                                    round = Convert.ToDouble("." + values.ToString());
+                                    round1 = round1 + round;
+                                    if (values < roundtax)
+                                    {
+                                        calVAT = Math.Floor(value);
+                                    }
+                                    else
+                                    {
+                                        calVAT = Math.Ceiling(value);
+                                    }
+                                }
+                                else if (taxtype == "High")
+                                {
+                                    round = Convert.ToDouble("." + values.ToString());
+                                    round1 = round1 + round;
+                                    if (values >= roundtax)
+                                    {
+                                        calVAT = Math.Ceiling(value);
+                                    }
+                                    else
+                                    {
+                                        calVAT = value;
+                                    }
+                                }
+                                else
+                                {
+                                    calVAT = value;
+                                }
+                            }
+                        }
+                        if (taxon1 == "On Discounted Value")
+                        {
+                            if (stax == "Extra")
+                            {
+                                calTaxAmt = (tvalue);
+                                value = calTaxAmt * vat / 100;
+                                calVAT1 = calTaxAmt * vat1 / 100;
+                                string[] sarray = value.ToString("0.00").Split('.');
+                                values = Convert.ToDouble(sarray[1]);
+                                if (taxtype == "Low")
+                                {
+                                    if (values < roundtax)
+                                    {
+                                        round = values;
+                                        round1 = round1 + round;
+                                        calVAT = Math.Floor(calTaxAmt * vat / 100);
+                                    }
+                                    else
+                                    {
+                                        round = values;
+                                        round1 = round1 + round;
+                                        calVAT = (calTaxAmt) * vat / 100;
+                                    }
+                                }
+                                else if (taxtype == "Both")
+                                {
+                                    if (values < roundtax)
+                                    {
+                                        round = values;
+                                        round1 = round1 + round;
+                                        calVAT = Math.Floor(calTaxAmt * vat / 100);
+                                    }
+                                    else
+                                    {
+                                        round = values;
+                                        round1 = round1 + round;
+                                        calVAT = Math.Ceiling(calTaxAmt * vat / 100);
+                                    }
+                                }
+                                else if (taxtype == "High")
+                                {
+                                    if (values >= roundtax)
+                                    {
+                                        round = values;
+                                        round1 = round1 + round;
+                                        calVAT = Math.Ceiling(calTaxAmt * vat / 100);
+                                    }
+                                    else
+                                    {
+                                        round = values;
+                                        round1 = round1 + round;
+                                        calVAT = (calTaxAmt) * vat / 100;
+                                    }
+                                }
+                                else
+                                {
+                                    round = values;
+                                    round1 = round1 + round;
+                                    calVAT = (calTaxAmt) * vat / 100;
+                                }
+                            }
+                            if (stax == "Inclusive")
+                            {
+                                calTaxAmt = tvalue / (100 + vat) * 100;
+                                calVAT = calTaxAmt * vat / 100;
+                                calVAT1 = calTaxAmt * vat1 / 100;
+                                value = calVAT;
+                                string[] sarray = value.ToString("0.00").Split('.');
+                                values = Convert.ToDouble(sarray[1]);
+                                if (taxtype == "Low")
+                                {
+                                    round = Convert.ToDouble("." + values.ToString());
+                                    round1 = round1 + round;
+                                    if (values < roundtax)
+                                    {
+                                        calVAT = Math.Floor(value);
+                                    }
+                                    else
+                                    {
+                                        calVAT = value;
+                                    }
+                                }
+                                else if (taxtype == "Both")
+                                {
+                                    round = Convert.ToDouble("." + values.ToString());
+                                    round1 = round1 + round;
+                                    if (values < roundtax)
+                                    {
+                                        calVAT = Math.Floor(value);
+                                    }
+                                    else
+                                    {
+                                        calVAT = Math.Ceiling(value);
+                                    }
+                                }
+                                else if (taxtype == "High")
+                                {
+                                    round = Convert.ToDouble("." + values.ToString());
+                                    round1 = round1 + round;
+                                    if (values >= roundtax)
+                                    {
+                                        calVAT = Math.Ceiling(value);
+                                    }
+                                    else
+                                    {
+                                        calVAT = value;
+                                    }
+                                }
+                                else
+                                {
+                                    calVAT = value;
+                                }
+                            }
+                        }
+                        if (taxod == "Y")
+                        {
+                            if (stax1 == "Extra")
+                            {
+                                value = calTaxAmt * vat2 / 100;
+                                string[] sarray = value.ToString("0.00").Split('.');
+                                values = Convert.ToDouble(sarray[1]);
+                                if (taxtype == "Low")
+                                {
+                                    if (values < roundtax)
+                                    {
+                                        round2 = values;
+                                        round3 = round3 + round2;
+                                        calVAT2 = Math.Floor(calTaxAmt * vat2 / 100);
+                                    }
+                                    else
+                                    {
+                                        round2 = values;
+                                        round3 = round3 + round2;
+                                        calVAT2 = (calTaxAmt) * vat2 / 100;
+                                    }
+                                }
+                                else if (taxtype == "Both")
+                                {
+                                    if (values < roundtax)
+                                    {
+                                        round2 = values;
+                                        round3 = round3 + round2;
+                                        calVAT2 = Math.Floor(calTaxAmt * vat2 / 100);
+                                    }
+                                    else
+                                    {
+                                        round2 = values;
+                                        round3 = round3 + round2;
+                                        calVAT2 = Math.Ceiling(calTaxAmt * vat2 / 100);
+                                    }
+                                }
+                                else if (taxtype == "High")
+                                {
+                                    if (values >= roundtax)
+                                    {
+                                        round2 = values;
+                                        round3 = round3 + round2;
+                                        calVAT2 = Math.Ceiling(calTaxAmt * vat2 / 100);
+                                    }
+                                    else
+                                    {
+                                        round2 = values;
+                                        round3 = round3 + round2;
+                                        calVAT2 = (calTaxAmt) * vat2 / 100;
+                                    }
+                                }
+                                else
+                                {
+                                    round2 = values;
+                                    round3 = round3 + round2;
+                                    calVAT2 = (calTaxAmt) * vat2 / 100;
+                                }
+                            }
+                            if (stax1 == "Inclusive")
+                            {
+                                calVAT2 = (calTaxAmt) * vat2 / 100;
+                                value = calVAT2;
+                                string[] sarray = value.ToString("0.00").Split('.');
+                                values = Convert.ToDouble(sarray[1]);
+                                if (taxtype == "Low")
+                                {
+                                    round2 = Convert.ToDouble("." + values.ToString());
+                                    round3 = round3 + round2;
+                                    if (values < roundtax)
+                                    {
+                                        calVAT2 = Math.Floor(value);
+                                    }
+                                    else
+                                    {
+                                        calVAT2 = value;
+                                    }
+                                }
+                                else if (taxtype == "Both")
+                                {
+                                    round2 = Convert.ToDouble("." + values.ToString());
+                                    round3 = round3 + round2;
+                                    if (values < roundtax)
+                                    {
+                                        calVAT2 = Math.Floor(value);
+                                    }
+                                    else
+                                    {
+                                        calVAT2 = Math.Ceiling(value);
+                                    }
+                                }
+                                else if (taxtype == "High")
+                                {
+                                    round2 = Convert.ToDouble("." + values.ToString());
+                                    round3 = round3 + round2;
+                                    if (values >= roundtax)
+                                    {
+                                        calVAT2 = Math.Ceiling(value);
+                                    }
+                                    else
+                                    {
+                                        calVAT2 = value;
+                                    }
+                                }
+                                else
+                                {
+                                    calVAT2 = value;
+                                }
+                            }
+                        }
+                        else
+                        {
+                            if (stax1 == "Extra")
+                            {
+                                calVAT2 = (calTaxAmt) * vat2 / 100;
+                            }
+                            if (stax1 == "Inclusive")
+                            {
+                                calVAT2 = (calTaxAmt) * vat2 / 100;
+                                value = calVAT2;
+                                string[] sarray = value.ToString("0.00").Split('.');
+                                values = Convert.ToDouble(sarray[1]);
+                                if (taxtype == "Low")
+                                {
+                                    round2 = Convert.ToDouble("." + values.ToString());
+                                    round3 = round3 + round2;
+                                    if (values < roundtax)
+                                    {
+                                        calVAT2 = Math.Floor(value);
+                                    }
+                                    else
+                                    {
+                                        calVAT2 = value;
+                                    }
+                                }
+                                else if (taxtype == "Both")
+                                {
+                                    round2 = Convert.ToDouble("." + values.ToString());
+                                    round3 = round3 + round2;
+                                    if (values < roundtax)
+                                    {
+                                        calVAT2 = Math.Floor(value);
+                                    }
+                                    else
+                                    {
+                                        calVAT2 = Math.Ceiling(value);
+                                    }
+                                }
+                                else if (taxtype == "High")
+                                {
+                                    round2 = Convert.ToDouble("." + values.ToString());
+                                    round3 = round3 + round2;
+                                    if (values >= roundtax)
+                                    {
+                                        calVAT2 = Math.Ceiling(value);
+                                    }
+                                    else
+                                    {
+                                        calVAT2 = value;
+                                    }
+                                }
+                                else
+                                {
+                                    calVAT2 = value;
+                                }
+                            }
+                        }
+                    }
+                    
+                }
+            }
+            catch (SqlException ex)
+            {
+                MessageBox.Show(ex.Message.ToString());
+            }
+            catch (Exception a)
+            {
+                MessageBox.Show(a.Message.ToString());
+            }
+            finally
+            {
+                con.Close();
+            }
+        }
+
+        /// <summary>
+        /// The checks stop at the first failure, as in the sibling screens. The balance is read
+        /// before the estimate is written and the customer is saved after it; the reset comes
+        /// last because both still read the form.
+        /// </summary>
+        private void btnSAVE_Click(object sender, EventArgs e)
+        {
+            try
+            {
+                if (string.IsNullOrEmpty(txtORDERNO.Text.Trim()))
+                {
+                    tooltip.ToolTipTitle = "EMPTY";
+                    tooltip.Show("BILL NO. SHOULDN'T EMPTY", txtORDERNO);
+                    txtORDERNO.Focus();
+                }
+                else if (string.IsNullOrEmpty(txtCUSTNAME.Text.Trim()))
+                {
+                    tooltip.ToolTipTitle = "EMPTY";
+                    tooltip.Show("CUSTOMER NAME SHOULDN'T EMPTY", txtCUSTNAME);
+                    txtCUSTNAME.Focus();
+                }
+                else if (dgvORDER.Rows.Count == 0)
+                {
+                    MessageBox.Show("ATLEAST ONE ITEM SHOULD BE IN ORDER");
+                }
+                else if (string.IsNullOrEmpty(txtGROSSAMT.Text.Trim()))
+                {
+                    tooltip.ToolTipTitle = "EMPTY";
+                    tooltip.Show("GROSS AMOUNT SHOULDN'T EMPTY", txtGROSSAMT);
+                    txtGROSSAMT.Focus();
+                }
+                else
+                {
+                    GETCURRBAL();
+                    IUBILL();
+                    CUSTCHECK();
+                    GETRESET();
+                }
+            }
+            catch (SqlException sqle)
+            {
+                MessageBox.Show(sqle.Message.ToString());
+            }
+            catch (Exception ex)
+            {
+                MessageBox.Show(ex.Message.ToString());
+            }
+            finally
+            {
+                con.Close();
+            }
+        }
+
+        /// <summary>
+        /// Same checks as saving. Only a new estimate is printed: IUPBILL writes it to the print
+        /// tables and prints it, then its print rows are deleted, so printing the same number
+        /// again does not double its lines.
+        /// </summary>
+        private void btnPRINT_Click(object sender, EventArgs e)
+        {
+            try
+            {
+                if (String.IsNullOrEmpty(txtORDERNO.Text.Trim()))
+                {
+                    tooltip.ToolTipTitle = "EMPTY";
+                    tooltip.Show("BILL NO. SHOULDN'T EMPTY", txtORDERNO);
+                    txtORDERNO.Focus();
+                }
+                else if (String.IsNullOrEmpty(txtCUSTNAME.Text.Trim()))
+                {
+                    tooltip.ToolTipTitle = "EMPTY";
+                    tooltip.Show("CUSTOMER NAME SHOULDN'T EMPTY", txtCUSTNAME);
+                    txtCUSTNAME.Focus();
+                }
+                else if (dgvORDER.Rows.Count < 1)
+                {
+                    MessageBox.Show("ATLEAST ONE ITEM SHOULD BE IN ORDER");
+                }
+                else if (String.IsNullOrEmpty(txtGROSSAMT.Text.Trim()))
+                {
+                    tooltip.ToolTipTitle = "EMPTY";
+                    tooltip.Show("GROSS AMOUNT SHOULDN'T EMPTY", txtGROSSAMT);
+                    txtGROSSAMT.Focus();
+                }
+                else if (rbtnCRORDER.Checked == true)
+                {
+                    GETCURRBAL();
+                    IUPBILL();
+                    CUSTCHECK();
+                    EDELETE();
+                    GETRESET();
+                }
+            }
+            catch (SqlException ex)
+            {
+                MessageBox.Show(ex.Message.ToString());
+            }
+            catch (Exception ex)
+            {
+                MessageBox.Show(ex.Message.ToString());
+            }
+            finally
+            {
+                con.Close();
+            }
+        }
+
+        /// <summary>
+        /// Hands out the next number of the 'ESTIMATE NET' series into txtORDERNO and advances the
+        /// series; this screen has no bill type and always saves BillType NET.
+        /// </summary>
+        private void GETCURRBILLSERIES()
+        {
+            try
+            {
+                cmdBID = new SqlCommand("GETCURRBILLSERIES", con);
+                cmdBID.CommandType = CommandType.StoredProcedure;
+                cmdBID.Parameters.AddWithValue("@Transaction_Description", "ESTIMATE NET");
+                cmdBID.Parameters.AddWithValue("@Session", session);
+                cmdBID.Parameters.Add("@CurrNo", SqlDbType.VarChar, 30);
+                cmdBID.Parameters["@CurrNo"].Direction = ParameterDirection.Output;
+                con.Open();
+                cmdBID.ExecuteNonQuery();
+                con.Close();
+                txtORDERNO.Text = cmdBID.Parameters["@CurrNo"].Value.ToString();
+            }
+            catch (SqlException sqle)
+            {
+                MessageBox.Show(sqle.Message.ToString(), "ERROR", MessageBoxButtons.OK, MessageBoxIcon.Error);
+            }
+            catch (Exception ex)
+            {
+                MessageBox.Show(ex.Message.ToString(), "ERROR", MessageBoxButtons.OK, MessageBoxIcon.Error);
+            }
+            finally
+            {
+                con.Close();
+            }
+        }
+
+        /// <summary>
+        /// Advances the receipt series whose current number IUBILL read for the day book.
+        /// </summary>
+        private void GETCURRRECEIPTSERIES()
+        {
+            try
+            {
+                cmdRID = new SqlCommand("GETCURRRECEIPTSERIES", con);
+                cmdRID.CommandType = CommandType.StoredProcedure;
+                cmdRID.Parameters.AddWithValue("@Transaction_Description", "Receipt");
+                cmdRID.Parameters.AddWithValue("@Session", session);
+                cmdRID.Parameters.Add("@CurrNo", SqlDbType.VarChar, 30);
+                cmdRID.Parameters["@CurrNo"].Direction = ParameterDirection.Output;
+                con.Open();
+                cmdRID.ExecuteNonQuery();
+                con.Close();
+            }
+            catch (SqlException sqle)
+            {
+                MessageBox.Show(sqle.Message.ToString(), "ERROR", MessageBoxButtons.OK, MessageBoxIcon.Error);
+            }
+            catch (Exception ex)
+            {
+                MessageBox.Show(ex.Message.ToString(), "ERROR", MessageBoxButtons.OK, MessageBoxIcon.Error);
+            }
+            finally
+            {
+                con.Close();
+            }
+        }
+
+        /// <summary>
+        /// Shows the next estimate number without advancing the series; saving takes it with
+        /// GETCURRBILLSERIES.
+        /// </summary>
+        private void REFERENCENO()
+        {
+            try
+            {
+                cmd = new SqlCommand("select Prefix + CONVERT(VARCHAR(20), CurrNo) from PCSNP_SERIES where Transaction_Description=@Transaction_Description and Session=@Session", con);
+                cmd.Parameters.AddWithValue("@Transaction_Description", "ESTIMATE NET");
+                cmd.Parameters.AddWithValue("@Session", session);
+                con.Open();
+                txtORDERNO.Text = Convert.ToString(cmd.ExecuteScalar());
+                con.Close();
+            }
+            catch (SqlException sqle)
+            {
+                MessageBox.Show(sqle.Message.ToString());
+            }
+            catch (Exception ex)
+            {
+                MessageBox.Show(ex.Message.ToString());
+            }
+            finally
+            {
+                con.Close();
+            }
+        }
+
+        /// <summary>
+        /// Loads the print header, footer and copy count, then opens the estimate report for the
+        /// number in txtORDERNO; the report reads its rows before Show returns.
+        /// </summary>
+        private void GETEPRINT()
+        {
+            try
+            {
+                string GET_PRINTER = "select Order_Header,Order_Footer,Order_Copies from PCSNP_REPORTPARAMETER";
+                da = new SqlDataAdapter(GET_PRINTER, con);
+                ds = new DataSet();
+                da.Fill(ds);
+                if (ds.Tables[0].Rows.Count > 0)
+                {
+                    oheader = ds.Tables[0].Rows[0]["Order_Header"].ToString();
+                    ofooter = ds.Tables[0].Rows[0]["Order_Footer"].ToString();
+                    ocopies = Convert.ToInt32(ds.Tables[0].Rows[0]["Order_Copies"].ToString());
+                }
+                else
+                {
+                    oheader = "";
+                    ofooter = "";
+                    ocopies = 1;
+                }
+                REPORT.ESTIMATEPRINT e = new REPORT.ESTIMATEPRINT();
+                new delPASSBILL(e.BILLDATA).Invoke(txtORDERNO, esttype, session, firm);
+                e.Show();
+            }
+            catch (SqlException ex)
+            {
+                ex.ToString();
+            }
+            catch (Exception ex)
+            {
+                ex.ToString();
+            }
+            finally
+            {
+                con.Close();
+            }
+        }
+
+        /// <summary>
+        /// Deletes the print rows of the estimate once it has been printed.
+        /// </summary>
+        private void EDELETE()
+        {
+            try
+            {
+                string sqlCUSTMER = "delete from PCSNP_PRINTBILL where BillNo=@BillNo and Session=@Session";
+                cmd = new SqlCommand(sqlCUSTMER, con);
+                cmd.Parameters.AddWithValue("@BillNo", (txtORDERNO.Text.Trim()));
+                cmd.Parameters.AddWithValue("@Session", session);
+                con.Open();
+                cmd.ExecuteNonQuery();
+                con.Close();
+
+                string sqlCUSTMERPRINT = "delete from PCSNP_PRINTBILLPRINT where BillNo=@BillNo and Session=@Session";
+                cmd = new SqlCommand(sqlCUSTMERPRINT, con);
+                cmd.Parameters.AddWithValue("@BillNo", (txtORDERNO.Text.Trim()));
+                cmd.Parameters.AddWithValue("@Session", session);
+                con.Open();
+                cmd.ExecuteNonQuery();
+                con.Close();
+            }
+            catch (SqlException ex)
+            {
+                ex.ToString();
+            }
+            catch (Exception exce)
+            {
+                exce.ToString();
+            }
+            finally
+            {
+                con.Close();
+            }
+        }
+
+        /// <summary>
+        /// Puts the customer's outstanding balance (opening balance plus receivables, debit less
+        /// credit, in this session and firm) into lblBALANCE.
+        /// </summary>
+        private void GETCURRBAL()
+        {
+            try
+            {
+                double currbal = 0;
+                string strbal = "select DR,CR from PCSNP_OPNBAL where CustomerName=@CustomerName and Session=@Session and Firm=@Firm";
+                da = new SqlDataAdapter(strbal, con);
+                da.SelectCommand.Parameters.AddWithValue("@CustomerName", txtCUSTNAME.Text.Trim());
+                da.SelectCommand.Parameters.AddWithValue("@Session", session);
+                da.SelectCommand.Parameters.AddWithValue("@Firm", firm);
+                ds = new DataSet();
+                da.Fill(ds, "PCSNP_OPNBAL");
+                strbal = "select DR,CR from PCSNP_AR_CUSTSETTLEMENT where Cust_Name=@CustomerName and Session=@Session and Firm=@Firm";
+                da = new SqlDataAdapter(strbal, con);
+                da.SelectCommand.Parameters.AddWithValue("@CustomerName", txtCUSTNAME.Text.Trim());
+                da.SelectCommand.Parameters.AddWithValue("@Session", session);
+                da.SelectCommand.Parameters.AddWithValue("@Firm", firm);
+                da.Fill(ds, "PCSNP_AR_CUSTSETTLEMENT");
+                foreach (DataTable tbl in ds.Tables)
+                {
+                    foreach (DataRow dr in tbl.Rows)
+                    {
+                        if (dr["DR"] != DBNull.Value)
+                        {
+                            currbal = currbal + Convert.ToDouble(dr["DR"]);
+                        }
+                        if (dr["CR"] != DBNull.Value)
+                        {
+                            currbal = currbal - Convert.ToDouble(dr["CR"]);
+                        }
+                    }
+                }
+                lblBALANCE.Text = currbal.ToString("0.00");
+            }
+            catch (SqlException ex)
+            {
+                MessageBox.Show(ex.Message.ToString());
+            }
+            catch (Exception ex)
+            {
+                MessageBox.Show(ex.Message.ToString());
+            }
+            finally
+            {
+                con.Close();
+            }
+        }
+
+        /// <summary>
+        /// Offers this session's WP estimate numbers as suggestions in txtORDERNO.
+        /// </summary>
+        private void GETORDERNO()
+        {
+            try
+            {
+                da = new SqlDataAdapter("select BillNo from PCSNP_BILLPRINT where SettType='WP' and Session=@Session", con);
+                da.SelectCommand.Parameters.AddWithValue("@Session", session);
+                ds = new DataSet();
+                da.Fill(ds, "PCSNP_BILLPRINT");
+                AutoCompleteStringCollection billnos = new AutoCompleteStringCollection();
+                foreach (DataRow dr in ds.Tables["PCSNP_BILLPRINT"].Rows)
+                {
+                    billnos.Add(dr["BillNo"].ToString());
+                }
+                txtORDERNO.AutoCompleteCustomSource = billnos;
+            }
+            catch (SqlException ex)
+            {
+                MessageBox.Show(ex.Message.ToString());
+            }
+            catch (Exception ex)
+            {
+                MessageBox.Show(ex.Message.ToString());
+            }
+            finally
+            {
+                con.Close();
+            }
+        }
+
+        /// <summary>
+        /// Offers the saved customer names as suggestions in txtCUSTNAME.
+        /// </summary>
+        private void CUSTOMERBIND()
+        {
+            try
+            {
+                da = new SqlDataAdapter("select CustomerName from PCSNP_CUSTOMER", con);
+                ds = new DataSet();
+                da.Fill(ds, "PCSNP_CUSTOMER");
+                AutoCompleteStringCollection customers = new AutoCompleteStringCollection();
+                foreach (DataRow dr in ds.Tables["PCSNP_CUSTOMER"].Rows)
+                {
+                    customers.Add(dr["CustomerName"].ToString());
+                }
+                txtCUSTNAME.AutoCompleteCustomSource = customers;
+            }
+            catch (SqlException ex)
+            {
+                MessageBox.Show(ex.Message.ToString());
+            }
+            catch (Exception ex)
+            {
+                MessageBox.Show(ex.Message.ToString());
+            }
+            finally
+            {
+                con.Close();
+            }
+        }
+
+        /// <summary>
+        /// Offers the transport names already used on estimates as suggestions in txtTRANSPORT.
+        /// </summary>
+        private void TRANSPORTBIND()
+        {
+            try
+            {
+                da = new SqlDataAdapter("select distinct TransportName from PCSNP_BILLPRINT", con);
+                ds = new DataSet();
+                da.Fill(ds, "PCSNP_BILLPRINT");
+                AutoCompleteStringCollection transports = new AutoCompleteStringCollection();
+                foreach (DataRow dr in ds.Tables["PCSNP_BILLPRINT"].Rows)
+                {
+                    transports.Add(dr["TransportName"].ToString());
+                }
+                txtTRANSPORT.AutoCompleteCustomSource = transports;
+            }
+            catch (SqlException ex)
+            {
+                MessageBox.Show(ex.Message.ToString());
+            }
+            catch (Exception ex)
+            {
+                MessageBox.Show(ex.Message.ToString());
+            }
+            finally
+            {
+                con.Close();
+            }
+        }
+
+        /// <summary>
+        /// Saves the customer by name. A new name gets a customer row and an opening-balance row
+        /// with zero debit and credit, dated by date and tagged with session and firm. An existing
+        /// name has its mobile number updated, and its address is overwritten only when no row
+        /// matches that name and address together. Errors are swallowed.
+        /// </summary>
+        private void CUSTCHECK()
+        {
+            try
+            {
+                con.Open();
+                string Logintp = "select Address from PCSNP_CUSTOMER where CustomerName=@CustomerName";
+                cmd = new SqlCommand(Logintp, con);
+                cmd.Parameters.AddWithValue("@CustomerName", txtCUSTNAME.Text.Trim());
+                readerCUST = cmd.ExecuteReader();
+                bool IsRedirect = (readerCUST != null && readerCUST.HasRows);
+                con.Close();
+                if (IsRedirect == false)
+                {
+                    string logint1 = "insert into PCSNP_CUSTOMER(CustomerName,MobileNo,Address)values(@CustomerName,@MobileNo,@Address)";
+                    cmd = new SqlCommand(logint1, con);
+                    cmd.Parameters.AddWithValue("@CustomerName", txtCUSTNAME.Text.Trim());
+                    cmd.Parameters.AddWithValue("@MobileNo", txtMOBILENO.Text.Trim());
+                    cmd.Parameters.AddWithValue("@Address", txtADDRESS.Text.Trim());                    
+                    con.Open();
+                    cmd.ExecuteNonQuery();
+                    con.Close();
+
+                    string logint2 = "insert into PCSNP_OPNBAL(CustomerName,MobileNo,Address,DR,CR,PmtDate,Session,Firm)values(@CustomerName,@MobileNo,@Address,@DR,@CR,@PmtDate,@Session,@Firm)";
+                    cmd = new SqlCommand(logint2, con);
+                    cmd.Parameters.AddWithValue("@CustomerName", txtCUSTNAME.Text.Trim());
+                    cmd.Parameters.AddWithValue("@MobileNo", txtMOBILENO.Text.Trim());
+                    cmd.Parameters.AddWithValue("@Address", txtADDRESS.Text.Trim());
+                    cmd.Parameters.AddWithValue("@DR", "0.00");
+                    cmd.Parameters.AddWithValue("@CR", "0.00");
+                    // Convert.ToDateTime parses date using the current culture, so the stored
+                    // format of date must match that culture or the method ends in the silent
+                    // catch.
+                    cmd.Parameters.AddWithValue("@PmtDate", Convert.ToDateTime(date));
+                    cmd.Parameters.AddWithValue("@Session", session);
+                    cmd.Parameters.AddWithValue("@Firm", firm);
+                    con.Open();
+                    cmd.ExecuteNonQuery();
+                    con.Close();
+                }
+                else
+                {
+                    con.Open();                    
+                    string logint = "select * from PCSNP_CUSTOMER where CustomerName=@CustomerName and Address=@Address";
+                    cmd = new SqlCommand(logint, con);
+                    cmd.Parameters.AddWithValue("@CustomerName", txtCUSTNAME.Text.Trim());                    
+                    cmd.Parameters.AddWithValue("@Address", txtADDRESS.Text.Trim());
+                    readerADD = cmd.ExecuteReader();
+                    bool IsRedirect1 = (readerADD != null && readerADD.HasRows);
+                    con.Close();
+                    if (IsRedirect1 == true)
+                    {
+                        string logint3 = "update PCSNP_CUSTOMER set MobileNo=@MobileNo where CustomerName=@CustomerName and Address=@Address";
+                        cmd = new SqlCommand(logint3, con);
+                        cmd.Parameters.AddWithValue("@CustomerName", txtCUSTNAME.Text.Trim());
+                        cmd.Parameters.AddWithValue("@MobileNo", txtMOBILENO.Text.Trim());
+                        cmd.Parameters.AddWithValue("@Address", txtADDRESS.Text.Trim());
+                        con.Open();
+                        cmd.ExecuteNonQuery();
+                        con.Close();
+                    }
+                    else
+                    {
+                        // This update matches on name alone, so every row with that customer name
+                        // takes the new address and mobile number.
+                        string logint2 = "update PCSNP_CUSTOMER set MobileNo=@MobileNo,Address=@Address where CustomerName=@CustomerName";
+                        cmd = new SqlCommand(logint2, con);
+                        cmd.Parameters.AddWithValue("@CustomerName", txtCUSTNAME.Text.Trim());
+                        cmd.Parameters.AddWithValue("@MobileNo", txtMOBILENO.Text.Trim());
+                        cmd.Parameters.AddWithValue("@Address", txtADDRESS.Text.Trim());
+                        con.Open();
+                        cmd.ExecuteNonQuery();
+                        con.Close();
+                    }
+                }
+            }
+            catch (SqlException ex)
+            {
+                ex.ToString();
+            }
+            catch (Exception d)
+            {
+                d.ToString();
             }
             finally
             {
