@@ -621,7 +621,7 @@ namespace ESTIMATE_SOFTWARE
                         txtADVAMT.Text = ds.Tables["PCSNP_BILLPRINT"].Rows[0]["Adv_Amt"].ToString();
                         txtBALAMT.Text = ds.Tables["PCSNP_BILLPRINT"].Rows[0]["Bal_Amt"].ToString();
                         cmbESTATUS.Text = ds.Tables["PCSNP_BILLPRINT"].Rows[0]["BillStatus"].ToString();
-                        estimateDATE.Text = ds.Tables["PCSNP_BILLPRINT"].Rows[0]["BillDate"].ToString();
+                        estimateDATE.Text = Convert.ToDateTime(ds.Tables["PCSNP_BILLPRINT"].Rows[0]["BillDate"]).ToString("dd MMMM yyyy");
                         cmbSMODE.Text = ds.Tables["PCSNP_BILLPRINT"].Rows[0]["SettMode"].ToString();
                         txtNOC.Text = ds.Tables["PCSNP_BILLPRINT"].Rows[0]["TotalCase"].ToString();
                         txtREMARK.Text = ds.Tables["PCSNP_BILLPRINT"].Rows[0]["Remark"].ToString();
@@ -698,9 +698,9 @@ namespace ESTIMATE_SOFTWARE
                     // stay gapless; with rows 1, 2, 3 and row 2 removed, the rest become 1 and 2
                     // and the next serial is 3.
                     count = 1;
-                    // RemoveAt throws on a data-bound grid, so on a reopened estimate the
-                    // exception is swallowed below and the row stays.
-                    dgvORDER.Rows.RemoveAt(e.RowIndex);
+                    // A reopened estimate's grid is bound, so the line leaves its table (where
+                    // btnADD_Click adds lines too); an unbound grid loses the row itself.
+                    if (dgvORDER.DataSource is DataTable) ((DataTable)dgvORDER.DataSource).Rows.RemoveAt(e.RowIndex); else dgvORDER.Rows.RemoveAt(e.RowIndex);
                     //---------------------------------RESETING THE NO FROM 1-----------
                     gst = 0;
                     taxableamt = 0;
