@@ -64,7 +64,7 @@ namespace ESTIMATE_SOFTWARE.Tests
         {
             Ui.Run(() =>
             {
-                var form = Fill("ADD LINES", "CASH");
+                var form = Fill("OTHER ADD", "CASH");
                 var grid = Get<DataGridView>(form, "dgvORDER");
                 Assert.Equal(2, grid.Rows.Count);
                 Assert.Equal(new[] { "SHIRT", "2", "10", "PCS", "GST 18%" }, new[] { 1, 2, 3, 4, 7 }.Select(c => grid[c, 0].FormattedValue.ToString()));
@@ -84,7 +84,7 @@ namespace ESTIMATE_SOFTWARE.Tests
         {
             Ui.Run(() =>
             {
-                string bill = SaveNew("SAVE NEW", "CUSTOMER CREDIT");
+                string bill = SaveNew("OTHER SAVE", "CUSTOMER CREDIT");
                 Assert.StartsWith("EN/", bill);
 
                 DataTable lines = Db.Query("select UOM, Address, MobileNo from PCSNP_BILL where BillNo=@p0 and SettType='WP'", bill);
@@ -111,17 +111,17 @@ namespace ESTIMATE_SOFTWARE.Tests
         {
             Ui.Run(() =>
             {
-                string bill = SaveNew("REOPEN", "CASH");
+                string bill = SaveNew("OTHER REOPEN", "CASH");
                 var form = Ui.Open<ESTIMATEOTHER>();
                 Assert.Empty(Ui.Messages(() => Ui.Key(form, null, Keys.F2)));
                 Assert.Empty(Ui.Messages(() => Set(form, "txtORDERNO", bill)));
                 var grid = Get<DataGridView>(form, "dgvORDER");
-                Assert.Equal("REOPEN-MAIN ROAD", Text(form, "txtCUSTNAME"));
+                Assert.Equal("OTHER REOPEN-MAIN ROAD", Text(form, "txtCUSTNAME"));
                 Assert.Equal(2, grid.Rows.Count);
                 Assert.Equal(1470, Num(Text(form, "txtNETAMT")));
 
                 var click = new DataGridViewCellMouseEventArgs(-1, 1, 0, 0, new MouseEventArgs(MouseButtons.Left, 1, 0, 0, 0));
-                Ui.Messages(() => Ui.Call(form, "dgvORDER_RowHeaderMouseClick", grid, click), DialogResult.No);
+                Assert.Equal(new[] { "What you want to do ?" }, Ui.Messages(() => Ui.Call(form, "dgvORDER_RowHeaderMouseClick", grid, click), DialogResult.No));
                 Assert.Equal(1, grid.Rows.Count);
                 Assert.Equal("1260.00", Text(form, "txtNETAMT"));
                 Assert.Equal("760.00", Text(form, "txtBALAMT"));
@@ -143,7 +143,7 @@ namespace ESTIMATE_SOFTWARE.Tests
         {
             Ui.Run(() =>
             {
-                var form = Fill("PRINT", "CASH");
+                var form = Fill("OTHER PRINT", "CASH");
                 string bill = Text(form, "txtORDERNO");
                 Assert.Empty(Ui.Messages(() => Get<Button>(form, "btnPRINT").PerformClick()));
                 string first = Shown(Assert.Single(Ui.OpenForms("ESTIMATEPRINT")));
@@ -154,7 +154,7 @@ namespace ESTIMATE_SOFTWARE.Tests
                 // Printing does not take the number, so the same number prints again, with only
                 // the lines entered this time.
                 Assert.Equal(bill, Text(form, "txtORDERNO"));
-                Set(form, "txtCUSTNAME", "PRINT");
+                Set(form, "txtCUSTNAME", "OTHER PRINT");
                 AddLine(form, "SHIRT", "2", "10", "PCS", "100", "GST 18%");
                 Assert.Empty(Ui.Messages(() => Get<Button>(form, "btnPRINT").PerformClick()));
                 string second = Shown(Ui.OpenForms("ESTIMATEPRINT")[1]);
