@@ -248,8 +248,7 @@ namespace ESTIMATE_SOFTWARE
             txtREMARK.Text = "";
             txtQUANTITY.Text = "";
             txtBOX.Text = "";
-            // Charges and advance start at 0.00, as in edit mode, so net amount and balance can be
-            // worked out and saved.
+            // Charges and advance start at 0.00 so net amount and balance can be worked out and saved.
             txtPCKCHARGE.Text = "0.00";
             txtFWDCHARGE.Text = "0.00";
             txtTAXAMT.Text = "";
