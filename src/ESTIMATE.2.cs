@@ -1129,7 +1129,9 @@ namespace ESTIMATE_SOFTWARE
                         cmbESTATUS.Text = dr["BillStatus"].ToString();
                         estimateDATE.Text = Convert.ToDateTime(dr["BillDate"]).ToString("dd MMMM yyyy");
                         cmbBILLTYPE.Text = dr["BillType"].ToString();
-                        cmbSMODE.Text = dr["SettMode"].ToString();
+                        // A bill saved with no mode (customer credit) clears the list's choice;
+                        // setting Text to "" would keep the previous one.
+                        cmbSMODE.SelectedIndex = cmbSMODE.FindStringExact(dr["SettMode"].ToString());
                         txtREMARK.Text = dr["Remark"].ToString();
                         GETCURRBAL();
                     }
