@@ -45,6 +45,8 @@ namespace ESTIMATE_SOFTWARE.Tests
 
         static string Customer() { return "WOP " + Guid.NewGuid().ToString("N").Substring(0, 8); }
 
+        static string Shown(Form report) { return C<Control>(report, "crystalReportViewer1").Text; }
+
         [Fact]
         public void AddingLinesAppliesTheLineDiscountAndTotalsTheGst()
         {
@@ -186,7 +188,10 @@ namespace ESTIMATE_SOFTWARE.Tests
                 var f = NewEstimate(Customer(), "CASH");
                 string billno = C<TextBox>(f, "txtORDERNO").Text;
                 Assert.Empty(Ui.Messages(() => C<Button>(f, "btnPRINT").PerformClick()));
-                Assert.Single(Ui.OpenForms("ESTIMATEPRINT"));
+                string shown = Shown(Assert.Single(Ui.OpenForms("ESTIMATEPRINT")));
+                Assert.Contains(billno, shown);
+                Assert.Contains("SHIRT", shown);
+                Assert.Contains("PANT", shown);
                 Assert.Equal(0, Convert.ToInt32(Db.Scalar("select count(*) from PCSNP_PRINTBILL where BillNo=@p0", billno)));
                 Assert.Equal(0, Convert.ToInt32(Db.Scalar("select count(*) from PCSNP_PRINTBILLPRINT where BillNo=@p0", billno)));
                 Assert.Equal(0, Convert.ToInt32(Db.Scalar("select count(*) from PCSNP_BILLPRINT where BillNo=@p0 and Session='2026-2027'", billno)));
@@ -203,7 +208,10 @@ namespace ESTIMATE_SOFTWARE.Tests
                 var f = NewEstimate(Customer(), "CASH");
                 string billno = C<TextBox>(f, "txtORDERNO").Text;
                 Assert.Equal(new[] { "BILL SAVED SUCCESSFULLY" }, Ui.Messages(() => C<Button>(f, "btnSPRINT").PerformClick()));
-                Assert.Single(Ui.OpenForms("ESTIMATECUSTOMER"));
+                string shown = Shown(Assert.Single(Ui.OpenForms("ESTIMATECUSTOMER")));
+                Assert.Contains(billno, shown);
+                Assert.Contains("SHIRT", shown);
+                Assert.Contains("474.90", shown);
                 Assert.Equal(2, Convert.ToInt32(Db.Scalar("select count(*) from PCSNP_BILL where BillNo=@p0 and Session='2026-2027'", billno)));
             });
         }
