@@ -117,11 +117,12 @@ namespace ESTIMATE_SOFTWARE.Tests
                 Assert.Equal("10.00", lines.Rows[0]["LDiscAmt"]);
                 Assert.Equal("90.00", lines.Rows[0]["Rate"]);
                 Assert.Equal("WOP", lines.Rows[0]["SettType"]);
-                var head = Db.Query("select CustomerName,Total_Amt,Credit,CurrBal,BillType from PCSNP_BILLPRINT where BillNo=@p0 and Session='2026-2027'", billno);
+                var head = Db.Query("select CustomerName,Total_Amt,Credit,CurrBal,BillType,BillStatus from PCSNP_BILLPRINT where BillNo=@p0 and Session='2026-2027'", billno);
                 Assert.Equal("474.90", head.Rows[0]["Total_Amt"]);
                 Assert.Equal("474.90", head.Rows[0]["Credit"]);
                 Assert.Equal("400.00", head.Rows[0]["CurrBal"]);
                 Assert.Equal("NET", head.Rows[0]["BillType"]);
+                Assert.Equal("Paid", head.Rows[0]["BillStatus"]);
                 var day = Db.Query("select Reference_No,DayBook_Head,Amount from PCSNP_DAYBOOK_MANAGEMENT where Narration=@p0 and Session='2026-2027'", billno);
                 Assert.Equal("RC/" + receipt, day.Rows[0]["Reference_No"]);
                 Assert.Equal("474.90", day.Rows[0]["Amount"]);
