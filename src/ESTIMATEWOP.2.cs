@@ -443,7 +443,8 @@ namespace ESTIMATE_SOFTWARE
                     // past the last line. For example, deleting line 2 of 4 gives 1, 2, 3 and a
                     // next SNo of 4.
                     count = 1;
-                    dgvORDER.Rows.RemoveAt(e.RowIndex);
+                    // A reopened estimate's grid is bound, so its line leaves the table.
+                    if (dgvORDER.DataSource is DataTable) ((DataTable)dgvORDER.DataSource).Rows.RemoveAt(e.RowIndex); else dgvORDER.Rows.RemoveAt(e.RowIndex);
                     gst = 0; taxableamt = 0;
                     for (int i = 0; i < dgvORDER.Rows.Count; i++)
                     {

@@ -181,6 +181,30 @@ namespace ESTIMATE_SOFTWARE.Tests
         }
 
         [Fact]
+        public void NoOnTheRowHeaderOfAReopenedEstimateDeletesTheLine()
+        {
+            Ui.Run(() =>
+            {
+                var f = NewEstimate(Customer(), "CASH");
+                string billno = C<TextBox>(f, "txtORDERNO").Text;
+                Assert.Equal(new[] { "BILL SAVED SUCCESSFULLY" }, Ui.Messages(() => C<Button>(f, "btnSAVE").PerformClick()));
+                C<RadioButton>(f, "rbtnEORDER").Checked = true;
+                C<TextBox>(f, "txtORDERNO").Text = billno;
+
+                var click = new DataGridViewCellMouseEventArgs(-1, 0, 0, 0, new MouseEventArgs(MouseButtons.Left, 1, 0, 0, 0));
+                Ui.Messages(() => Ui.Call(f, "dgvORDER_RowHeaderMouseClick", Grid(f), click), DialogResult.No);
+                Assert.Equal(1, Grid(f).Rows.Count);
+                Assert.Equal("PANT", Cell(f, 1, 0));
+                Assert.Equal("1", Cell(f, 0, 0));
+                Assert.Equal("2", C<TextBox>(f, "txtSNO").Text);
+                Assert.Equal("262.50", C<TextBox>(f, "txtGROSSAMT").Text);
+
+                Assert.Equal(new[] { "BILL UPDATED SUCCESSFULLY" }, Ui.Messages(() => C<Button>(f, "btnSAVE").PerformClick()));
+                Assert.Equal("PANT", Db.Scalar("select Particular from PCSNP_BILL where BillNo=@p0 and Session='2026-2027'", billno));
+            });
+        }
+
+        [Fact]
         public void PrintingWithoutSavingShowsTheEstimateAndRemovesThePrintRows()
         {
             Ui.Run(() =>
