@@ -167,7 +167,6 @@ namespace ESTIMATE_SOFTWARE
             // Rows.Clear throws on a bound grid, so it is unbound first.
             dgvORDER.DataSource = null;
             dgvORDER.Rows.Clear();
-            count = 0;
             index = -1;
             txtSNO.Text = "1";
             cmbBILLTYPE.Enabled = true;
