@@ -47,13 +47,13 @@ namespace ESTIMATE_SOFTWARE
                 con = new SqlConnection(ConfigurationManager.ConnectionStrings["ESTIMATE"].ConnectionString);
                 session = ConfigurationManager.AppSettings["Session"];
                 firm = ConfigurationManager.AppSettings["Firm"];
-                ovadisc = Convert.ToDouble(ConfigurationManager.AppSettings["ovadisc"] ?? "0");
-                waestimate = ConfigurationManager.AppSettings["waestimate"] ?? "N";
-                defmsgtype = ConfigurationManager.AppSettings["defmsgtype"] ?? "";
-                path = ConfigurationManager.AppSettings["path"] ?? "";
-                smsg = ConfigurationManager.AppSettings["smsg"] ?? "";
-                imagepath = ConfigurationManager.AppSettings["imagepath"] ?? "";
-                filetype = ConfigurationManager.AppSettings["filetype"] ?? "";
+                ovadisc = Convert.ToDouble(ConfigurationManager.AppSettings["ovadisc"]);
+                waestimate = ConfigurationManager.AppSettings["waestimate"];
+                defmsgtype = ConfigurationManager.AppSettings["defmsgtype"];
+                path = ConfigurationManager.AppSettings["path"];
+                smsg = ConfigurationManager.AppSettings["smsg"];
+                imagepath = ConfigurationManager.AppSettings["imagepath"];
+                filetype = ConfigurationManager.AppSettings["filetype"];
                 date = DateTime.Now.ToString("dd MMMM yyyy");
                 esttype = "WOP";
 
