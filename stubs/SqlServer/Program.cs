@@ -21,7 +21,6 @@ namespace SqlServerStandIn
             }
             int port = args.Length > 2 ? int.Parse(args[2]) : 1433;
             var engine = new SqlEngine(args[0], args[1]);
-            var engineLock = new object();
             var listener = new TcpListener(IPAddress.Loopback, port);
             listener.Start();
             Console.WriteLine("listening on 127.0.0.1:" + ((IPEndPoint)listener.LocalEndpoint).Port);
@@ -29,7 +28,7 @@ namespace SqlServerStandIn
             while (true)
             {
                 TcpClient client = listener.AcceptTcpClient();
-                var thread = new Thread(() => new TdsConnection(client, engine, engineLock).Run());
+                var thread = new Thread(() => new TdsConnection(client, engine).Run());
                 thread.IsBackground = true;
                 thread.Start();
             }

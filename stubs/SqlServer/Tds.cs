@@ -18,14 +18,12 @@ namespace SqlServerStandIn
         readonly TcpClient client;
         readonly Stream stream;
         readonly SqlEngine engine;
-        readonly object engineLock;
         byte packetId;
 
-        public TdsConnection(TcpClient client, SqlEngine engine, object engineLock)
+        public TdsConnection(TcpClient client, SqlEngine engine)
         {
             this.client = client;
             this.engine = engine;
-            this.engineLock = engineLock;
             client.NoDelay = true;
             stream = client.GetStream();
         }
@@ -161,7 +159,7 @@ namespace SqlServerStandIn
             List<SqlResult> results;
             try
             {
-                lock (engineLock) results = engine.Execute(sql, NewParameters());
+                results = engine.Execute(sql, NewParameters());
             }
             catch (Exception e)
             {
@@ -217,7 +215,7 @@ namespace SqlServerStandIn
                     sql = list.Count > 0 ? list[0].Value as string : null;
                     if (sql == null) throw new SqlEngineException("sp_executesql needs a statement.");
                     for (int i = 2; i < list.Count; i++) parameters[list[i].Name] = list[i].Value;
-                    lock (engineLock) results = engine.Execute(sql, parameters);
+                    results = engine.Execute(sql, parameters);
                 }
                 else
                 {
@@ -226,7 +224,7 @@ namespace SqlServerStandIn
                         if (p.Output) outputs[p.Name] = null;
                         else parameters[p.Name] = p.Value;
                     }
-                    lock (engineLock) results = engine.ExecuteProcedure(name, parameters, outputs);
+                    results = engine.ExecuteProcedure(name, parameters, outputs);
                 }
             }
             catch (Exception e)
