@@ -1,8 +1,8 @@
 // Stand-in for SQL Server (engine half): runs the project's T-SQL on SQLite (Microsoft.Data.Sqlite)
-// in a database file. It translates only what the project's SQL uses: T-SQL column types, PATINDEX,
-// LEN, LEFT, SUBSTRING, CONVERT(INT|VARCHAR(n), x), `+` between strings, TOP, N'..', GO, and stored
-// procedures, whose CREATE PROCEDURE text is kept in the file and run statement by statement
-// (SELECT/SET @x = ..., DECLARE, SET NOCOUNT). The procedures' logic lives in db/ESTIMATE.sql.
+// in a database file. It translates only what the project's SQL uses: the column types nvarchar, int,
+// float and datetime, PATINDEX, LEN, LEFT, SUBSTRING, CONVERT(INT|VARCHAR(n), x), `+` between
+// strings, GO, and stored procedures, whose CREATE PROCEDURE text is kept in the file and run
+// statement by statement (SELECT @x = ..., SET NOCOUNT). The procedures' logic lives in db/ESTIMATE.sql.
 using System;
 using System.Collections.Generic;
 using System.Globalization;
@@ -18,7 +18,7 @@ namespace SqlServerStandIn
     public sealed class SqlResult
     {
         public List<string> ColumnNames;   // null when the statement returns no rows (insert/update/delete)
-        public List<Type> ColumnTypes;     // typeof(string), int, long, double, decimal, DateTime, bool, byte[]
+        public List<Type> ColumnTypes;     // typeof(string), int, long, double, DateTime
         public List<object[]> Rows;        // DBNull.Value for NULL
         public int RecordsAffected;        // -1 for a select
     }
@@ -69,7 +69,7 @@ namespace SqlServerStandIn
             {
                 var scope = new Scope();
                 if (parameters != null)
-                    foreach (var p in parameters) scope.Set(p.Key, p.Value, null);
+                    foreach (var p in parameters) scope.Set(p.Key, p.Value);
                 var results = new List<SqlResult>();
                 List<Node> all = Parse(sql);
                 if (IsProcedureDefinition(all))
@@ -90,12 +90,13 @@ namespace SqlServerStandIn
             lock (gate)
             {
                 string definition = null;
-                foreach (object[] row in Query("SELECT definition FROM __procedures WHERE name = @n", new Dictionary<string, object> { { "@n", StripName(name) } }))
+                foreach (object[] row in Query("SELECT definition FROM __procedures WHERE name = @n", new Dictionary<string, object> { { "@n", name } }))
                     definition = (string)row[0];
                 if (definition == null) throw new SqlEngineException("Could not find stored procedure '" + name + "'.");
                 List<Node> all = Parse(definition);
                 // CREATE PROC[EDURE] name params AS body
-                int i = ReadName(all, 2, out string procName);
+                string procName = Text(all[2]);
+                int i = 3;
                 var declared = new List<Declared>();
                 List<Node> header = new List<Node>();
                 while (i < all.Count && !IsWord(all[i], "AS")) header.Add(all[i++]);
@@ -103,9 +104,7 @@ namespace SqlServerStandIn
                 foreach (List<Node> item in SplitOn(header, ","))
                 {
                     if (item.Count == 0) continue;
-                    var d = new Declared { Name = Text(item[0]), Type = TypeName(item, 1) };
-                    int eq = item.FindIndex(n => IsOp(n, "="));
-                    if (eq >= 0) d.Default = item.Skip(eq + 1).Where(n => !IsWord(n, "OUTPUT") && !IsWord(n, "OUT")).ToList();
+                    var d = new Declared { Name = Text(item[0]) };
                     d.IsOutput = item.Any(n => IsWord(n, "OUTPUT") || IsWord(n, "OUT"));
                     declared.Add(d);
                 }
@@ -120,9 +119,8 @@ namespace SqlServerStandIn
                 if (outputs != null) foreach (string k in outputs.Keys) outs.Add(k.StartsWith("@") ? k : "@" + k);
                 foreach (Declared d in declared)
                 {
-                    if (given.TryGetValue(d.Name, out object v)) scope.Set(d.Name, v, d.Type);
-                    else if (d.Default != null) scope.Set(d.Name, Evaluate(d.Default, scope), d.Type);
-                    else if (outs.Contains(d.Name) && d.IsOutput) scope.Set(d.Name, DBNull.Value, d.Type);
+                    if (given.TryGetValue(d.Name, out object v)) scope.Set(d.Name, v);
+                    else if (outs.Contains(d.Name) && d.IsOutput) scope.Set(d.Name, DBNull.Value);
                     else throw new SqlEngineException("Procedure or function '" + procName + "' expects parameter '" + d.Name + "', which was not supplied.");
                 }
                 foreach (string k in given.Keys)
@@ -144,21 +142,18 @@ namespace SqlServerStandIn
 
         // ---------------------------------------------------------------- statements
 
-        sealed class Declared { public string Name; public string Type; public List<Node> Default; public bool IsOutput; }
+        sealed class Declared { public string Name; public bool IsOutput; }
 
         sealed class Scope
         {
             readonly Dictionary<string, object> values = new Dictionary<string, object>(StringComparer.OrdinalIgnoreCase);
-            readonly Dictionary<string, string> types = new Dictionary<string, string>(StringComparer.OrdinalIgnoreCase);
             public bool InProcedure, NoCount;
             public bool Has(string name) => values.ContainsKey(name);
             public object Get(string name) => values[name];
-            public void Set(string name, object value, string type)
+            public void Set(string name, object value)
             {
                 if (!name.StartsWith("@")) name = "@" + name;
-                if (type != null) types[name] = type;
-                else types.TryGetValue(name, out type);
-                values[name] = Coerce(value ?? DBNull.Value, type);
+                values[name] = value ?? DBNull.Value;
             }
         }
 
@@ -168,35 +163,12 @@ namespace SqlServerStandIn
             string first = st[0] is Token t0 && t0.Kind == Kind.Word ? t0.Text.ToUpperInvariant() : "";
             if (first == "SET")
             {
-                if (st.Count > 1 && st[1] is Token t1 && t1.Kind == Kind.Param)
-                {
-                    if (st.Count < 4 || !IsOp(st[2], "=")) throw new SqlEngineException("Incorrect syntax near 'SET'.");
-                    scope.Set(t1.Text, Evaluate(st.Skip(3).ToList(), scope), null);
-                }
-                else if (st.Count > 2 && IsWord(st[1], "NOCOUNT")) scope.NoCount = IsWord(st[2], "ON");
+                if (st.Count > 2 && IsWord(st[1], "NOCOUNT")) scope.NoCount = IsWord(st[2], "ON");
                 return; // other SET options are ignored
-            }
-            if (first == "DECLARE")
-            {
-                foreach (List<Node> item in SplitOn(st.Skip(1).ToList(), ","))
-                {
-                    if (item.Count == 0 || !(item[0] is Token p) || p.Kind != Kind.Param) throw new SqlEngineException("Incorrect syntax near 'DECLARE'.");
-                    int start = item.Count > 1 && IsWord(item[1], "AS") ? 2 : 1;
-                    string type = TypeName(item, start);
-                    int eq = item.FindIndex(n => IsOp(n, "="));
-                    scope.Set(p.Text, eq >= 0 ? Evaluate(item.Skip(eq + 1).ToList(), scope) : DBNull.Value, type);
-                }
-                return;
             }
             if (first == "CREATE" && st.Count > 1 && IsWord(st[1], "TABLE"))
             {
                 RunRaw(TranslateCreateTable(st));
-                return;
-            }
-            if (first == "DROP" && st.Count > 2 && (IsWord(st[1], "PROCEDURE") || IsWord(st[1], "PROC")))
-            {
-                ReadName(st, 2, out string dropped);
-                Query("DELETE FROM __procedures WHERE name = @n", new Dictionary<string, object> { { "@n", dropped } });
                 return;
             }
             if (first == "SELECT" && st.Count > 2 && st[1] is Token pv && pv.Kind == Kind.Param && IsOp(st[2], "="))
@@ -231,54 +203,20 @@ namespace SqlServerStandIn
             SqlResult r = RunSql(Translate(select), scope);
             if (r.Rows.Count == 0) return;
             object[] last = r.Rows[r.Rows.Count - 1];
-            for (int i = 0; i < names.Count; i++) scope.Set(names[i], last[i], null);
-        }
-
-        object Evaluate(List<Node> expression, Scope scope)
-        {
-            var st = new List<Node> { new Token(Kind.Word, "SELECT") };
-            st.AddRange(expression);
-            SqlResult r = RunSql(Translate(st), scope);
-            return r.Rows.Count == 0 ? DBNull.Value : r.Rows[0][0];
+            for (int i = 0; i < names.Count; i++) scope.Set(names[i], last[i]);
         }
 
         void StoreProcedure(List<Node> all, string sql)
         {
             if (all.Count < 4) throw new SqlEngineException("Incorrect syntax near 'PROCEDURE'.");
-            ReadName(all, 2, out string name);
-            string definition = sql;
-            if (IsWord(all[0], "ALTER"))
-            {
-                // kept as CREATE so that the stored text always parses the same way
-                int at = sql.IndexOf("ALTER", StringComparison.OrdinalIgnoreCase);
-                definition = sql.Substring(0, at) + "CREATE" + sql.Substring(at + 5);
-            }
-            else if (Query("SELECT name FROM __procedures WHERE name = @n", new Dictionary<string, object> { { "@n", name } }).Count > 0)
+            string name = Text(all[2]);
+            if (Query("SELECT name FROM __procedures WHERE name = @n", new Dictionary<string, object> { { "@n", name } }).Count > 0)
                 throw new SqlEngineException("There is already an object named '" + name + "' in the database.");
-            Query("INSERT OR REPLACE INTO __procedures (name, definition) VALUES (@n, @d)", new Dictionary<string, object> { { "@n", name }, { "@d", definition } });
+            Query("INSERT INTO __procedures (name, definition) VALUES (@n, @d)", new Dictionary<string, object> { { "@n", name }, { "@d", sql } });
         }
 
         static bool IsProcedureDefinition(List<Node> all) =>
-            all.Count > 2 && (IsWord(all[0], "CREATE") || IsWord(all[0], "ALTER")) && (IsWord(all[1], "PROCEDURE") || IsWord(all[1], "PROC"));
-
-        // a name, perhaps qualified (dbo.X); returns the index after it
-        static int ReadName(List<Node> all, int i, out string name)
-        {
-            name = StripName(Text(all[i]));
-            while (i + 2 < all.Count && IsOp(all[i + 1], "."))
-            {
-                i += 2;
-                name = StripName(Text(all[i]));
-            }
-            return i + 1;
-        }
-
-        static string StripName(string name)
-        {
-            int dot = name.LastIndexOf('.');
-            if (dot >= 0) name = name.Substring(dot + 1);
-            return name.Trim('[', ']', '"');
-        }
+            all.Count > 2 && IsWord(all[0], "CREATE") && (IsWord(all[1], "PROCEDURE") || IsWord(all[1], "PROC"));
 
         // ---------------------------------------------------------------- translation
 
@@ -287,7 +225,7 @@ namespace SqlServerStandIn
             "SELECT", "FROM", "WHERE", "AND", "OR", "NOT", "AS", "ON", "SET", "ORDER", "GROUP", "BY", "HAVING",
             "INSERT", "INTO", "VALUES", "UPDATE", "DELETE", "JOIN", "INNER", "OUTER", "LEFT", "RIGHT", "FULL",
             "CROSS", "UNION", "ALL", "DISTINCT", "TOP", "IS", "LIKE", "IN", "BETWEEN", "EXISTS", "CASE", "WHEN",
-            "THEN", "ELSE", "END", "ASC", "DESC", "LIMIT", "CREATE", "TABLE", "DROP", "COLLATE", "ESCAPE", "OFFSET"
+            "THEN", "ELSE", "END", "ASC", "DESC", "CREATE", "TABLE", "DROP", "COLLATE", "ESCAPE"
         };
 
         static readonly Dictionary<string, string> Functions = new Dictionary<string, string>(StringComparer.OrdinalIgnoreCase)
@@ -295,24 +233,12 @@ namespace SqlServerStandIn
             { "LEFT", "TSQL_LEFT" }, { "SUBSTRING", "TSQL_SUBSTRING" }, { "LEN", "TSQL_LEN" }, { "PATINDEX", "TSQL_PATINDEX" }
         };
 
-        // one statement (as nodes) to SQLite text: TOP, functions, CONVERT, `+`, unnamed columns
+        // one statement (as nodes) to SQLite text: functions, CONVERT, `+`, unnamed columns
         string Translate(List<Node> st)
         {
             st = new List<Node>(st);
-            string limit = null;
-            if (IsWord(st[0], "SELECT"))
-            {
-                int at = st.Count > 1 && IsWord(st[1], "DISTINCT") ? 2 : 1;
-                if (st.Count > at + 1 && IsWord(st[at], "TOP"))
-                {
-                    Node n = st[at + 1];
-                    limit = n is Group g ? Emit(g.Items) : Text(n);
-                    st.RemoveRange(at, 2);
-                }
-                NameColumns(st);
-            }
-            string sql = Emit(st);
-            return limit == null ? sql : sql + " LIMIT " + limit;
+            if (IsWord(st[0], "SELECT")) NameColumns(st);
+            return Emit(st);
         }
 
         // a select-list item that is an expression without alias gets one that comes back as ""
@@ -351,32 +277,20 @@ namespace SqlServerStandIn
             var columns = new List<string>();
             foreach (List<Node> def in SplitOn(((Group)st[gi]).Items, ","))
             {
-                if (def.Count < 2 || Keywords.Contains(Text(def[0])) || IsWord(def[0], "CONSTRAINT") || IsWord(def[0], "PRIMARY") || IsWord(def[0], "UNIQUE"))
-                {
-                    columns.Add(Emit(def));
-                    continue;
-                }
                 string type = Text(def[1]).ToLowerInvariant().Trim('[', ']');
                 int rest = def.Count > 2 && def[2] is Group ? 3 : 2;
                 string mapped;
                 switch (type)
                 {
-                    case "nvarchar": case "varchar": case "char": case "nchar": case "ntext": case "text": case "sysname":
-                        mapped = "TEXT COLLATE NOCASE"; break;
-                    case "datetime": case "smalldatetime": case "date": case "datetime2":
-                        mapped = "DATETIME"; break;
-                    case "int": case "integer": case "smallint": case "tinyint":
-                        mapped = "INT"; break;
-                    case "bigint": mapped = "BIGINT"; break;
-                    case "float": case "real": mapped = "FLOAT"; break;
-                    case "decimal": case "numeric": case "money": case "smallmoney": mapped = "DECIMAL"; break;
-                    case "bit": mapped = "BIT"; break;
-                    case "varbinary": case "binary": case "image": mapped = "BLOB"; break;
+                    case "nvarchar": mapped = "TEXT COLLATE NOCASE"; break;
+                    case "datetime": mapped = "DATETIME"; break;
+                    case "int": mapped = "INT"; break;
+                    case "float": mapped = "FLOAT"; break;
                     default: throw new SqlEngineException("The SQL Server stand-in does not take the column type '" + type + "'.");
                 }
                 columns.Add(Text(def[0]) + " " + mapped + (def.Count > rest ? " " + Emit(def.Skip(rest).ToList()) : ""));
             }
-            return Emit(st.Take(gi).ToList()) + " (" + string.Join(", ", columns) + ")" + (st.Count > gi + 1 ? " " + Emit(st.Skip(gi + 1).ToList()) : "");
+            return Emit(st.Take(gi).ToList()) + " (" + string.Join(", ", columns) + ")";
         }
 
         // emits nodes; where a run between separators has a binary `+`, it becomes TSQL_ADD(a, b)
@@ -472,14 +386,11 @@ namespace SqlServerStandIn
                 string value = Emit(args[1]);
                 switch (type)
                 {
-                    case "int": case "integer": case "bigint": case "smallint": case "tinyint":
+                    case "int":
                         return "TSQL_TOINT(" + value + ")";
-                    case "varchar": case "nvarchar": case "char": case "nchar":
+                    case "varchar":
                         string length = args[0].Count > 1 && args[0][1] is Group lg ? Emit(lg.Items) : "30";
-                        if (length.Equals("MAX", StringComparison.OrdinalIgnoreCase)) length = "-1";
                         return "TSQL_TOSTR(" + value + ", " + length + ")";
-                    case "float": case "real":
-                        return "TSQL_TOFLOAT(" + value + ")";
                     default:
                         throw new SqlEngineException("The SQL Server stand-in does not take CONVERT to '" + type + "'.");
                 }
@@ -510,12 +421,6 @@ namespace SqlServerStandIn
         static bool IsWord(Node n, string w) => n is Token t && t.Kind == Kind.Word && t.Text.Equals(w, StringComparison.OrdinalIgnoreCase);
         static bool IsOp(Node n, string o) => n is Token t && t.Kind == Kind.Op && t.Text == o;
         static string Text(Node n) => n is Token t ? t.Text : "(" + Emit(((Group)n).Items) + ")";
-
-        static string TypeName(List<Node> item, int at)
-        {
-            if (item.Count <= at || !(item[at] is Token t) || t.Kind != Kind.Word) return null;
-            return t.Text.ToLowerInvariant().Trim('[', ']');
-        }
 
         static List<List<Node>> SplitOn(List<Node> nodes, string op)
         {
@@ -552,9 +457,9 @@ namespace SqlServerStandIn
                     continue;
                 }
                 Token token;
-                if (c == '\'' || ((c == 'N' || c == 'n') && i + 1 < sql.Length && sql[i + 1] == '\''))
+                if (c == '\'')
                 {
-                    int s = c == '\'' ? i : i + 1;
+                    int s = i;
                     int j = s + 1;
                     while (true)
                     {
@@ -615,7 +520,7 @@ namespace SqlServerStandIn
                 else
                 {
                     string two = i + 1 < sql.Length ? sql.Substring(i, 2) : "";
-                    string op = two == "<=" || two == ">=" || two == "<>" || two == "!=" || two == "||" ? two : c.ToString();
+                    string op = two == "<=" || two == ">=" || two == "<>" || two == "!=" ? two : c.ToString();
                     token = new Token(Kind.Op, op);
                     i += op.Length;
                 }
@@ -651,7 +556,7 @@ namespace SqlServerStandIn
         List<object[]> Query(string sql, Dictionary<string, object> parameters)
         {
             var scope = new Scope();
-            foreach (var p in parameters) scope.Set(p.Key, p.Value, null);
+            foreach (var p in parameters) scope.Set(p.Key, p.Value);
             return RunSql(sql, scope).Rows;
         }
 
@@ -712,14 +617,8 @@ namespace SqlServerStandIn
                 case string s: raw.sqlite3_bind_text(stmt, i, s); break;
                 case DateTime d: raw.sqlite3_bind_text(stmt, i, d.ToString(DateFormat, Inv)); break;
                 case double d: raw.sqlite3_bind_double(stmt, i, d); break;
-                case float f: raw.sqlite3_bind_double(stmt, i, f); break;
-                case decimal m: raw.sqlite3_bind_double(stmt, i, (double)m); break;
                 case int n: raw.sqlite3_bind_int64(stmt, i, n); break;
                 case long n: raw.sqlite3_bind_int64(stmt, i, n); break;
-                case short n: raw.sqlite3_bind_int64(stmt, i, n); break;
-                case byte n: raw.sqlite3_bind_int64(stmt, i, n); break;
-                case bool b: raw.sqlite3_bind_int64(stmt, i, b ? 1 : 0); break;
-                case byte[] bytes: raw.sqlite3_bind_blob(stmt, i, bytes); break;
                 default: raw.sqlite3_bind_text(stmt, i, Convert.ToString(v, Inv)); break;
             }
         }
@@ -731,27 +630,21 @@ namespace SqlServerStandIn
                 case raw.SQLITE_INTEGER: return raw.sqlite3_column_int64(stmt, c);
                 case raw.SQLITE_FLOAT: return raw.sqlite3_column_double(stmt, c);
                 case raw.SQLITE_TEXT: return raw.sqlite3_column_text(stmt, c).utf8_to_string();
-                case raw.SQLITE_BLOB: return raw.sqlite3_column_blob(stmt, c).ToArray();
                 default: return DBNull.Value;
             }
         }
 
+        // the column types TranslateCreateTable makes; an expression has none
         static Type DeclaredType(string decl)
         {
-            if (string.IsNullOrEmpty(decl)) return null;
-            string d = decl.ToUpperInvariant();
-            int p = d.IndexOf('(');
-            if (p >= 0) d = d.Substring(0, p);
-            d = d.Trim();
-            if (d.Contains("CHAR") || d.Contains("TEXT") || d.Contains("CLOB")) return typeof(string);
-            if (d == "BIGINT") return typeof(long);
-            if (d.Contains("INT")) return typeof(int);
-            if (d.Contains("FLOA") || d.Contains("REAL") || d.Contains("DOUB")) return typeof(double);
-            if (d.Contains("DATE") || d.Contains("TIME")) return typeof(DateTime);
-            if (d == "DECIMAL" || d == "NUMERIC" || d == "MONEY") return typeof(decimal);
-            if (d == "BIT") return typeof(bool);
-            if (d == "BLOB") return typeof(byte[]);
-            return null;
+            switch (decl)
+            {
+                case "TEXT": return typeof(string);
+                case "INT": return typeof(int);
+                case "FLOAT": return typeof(double);
+                case "DATETIME": return typeof(DateTime);
+                default: return null;
+            }
         }
 
         static Type ValueType(List<object[]> rows, int c)
@@ -761,7 +654,6 @@ namespace SqlServerStandIn
             {
                 object v = row[c];
                 if (v is DBNull) continue;
-                if (v is byte[]) return typeof(byte[]);
                 any = true;
                 if (v is long l) { if (l < int.MinValue || l > int.MaxValue) fitsInt = false; }
                 else if (v is double) allInt = false;
@@ -779,7 +671,6 @@ namespace SqlServerStandIn
             try
             {
                 if (type == typeof(string)) return v is string s ? s : v is double d ? d.ToString("R", Inv) : Convert.ToString(v, Inv);
-                if (type == typeof(byte[])) return v is byte[] ? v : Encoding.UTF8.GetBytes(Convert.ToString(v, Inv));
                 if (type == typeof(DateTime)) return ToDate(v);
                 if (v is string text)
                 {
@@ -788,12 +679,9 @@ namespace SqlServerStandIn
                     if (type == typeof(int)) return int.Parse(text, NumberStyles.Integer, Inv);
                     if (type == typeof(long)) return long.Parse(text, NumberStyles.Integer, Inv);
                     if (type == typeof(double)) return double.Parse(text, NumberStyles.Float, Inv);
-                    if (type == typeof(decimal)) return decimal.Parse(text, NumberStyles.Float, Inv);
-                    if (type == typeof(bool)) return text != "0" && !text.Equals("false", StringComparison.OrdinalIgnoreCase);
                 }
                 if (type == typeof(int)) return Convert.ToInt32(v is double dd ? Math.Truncate(dd) : v, Inv);
                 if (type == typeof(long)) return Convert.ToInt64(v is double dl ? Math.Truncate(dl) : v, Inv);
-                if (type == typeof(bool)) return Convert.ToDouble(v, Inv) != 0;
                 return Convert.ChangeType(v, type, Inv);
             }
             catch (Exception e) when (e is FormatException || e is OverflowException || e is InvalidCastException)
@@ -813,25 +701,6 @@ namespace SqlServerStandIn
                 throw new FormatException();
             }
             return new DateTime(1900, 1, 1).AddDays(Convert.ToDouble(v, Inv));
-        }
-
-        // a value coerced to a declared T-SQL variable type
-        static object Coerce(object v, string type)
-        {
-            if (type == null || v is DBNull) return v;
-            switch (type)
-            {
-                case "varchar": case "nvarchar": case "char": case "nchar": case "sysname":
-                    return v is string ? v : v is DateTime d ? d.ToString(DateFormat, Inv) : v is double f ? f.ToString("R", Inv) : Convert.ToString(v, Inv);
-                case "int": case "integer": case "smallint": case "tinyint": case "bigint":
-                    return ConvertTo(v, typeof(long));
-                case "float": case "real":
-                    return ConvertTo(v, typeof(double));
-                case "datetime": case "date": case "smalldatetime": case "datetime2":
-                    return ConvertTo(v, typeof(DateTime));
-                default:
-                    return v;
-            }
         }
 
         // ---------------------------------------------------------------- T-SQL functions
@@ -875,28 +744,18 @@ namespace SqlServerStandIn
                 if (long.TryParse(text, NumberStyles.AllowLeadingSign, Inv, out long l)) return l;
                 throw new SqlEngineException("Conversion failed when converting the nvarchar value '" + Str(v) + "' to data type int.");
             }, true);
-            conn.CreateFunction<object, object>("TSQL_TOFLOAT", v =>
-            {
-                if (IsNull(v)) return null;
-                if (v is long l) return (double)l;
-                if (v is double) return v;
-                string text = Str(v).Trim();
-                if (text.Length == 0) return 0.0;
-                if (double.TryParse(text, NumberStyles.Float, Inv, out double d)) return d;
-                throw new SqlEngineException("Error converting data type nvarchar to float.");
-            }, true);
             conn.CreateFunction<object, object, object>("TSQL_TOSTR", (v, length) =>
             {
                 if (IsNull(v)) return null;
                 string text = Str(v);
-                long len = IsNull(length) ? 30 : ToLong(length);
-                return len >= 0 && text.Length > len ? text.Substring(0, (int)len) : text;
+                long len = ToLong(length);
+                return text.Length > len ? text.Substring(0, (int)len) : text;
             }, true);
         }
 
         static bool IsNull(object v) => v == null || v is DBNull;
 
-        static string Str(object v) => v is string s ? s : v is double d ? d.ToString("R", Inv) : v is byte[] b ? Encoding.UTF8.GetString(b) : Convert.ToString(v, Inv);
+        static string Str(object v) => v is string s ? s : v is double d ? d.ToString("R", Inv) : Convert.ToString(v, Inv);
 
         static long ToLong(object v)
         {
