@@ -27,10 +27,8 @@ namespace CrystalDecisions.CrystalReports.Engine
         readonly List<KeyValuePair<string, object>> parameters = new List<KeyValuePair<string, object>>();
         DataTable data;
 
-        /// <summary>The report file given to Load; it is recorded, never read.</summary>
-        public string FileName { get; private set; }
-
-        public void Load(string filename) { FileName = filename; }
+        /// <summary>The report file is not read.</summary>
+        public void Load(string filename) { }
 
         public void SetDataSource(DataTable dataTable) { data = dataTable; }
 

@@ -1,6 +1,6 @@
 // Stand-in for the Crystal Reports runtime's viewer control, which cannot be had here. It shows
 // the text lines of the ReportDocument given as ReportSource (see Report.cs) in a read-only
-// multiline TextBox docked inside it; Lines and Text hold what is shown.
+// multiline TextBox docked inside it; Text holds what is shown.
 using System;
 using System.Drawing;
 using System.Windows.Forms;
@@ -34,18 +34,8 @@ namespace CrystalDecisions.Windows.Forms
             {
                 source = value;
                 var rd = value as ReportDocument;
-                Lines = rd == null ? new string[0] : rd.TextLines();
-                Text = string.Join(Environment.NewLine, Lines);
+                Text = page.Text = rd == null ? "" : string.Join(Environment.NewLine, rd.TextLines());
             }
-        }
-
-        /// <summary>The report's text lines as shown.</summary>
-        public string[] Lines { get; private set; } = new string[0];
-
-        protected override void OnTextChanged(EventArgs e)
-        {
-            page.Text = Text;
-            base.OnTextChanged(e);
         }
     }
 }
