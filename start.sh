@@ -7,10 +7,11 @@ set -euo pipefail
 cd "$(dirname "$0")"
 dotnet build stubs/SqlServer -c Release -v q -nologo
 dotnet build ESTIMATE_SOFTWARE.csproj -v q -nologo
-dotnet stubs/SqlServer/bin/Release/net10.0/SqlServer.dll "${ESTIMATE_DB:-estimate.db}" db/ESTIMATE.sql 1433 &
+exec 3< <(exec dotnet stubs/SqlServer/bin/Release/net10.0/SqlServer.dll "${ESTIMATE_DB:-estimate.db}" db/ESTIMATE.sql 1433)
 pids=$!
 trap 'kill $pids 2>/dev/null' EXIT
-for i in $(seq 150); do (echo > /dev/tcp/127.0.0.1/1433) 2>/dev/null && break; sleep 0.2; done
+read -r line <&3 || true
+[[ $line == listening* ]] || { echo "start.sh: the SQL Server stand-in did not start (is port 1433 taken?)" >&2; exit 1; }
 if [ -n "${DISPLAY:-}" ]; then
   mono bin/Debug/net48/ESTIMATE_SOFTWARE.exe "$@"
 else
