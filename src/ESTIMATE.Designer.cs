@@ -787,7 +787,6 @@ namespace ESTIMATE_SOFTWARE
                 firm = ConfigurationManager.AppSettings["Firm"];
                 ovadisc = Convert.ToDouble(ConfigurationManager.AppSettings["ovadisc"]);
                 date = DateTime.Now.ToString("dd MMMM yyyy");
-                esttype = "WP";
 
                 da = new SqlDataAdapter("select Description from PCSNP_SETTLEMENT", con);
                 ds = new DataSet();
@@ -904,7 +903,6 @@ namespace ESTIMATE_SOFTWARE
         private string session;
         private string firm;
         private string date;
-        private string esttype;
         private double ovadisc;
         private int index = -1;
         private int rowindex = -1;

@@ -1005,7 +1005,6 @@ namespace ESTIMATE_SOFTWARE
             // 
             // SNo
             // 
-            this.SNo.DataPropertyName = "SNo";
             this.SNo.HeaderText = "S.NO";
             this.SNo.Name = "SNo";
             this.SNo.ReadOnly = true;
@@ -1013,7 +1012,6 @@ namespace ESTIMATE_SOFTWARE
             // 
             // Particular
             // 
-            this.Particular.DataPropertyName = "Particular";
             this.Particular.HeaderText = "PARTICULAR";
             this.Particular.Name = "Particular";
             this.Particular.ReadOnly = true;
@@ -1021,7 +1019,6 @@ namespace ESTIMATE_SOFTWARE
             // 
             // Box
             // 
-            this.Box.DataPropertyName = "Box";
             this.Box.HeaderText = "BOX";
             this.Box.Name = "Box";
             this.Box.ReadOnly = true;
@@ -1029,7 +1026,6 @@ namespace ESTIMATE_SOFTWARE
             // 
             // PCS
             // 
-            this.PCS.DataPropertyName = "PCS";
             this.PCS.HeaderText = "PCS";
             this.PCS.Name = "PCS";
             this.PCS.ReadOnly = true;
@@ -1037,7 +1033,6 @@ namespace ESTIMATE_SOFTWARE
             // 
             // UOM
             // 
-            this.UOM.DataPropertyName = "UOM";
             this.UOM.HeaderText = "UOM";
             this.UOM.Name = "UOM";
             this.UOM.ReadOnly = true;
@@ -1045,7 +1040,6 @@ namespace ESTIMATE_SOFTWARE
             // 
             // Rate
             // 
-            this.Rate.DataPropertyName = "Rate";
             this.Rate.HeaderText = "RATE";
             this.Rate.Name = "Rate";
             this.Rate.ReadOnly = true;
@@ -1053,7 +1047,6 @@ namespace ESTIMATE_SOFTWARE
             // 
             // Total
             // 
-            this.Total.DataPropertyName = "Total";
             this.Total.HeaderText = "TOTAL";
             this.Total.Name = "Total";
             this.Total.ReadOnly = true;
@@ -1061,7 +1054,6 @@ namespace ESTIMATE_SOFTWARE
             // 
             // TaxCode
             // 
-            this.TaxCode.DataPropertyName = "TaxCode";
             this.TaxCode.HeaderText = "TAX CODE";
             this.TaxCode.Name = "TaxCode";
             this.TaxCode.ReadOnly = true;
@@ -1069,7 +1061,6 @@ namespace ESTIMATE_SOFTWARE
             // 
             // TaxableAmt
             // 
-            this.TaxableAmt.DataPropertyName = "TaxableAmt";
             this.TaxableAmt.HeaderText = "TAXABLE AMT";
             this.TaxableAmt.Name = "TaxableAmt";
             this.TaxableAmt.ReadOnly = true;
@@ -1077,7 +1068,6 @@ namespace ESTIMATE_SOFTWARE
             // 
             // GST
             // 
-            this.GST.DataPropertyName = "GST";
             this.GST.HeaderText = "GST";
             this.GST.Name = "GST";
             this.GST.ReadOnly = true;
@@ -1085,7 +1075,6 @@ namespace ESTIMATE_SOFTWARE
             // 
             // DiscPer
             // 
-            this.DiscPer.DataPropertyName = "DiscPer";
             this.DiscPer.HeaderText = "DISC %";
             this.DiscPer.Name = "DiscPer";
             this.DiscPer.ReadOnly = true;
@@ -1093,7 +1082,6 @@ namespace ESTIMATE_SOFTWARE
             // 
             // DiscAmt
             // 
-            this.DiscAmt.DataPropertyName = "DiscAmt";
             this.DiscAmt.HeaderText = "DISC AMT";
             this.DiscAmt.Name = "DiscAmt";
             this.DiscAmt.ReadOnly = true;
@@ -1101,7 +1089,6 @@ namespace ESTIMATE_SOFTWARE
             // 
             // ActRate
             // 
-            this.ActRate.DataPropertyName = "ActRate";
             this.ActRate.HeaderText = "ACT RATE";
             this.ActRate.Name = "ActRate";
             this.ActRate.ReadOnly = true;

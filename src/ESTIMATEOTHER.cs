@@ -760,12 +760,12 @@ namespace ESTIMATE_SOFTWARE
         DataSet ds;
         DataTable dt;
         SqlDataReader reader, readerCUST, readerADD;
-        string session, firm, date, esttype, oheader, ofooter, price;
+        string session, firm, date, esttype, price;
         string getsettmode, settmode, cashpayment, bchand1, ccredit, custcredit, custgrcredit, cheque, tranamt, paytm, settamount, advamt, prefno;
         string cumtype, taxon, taxon1, stax, stax1, taxtype, taxod;
         double vat, vat1, vat2, roundtax, calTaxAmt, calVAT, calVAT1, calVAT2, value, values, round, round1, round2, round3, tvalue;
         double gst, taxableamt, getbox, getqty, totbox, totqty;
-        int count, ocopies, rowindex, row;
+        int count, rowindex, row;
         // -1 means no grid row is picked for modifying, so btnADD_Click adds a line.
         int index = -1;
 
@@ -1834,29 +1834,13 @@ namespace ESTIMATE_SOFTWARE
         }
 
         /// <summary>
-        /// Loads the print header, footer and copy count, then opens the estimate report for the
-        /// number in txtORDERNO; the report reads its rows before Show returns.
+        /// Opens the estimate report for the number in txtORDERNO; the report reads its rows (and
+        /// its own header and footer) before Show returns.
         /// </summary>
         private void GETEPRINT()
         {
             try
             {
-                string GET_PRINTER = "select Order_Header,Order_Footer,Order_Copies from PCSNP_REPORTPARAMETER";
-                da = new SqlDataAdapter(GET_PRINTER, con);
-                ds = new DataSet();
-                da.Fill(ds);
-                if (ds.Tables[0].Rows.Count > 0)
-                {
-                    oheader = ds.Tables[0].Rows[0]["Order_Header"].ToString();
-                    ofooter = ds.Tables[0].Rows[0]["Order_Footer"].ToString();
-                    ocopies = Convert.ToInt32(ds.Tables[0].Rows[0]["Order_Copies"].ToString());
-                }
-                else
-                {
-                    oheader = "";
-                    ofooter = "";
-                    ocopies = 1;
-                }
                 REPORT.ESTIMATEPRINT e = new REPORT.ESTIMATEPRINT();
                 new delPASSBILL(e.BILLDATA).Invoke(txtORDERNO, esttype, session, firm);
                 e.Show();
