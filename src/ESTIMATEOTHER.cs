@@ -762,8 +762,8 @@ namespace ESTIMATE_SOFTWARE
         SqlDataReader reader, readerCUST, readerADD;
         string session, firm, date, esttype, price;
         string getsettmode, settmode, cashpayment, bchand1, ccredit, custcredit, custgrcredit, cheque, tranamt, paytm, settamount, advamt, prefno;
-        string cumtype, taxon, taxon1, stax, stax1, taxtype, taxod;
-        double vat, vat1, vat2, roundtax, calTaxAmt, calVAT, calVAT1, calVAT2, value, values, round, round1, round2, round3, tvalue;
+        string cumtype, taxon, taxon1, stax, taxtype;
+        double vat, roundtax, calTaxAmt, calVAT, value, values, tvalue;
         double gst, taxableamt, getbox, getqty, totbox, totqty;
         int count, rowindex, row;
         // -1 means no grid row is picked for modifying, so btnADD_Click adds a line.
@@ -1047,7 +1047,7 @@ namespace ESTIMATE_SOFTWARE
         {
             try
             {
-                string strtax = "select CumType,TaxOn,TaxOn1,STax,STax1,TaxType,TaxOD,VAT,VAT1,VAT2,RoundTax from PCSNP_TAX where TaxCode=@TaxCode";
+                string strtax = "select CumType,TaxOn,TaxOn1,STax,TaxType,VAT,RoundTax from PCSNP_TAX where TaxCode=@TaxCode";
                 da = new SqlDataAdapter(strtax, con);
                 da.SelectCommand.Parameters.AddWithValue("@TaxCode", cmbGST.Text.Trim());
                 ds = new DataSet();
@@ -1059,12 +1059,8 @@ namespace ESTIMATE_SOFTWARE
                     taxon = dr["TaxOn"].ToString();
                     taxon1 = dr["TaxOn1"].ToString();
                     stax = dr["STax"].ToString();
-                    stax1 = dr["STax1"].ToString();
                     taxtype = dr["TaxType"].ToString();
-                    taxod = dr["TaxOD"].ToString();
                     vat = Convert.ToDouble(dr["VAT"].ToString());
-                    vat1 = Convert.ToDouble(dr["VAT1"].ToString());
-                    vat2 = Convert.ToDouble(dr["VAT2"].ToString());
                     roundtax = Convert.ToDouble(dr["RoundTax"].ToString());
                 }
                 else
@@ -1090,533 +1086,58 @@ namespace ESTIMATE_SOFTWARE
         }
 
         /// <summary>
-        /// The tax split of ESTIMATE.GETCALCULATE: sets calTaxAmt and calVAT (and calVAT1, calVAT2
-        /// on the "On Tax" path) from the line value and the settings GetTAX read.
+        /// The tax split of ESTIMATE.GETCALCULATE, cut to the two amounts this screen keeps:
+        /// calTaxAmt and calVAT, from the line value and the settings GetTAX read. "On Tax" splits
+        /// the main tax by its second basis; the second and third taxes ESTIMATE works out
+        /// (calVAT1, calVAT2) are shown and saved nowhere, so they are left out. Only
+        /// "Percentage" is handled; otherwise, as there, the amounts keep what the previous call
+        /// left in them.
         /// </summary>
         private void GETCALCULATE(double tvalue)
         {
             try
             {
-                if (cumtype == "Percentage")
+                string taxbasis = taxon;
+                if (taxon == "On Tax")
                 {
-                    if (taxon == "On Value")
+                    taxbasis = taxon1;
+                }
+                if (cumtype == "Percentage" && (taxbasis == "On Value" || taxbasis == "On Discounted Value"))
+                {
+                    if (stax == "Extra")
                     {
-                        if (stax == "Extra")
+                        calTaxAmt = (tvalue);
+                        value = calTaxAmt * vat / 100;
+                        if (taxbasis == "On Value")
                         {
-                            calTaxAmt = (tvalue);
-                            calVAT = (tvalue) * vat / 100;
-                        }
-                        if (stax == "Inclusive")
-                        {
-                            calTaxAmt = tvalue / (100 + vat) * 100;
-                            calVAT = calTaxAmt * vat / 100;
-                            value = calVAT;
-                            string[] sarray = value.ToString("0.00").Split('.');
-                            values = Convert.ToDouble(sarray[1]);
-                            if (taxtype == "Low")
-                            {
-                                round = Convert.ToDouble("." + values.ToString());
-                                round1 = round1 + round;
-                                if (values < roundtax)
-                                {
-                                    calVAT = Math.Floor(value);
-                                }
-                                else
-                                {
-                                    calVAT = value;
-                                }
-                            }
-                            else if (taxtype == "Both")
-                            {
-                                round = Convert.ToDouble("." + values.ToString());
-                                round1 = round1 + round;
-                                if (values < roundtax)
-                                {
-                                    calVAT = Math.Floor(value);
-                                }
-                                else
-                                {
-                                    calVAT = Math.Ceiling(value);
-                                }
-                            }
-                            else if (taxtype == "High")
-                            {
-                                round = Convert.ToDouble("." + values.ToString());
-                                round1 = round1 + round;
-                                if (values >= roundtax)
-                                {
-                                    calVAT = Math.Ceiling(value);
-                                }
-                                else
-                                {
-                                    calVAT = value;
-                                }
-                            }
-                            else
-                            {
-                                calVAT = value;
-                            }
+                            calVAT = value;
                         }
                     }
-                    if (taxon == "On Discounted Value")
+                    if (stax == "Inclusive")
                     {
-                        if (stax == "Extra")
-                        {
-                            calTaxAmt = (tvalue);
-                            value = calTaxAmt * vat / 100;
-                            string[] sarray = value.ToString("0.00").Split('.');
-                            values = Convert.ToDouble(sarray[1]);
-                            if (taxtype == "Low")
-                            {
-                                if (values < roundtax)
-                                {
-                                    round = values;
-                                    round1 = round1 + round;
-                                    calVAT = Math.Floor(calTaxAmt * vat / 100);
-                                }
-                                else
-                                {
-                                    round = values;
-                                    round1 = round1 + round;
-                                    calVAT = (calTaxAmt) * vat / 100;
-                                }
-                            }
-                            else if (taxtype == "Both")
-                            {
-                                if (values < roundtax)
-                                {
-                                    round = values;
-                                    round1 = round1 + round;
-                                    calVAT = Math.Floor(calTaxAmt * vat / 100);
-                                }
-                                else
-                                {
-                                    round = values;
-                                    round1 = round1 + round;
-                                    calVAT = Math.Ceiling(calTaxAmt * vat / 100);
-                                }
-                            }
-                            else if (taxtype == "High")
-                            {
-                                if (values >= roundtax)
-                                {
-                                    round = values;
-                                    round1 = round1 + round;
-                                    calVAT = Math.Ceiling(calTaxAmt * vat / 100);
-                                }
-                                else
-                                {
-                                    round = values;
-                                    round1 = round1 + round;
-                                    calVAT = (calTaxAmt) * vat / 100;
-                                }
-                            }
-                            else
-                            {
-                                round = values;
-                                round1 = round1 + round;
-                                calVAT = (calTaxAmt) * vat / 100;
-                            }
-                        }
-                        if (stax == "Inclusive")
-                        {
-                            calTaxAmt = tvalue / (100 + vat) * 100;
-                            calVAT = calTaxAmt * vat / 100;
-                            value = calVAT;
-                            string[] sarray = value.ToString("0.00").Split('.');
-                            values = Convert.ToDouble(sarray[1]);
-                            if (taxtype == "Low")
-                            {
-                                round = Convert.ToDouble("." + values.ToString());
-                                round1 = round1 + round;
-                                if (values < roundtax)
-                                {
-                                    calVAT = Math.Floor(value);
-                                }
-                                else
-                                {
-                                    calVAT = value;
-                                }
-                            }
-                            else if (taxtype == "Both")
-                            {
-                                round = Convert.ToDouble("." + values.ToString());
-                                round1 = round1 + round;
-                                if (values < roundtax)
-                                {
-                                    calVAT = Math.Floor(value);
-                                }
-                                else
-                                {
-                                    calVAT = Math.Ceiling(value);
-                                }
-                            }
-                            else if (taxtype == "High")
-                            {
-                                round = Convert.ToDouble("." + values.ToString());
-                                round1 = round1 + round;
-                                if (values >= roundtax)
-                                {
-                                    calVAT = Math.Ceiling(value);
-                                }
-                                else
-                                {
-                                    calVAT = value;
-                                }
-                            }
-                            else
-                            {
-                                calVAT = value;
-                            }
-                        }
+                        calTaxAmt = tvalue / (100 + vat) * 100;
+                        calVAT = calTaxAmt * vat / 100;
+                        value = calVAT;
                     }
-                    if (taxon == "On Tax")
+                    // An inclusive tax, and an extra one on the discounted value, is rounded by its
+                    // paise: Low and Both go down below roundtax, Both and High go up from it.
+                    if (stax == "Inclusive" || (stax == "Extra" && taxbasis == "On Discounted Value"))
                     {
-                        if (taxon1 == "On Value")
+                        string[] sarray = value.ToString("0.00").Split('.');
+                        values = Convert.ToDouble(sarray[1]);
+                        if ((taxtype == "Low" || taxtype == "Both") && values < roundtax)
                         {
-                            if (stax == "Extra")
-                            {
-                                calTaxAmt = (tvalue);
-                                calVAT = (tvalue) * vat / 100;
-                                calVAT1 = calTaxAmt * vat1 / 100;
-                               
-                            }
-                            if (stax == "Inclusive")
-                            {
-                                calTaxAmt = tvalue / (100 + vat) * 100;
-                                calVAT = calTaxAmt * vat / 100;
-                                calVAT1 = calTaxAmt * vat1 / 100;
-                                value = calVAT;
-                                string[] sarray = value.ToString("0.00").Split('.');
-                                values = Convert.ToDouble(sarray[1]);
-                                if (taxtype == "Low")
-                                {
-                                    round = Convert.ToDouble("." + values.ToString());
-                                    round1 = round1 + round;
-                                    if (values < roundtax)
-                                    {
-                                        calVAT = Math.Floor(value);
-                                    }
-                                    else
-                                    {
-                                        calVAT = value;
-                                    }
-                                }
-                                else if (taxtype == "Both")
-                                {
-                                    round = Convert.ToDouble("." + values.ToString());
-                                    round1 = round1 + round;
-                                    if (values < roundtax)
-                                    {
-                                        calVAT = Math.Floor(value);
-                                    }
-                                    else
-                                    {
-                                        calVAT = Math.Ceiling(value);
-                                    }
-                                }
-                                else if (taxtype == "High")
-                                {
-                                    round = Convert.ToDouble("." + values.ToString());
-                                    round1 = round1 + round;
-                                    if (values >= roundtax)
-                                    {
-                                        calVAT = Math.Ceiling(value);
-                                    }
-                                    else
-                                    {
-                                        calVAT = value;
-                                    }
-                                }
-                                else
-                                {
-                                    calVAT = value;
-                                }
-                            }
+                            calVAT = Math.Floor(value);
                         }
-                        if (taxon1 == "On Discounted Value")
+                        else if ((taxtype == "Both" || taxtype == "High") && values >= roundtax)
                         {
-                            if (stax == "Extra")
-                            {
-                                calTaxAmt = (tvalue);
-                                value = calTaxAmt * vat / 100;
-                                calVAT1 = calTaxAmt * vat1 / 100;
-                                string[] sarray = value.ToString("0.00").Split('.');
-                                values = Convert.ToDouble(sarray[1]);
-                                if (taxtype == "Low")
-                                {
-                                    if (values < roundtax)
-                                    {
-                                        round = values;
-                                        round1 = round1 + round;
-                                        calVAT = Math.Floor(calTaxAmt * vat / 100);
-                                    }
-                                    else
-                                    {
-                                        round = values;
-                                        round1 = round1 + round;
-                                        calVAT = (calTaxAmt) * vat / 100;
-                                    }
-                                }
-                                else if (taxtype == "Both")
-                                {
-                                    if (values < roundtax)
-                                    {
-                                        round = values;
-                                        round1 = round1 + round;
-                                        calVAT = Math.Floor(calTaxAmt * vat / 100);
-                                    }
-                                    else
-                                    {
-                                        round = values;
-                                        round1 = round1 + round;
-                                        calVAT = Math.Ceiling(calTaxAmt * vat / 100);
-                                    }
-                                }
-                                else if (taxtype == "High")
-                                {
-                                    if (values >= roundtax)
-                                    {
-                                        round = values;
-                                        round1 = round1 + round;
-                                        calVAT = Math.Ceiling(calTaxAmt * vat / 100);
-                                    }
-                                    else
-                                    {
-                                        round = values;
-                                        round1 = round1 + round;
-                                        calVAT = (calTaxAmt) * vat / 100;
-                                    }
-                                }
-                                else
-                                {
-                                    round = values;
-                                    round1 = round1 + round;
-                                    calVAT = (calTaxAmt) * vat / 100;
-                                }
-                            }
-                            if (stax == "Inclusive")
-                            {
-                                calTaxAmt = tvalue / (100 + vat) * 100;
-                                calVAT = calTaxAmt * vat / 100;
-                                calVAT1 = calTaxAmt * vat1 / 100;
-                                value = calVAT;
-                                string[] sarray = value.ToString("0.00").Split('.');
-                                values = Convert.ToDouble(sarray[1]);
-                                if (taxtype == "Low")
-                                {
-                                    round = Convert.ToDouble("." + values.ToString());
-                                    round1 = round1 + round;
-                                    if (values < roundtax)
-                                    {
-                                        calVAT = Math.Floor(value);
-                                    }
-                                    else
-                                    {
-                                        calVAT = value;
-                                    }
-                                }
-                                else if (taxtype == "Both")
-                                {
-                                    round = Convert.ToDouble("." + values.ToString());
-                                    round1 = round1 + round;
-                                    if (values < roundtax)
-                                    {
-                                        calVAT = Math.Floor(value);
-                                    }
-                                    else
-                                    {
-                                        calVAT = Math.Ceiling(value);
-                                    }
-                                }
-                                else if (taxtype == "High")
-                                {
-                                    round = Convert.ToDouble("." + values.ToString());
-                                    round1 = round1 + round;
-                                    if (values >= roundtax)
-                                    {
-                                        calVAT = Math.Ceiling(value);
-                                    }
-                                    else
-                                    {
-                                        calVAT = value;
-                                    }
-                                }
-                                else
-                                {
-                                    calVAT = value;
-                                }
-                            }
-                        }
-                        if (taxod == "Y")
-                        {
-                            if (stax1 == "Extra")
-                            {
-                                value = calTaxAmt * vat2 / 100;
-                                string[] sarray = value.ToString("0.00").Split('.');
-                                values = Convert.ToDouble(sarray[1]);
-                                if (taxtype == "Low")
-                                {
-                                    if (values < roundtax)
-                                    {
-                                        round2 = values;
-                                        round3 = round3 + round2;
-                                        calVAT2 = Math.Floor(calTaxAmt * vat2 / 100);
-                                    }
-                                    else
-                                    {
-                                        round2 = values;
-                                        round3 = round3 + round2;
-                                        calVAT2 = (calTaxAmt) * vat2 / 100;
-                                    }
-                                }
-                                else if (taxtype == "Both")
-                                {
-                                    if (values < roundtax)
-                                    {
-                                        round2 = values;
-                                        round3 = round3 + round2;
-                                        calVAT2 = Math.Floor(calTaxAmt * vat2 / 100);
-                                    }
-                                    else
-                                    {
-                                        round2 = values;
-                                        round3 = round3 + round2;
-                                        calVAT2 = Math.Ceiling(calTaxAmt * vat2 / 100);
-                                    }
-                                }
-                                else if (taxtype == "High")
-                                {
-                                    if (values >= roundtax)
-                                    {
-                                        round2 = values;
-                                        round3 = round3 + round2;
-                                        calVAT2 = Math.Ceiling(calTaxAmt * vat2 / 100);
-                                    }
-                                    else
-                                    {
-                                        round2 = values;
-                                        round3 = round3 + round2;
-                                        calVAT2 = (calTaxAmt) * vat2 / 100;
-                                    }
-                                }
-                                else
-                                {
-                                    round2 = values;
-                                    round3 = round3 + round2;
-                                    calVAT2 = (calTaxAmt) * vat2 / 100;
-                                }
-                            }
-                            if (stax1 == "Inclusive")
-                            {
-                                calVAT2 = (calTaxAmt) * vat2 / 100;
-                                value = calVAT2;
-                                string[] sarray = value.ToString("0.00").Split('.');
-                                values = Convert.ToDouble(sarray[1]);
-                                if (taxtype == "Low")
-                                {
-                                    round2 = Convert.ToDouble("." + values.ToString());
-                                    round3 = round3 + round2;
-                                    if (values < roundtax)
-                                    {
-                                        calVAT2 = Math.Floor(value);
-                                    }
-                                    else
-                                    {
-                                        calVAT2 = value;
-                                    }
-                                }
-                                else if (taxtype == "Both")
-                                {
-                                    round2 = Convert.ToDouble("." + values.ToString());
-                                    round3 = round3 + round2;
-                                    if (values < roundtax)
-                                    {
-                                        calVAT2 = Math.Floor(value);
-                                    }
-                                    else
-                                    {
-                                        calVAT2 = Math.Ceiling(value);
-                                    }
-                                }
-                                else if (taxtype == "High")
-                                {
-                                    round2 = Convert.ToDouble("." + values.ToString());
-                                    round3 = round3 + round2;
-                                    if (values >= roundtax)
-                                    {
-                                        calVAT2 = Math.Ceiling(value);
-                                    }
-                                    else
-                                    {
-                                        calVAT2 = value;
-                                    }
-                                }
-                                else
-                                {
-                                    calVAT2 = value;
-                                }
-                            }
+                            calVAT = Math.Ceiling(value);
                         }
                         else
                         {
-                            if (stax1 == "Extra")
-                            {
-                                calVAT2 = (calTaxAmt) * vat2 / 100;
-                            }
-                            if (stax1 == "Inclusive")
-                            {
-                                calVAT2 = (calTaxAmt) * vat2 / 100;
-                                value = calVAT2;
-                                string[] sarray = value.ToString("0.00").Split('.');
-                                values = Convert.ToDouble(sarray[1]);
-                                if (taxtype == "Low")
-                                {
-                                    round2 = Convert.ToDouble("." + values.ToString());
-                                    round3 = round3 + round2;
-                                    if (values < roundtax)
-                                    {
-                                        calVAT2 = Math.Floor(value);
-                                    }
-                                    else
-                                    {
-                                        calVAT2 = value;
-                                    }
-                                }
-                                else if (taxtype == "Both")
-                                {
-                                    round2 = Convert.ToDouble("." + values.ToString());
-                                    round3 = round3 + round2;
-                                    if (values < roundtax)
-                                    {
-                                        calVAT2 = Math.Floor(value);
-                                    }
-                                    else
-                                    {
-                                        calVAT2 = Math.Ceiling(value);
-                                    }
-                                }
-                                else if (taxtype == "High")
-                                {
-                                    round2 = Convert.ToDouble("." + values.ToString());
-                                    round3 = round3 + round2;
-                                    if (values >= roundtax)
-                                    {
-                                        calVAT2 = Math.Ceiling(value);
-                                    }
-                                    else
-                                    {
-                                        calVAT2 = value;
-                                    }
-                                }
-                                else
-                                {
-                                    calVAT2 = value;
-                                }
-                            }
+                            calVAT = value;
                         }
                     }
-                    
                 }
             }
             catch (SqlException ex)
