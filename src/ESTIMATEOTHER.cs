@@ -848,6 +848,8 @@ namespace ESTIMATE_SOFTWARE
                 }
                 else
                 {
+                    // An empty box counts as 0, because a merge adds boxes with Convert.ToDouble.
+                    if (String.IsNullOrEmpty(txtBOX.Text.Trim())) txtBOX.Text = "0";
                     rowindex = -1;
                     foreach (DataGridViewRow row in dgvORDER.Rows)
                     {
