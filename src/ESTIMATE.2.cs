@@ -888,7 +888,8 @@ namespace ESTIMATE_SOFTWARE
             label18.Text = "0.00";
             label19.Text = "0.00";
             cmbESTATUS.Text = "Paid";
-            // Rows.Clear throws on a bound grid, so the grid is unbound first.
+            // A reopened estimate's grid is bound; it is unbound first, so the clear empties the
+            // grid itself and create mode adds its lines with Rows.Add.
             dgvORDER.DataSource = null;
             dgvORDER.Rows.Clear();
             txtSNO.Text = "1";
