@@ -210,7 +210,7 @@ namespace ESTIMATE_SOFTWARE
                                + "\r\nDELIVERY DATE " + estimateDATE.Text + " DELIVRY TIME " + DateTime.Now.ToString("hh:mm:ss tt") + "\r\nREGARDS, SAMPLE STORE";
                     // The response body is read and dropped. The send is not checked beyond
                     // GetResponse not throwing.
-                    HttpWebResponse resp1 = (HttpWebResponse)WebRequest.Create("http://203.0.113.10/index.php/smsapi/httpapi/?uname=USERNAME&password=PASSWORD&sender=SENDERID&receiver=" + Uri.EscapeDataString(txtMOBILENO.Text.Trim()) + " &route=TA&msgtype=1&sms=" + Uri.EscapeDataString(s)).GetResponse();
+                    HttpWebResponse resp1 = (HttpWebResponse)WebRequest.Create("http://" + System.Configuration.ConfigurationManager.AppSettings["smsgateway"] + "/index.php/smsapi/httpapi/?uname=USERNAME&password=PASSWORD&sender=SENDERID&receiver=" + Uri.EscapeDataString(txtMOBILENO.Text.Trim()) + "&route=TA&msgtype=1&sms=" + Uri.EscapeDataString(s)).GetResponse();
                     Stream dataStream11 = resp1.GetResponseStream();
                     System.IO.StreamReader sreader = new System.IO.StreamReader(dataStream11);
                     sreader.ReadToEnd();
@@ -223,7 +223,7 @@ namespace ESTIMATE_SOFTWARE
 
                     string s = "Dear  " + txtCUSTNAME.Text.Trim() + "\r\nYOUR ORDER IS CANCEL\r\nREGARDS, SAMPLE STORE";
 
-                    HttpWebResponse resp1 = (HttpWebResponse)WebRequest.Create("http://203.0.113.10/index.php/smsapi/httpapi/?uname=USERNAME&password=PASSWORD&sender=SENDERID&receiver=" + Uri.EscapeDataString(txtMOBILENO.Text.Trim()) + " &route=TA&msgtype=1&sms=" + Uri.EscapeDataString(s)).GetResponse();
+                    HttpWebResponse resp1 = (HttpWebResponse)WebRequest.Create("http://" + System.Configuration.ConfigurationManager.AppSettings["smsgateway"] + "/index.php/smsapi/httpapi/?uname=USERNAME&password=PASSWORD&sender=SENDERID&receiver=" + Uri.EscapeDataString(txtMOBILENO.Text.Trim()) + "&route=TA&msgtype=1&sms=" + Uri.EscapeDataString(s)).GetResponse();
                     Stream dataStream11 = resp1.GetResponseStream();
                     System.IO.StreamReader sreader = new System.IO.StreamReader(dataStream11);
                     sreader.ReadToEnd();
@@ -236,7 +236,7 @@ namespace ESTIMATE_SOFTWARE
                 {
 
                     string s = "Dear  " + txtCUSTNAME.Text.Trim() + "\r\nYOUR ORDER IS READY PLEASE COLLECT\r\nREGARS, SAMPLE STORE";
-                    HttpWebResponse resp1 = (HttpWebResponse)WebRequest.Create("http://203.0.113.10/index.php/smsapi/httpapi/?uname=USERNAME&password=PASSWORD&sender=SENDERID&receiver=" + Uri.EscapeDataString(txtMOBILENO.Text.Trim()) + " &route=TA&msgtype=1&sms=" + Uri.EscapeDataString(s)).GetResponse();
+                    HttpWebResponse resp1 = (HttpWebResponse)WebRequest.Create("http://" + System.Configuration.ConfigurationManager.AppSettings["smsgateway"] + "/index.php/smsapi/httpapi/?uname=USERNAME&password=PASSWORD&sender=SENDERID&receiver=" + Uri.EscapeDataString(txtMOBILENO.Text.Trim()) + "&route=TA&msgtype=1&sms=" + Uri.EscapeDataString(s)).GetResponse();
 
                     Stream dataStream11 = resp1.GetResponseStream();
                     System.IO.StreamReader sreader = new System.IO.StreamReader(dataStream11);
@@ -250,7 +250,7 @@ namespace ESTIMATE_SOFTWARE
 
                     string s = "Dear  " + txtCUSTNAME.Text.Trim() + "\r\nTHANK YOU FOR RECEIVING ORDER\r\nPLEASE VISIT AGAIN\r\nREGARS, SAMPLE STORE";
                     // The Complete message uses route PA, while the other statuses use TA.
-                    HttpWebResponse resp1 = (HttpWebResponse)WebRequest.Create("http://203.0.113.10/index.php/smsapi/httpapi/?uname=USERNAME&password=PASSWORD&sender=SENDERID&receiver=" + Uri.EscapeDataString(txtMOBILENO.Text.Trim()) + " &route=PA&msgtype=1&sms=" + Uri.EscapeDataString(s)).GetResponse();
+                    HttpWebResponse resp1 = (HttpWebResponse)WebRequest.Create("http://" + System.Configuration.ConfigurationManager.AppSettings["smsgateway"] + "/index.php/smsapi/httpapi/?uname=USERNAME&password=PASSWORD&sender=SENDERID&receiver=" + Uri.EscapeDataString(txtMOBILENO.Text.Trim()) + "&route=PA&msgtype=1&sms=" + Uri.EscapeDataString(s)).GetResponse();
                     Stream dataStream11 = resp1.GetResponseStream();
                     System.IO.StreamReader sreader = new System.IO.StreamReader(dataStream11);
                     sreader.ReadToEnd();
@@ -277,7 +277,7 @@ namespace ESTIMATE_SOFTWARE
             {
                 using (WebClient client = new WebClient())
                 {
-                    using (client.OpenRead("http://www.google.com"))
+                    using (client.OpenRead(System.Configuration.ConfigurationManager.AppSettings["checkurl"]))
                     {
                         return true;
                     }

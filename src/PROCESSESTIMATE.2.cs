@@ -36,7 +36,7 @@ namespace ESTIMATE_SOFTWARE
                     // MESSAGE FOR PENDING ORDER
                     string message = "Dear  " + txtCUSTNAME.Text.Trim() + "\r\nTHANK YOY FOR GIVING ORDER" + "\r\nYOUR ORDER DETAIL:\r\nORDER NO. " + txtORDERNO.Text.Trim() + "\r\nDELIVERY DATE " + estimateDATE.Text + " DELIVRY TIME " + DateTime.Now.ToString("hh:mm:ss tt") + "\r\nREGARDS, SUNRISE CAKES";
 
-                    WebRequest myReq = WebRequest.Create("http://203.0.113.10/index.php/smsapi/httpapi/?uname=YOUR_SMS_USER&password=YOUR_SMS_PASSWORD&sender=SENDER_ID&receiver=" + txtMOBILENO.Text.Trim() + " &route=TA&msgtype=1&sms=" + message);
+                    WebRequest myReq = WebRequest.Create("http://" + System.Configuration.ConfigurationManager.AppSettings["smsgateway"] + "/index.php/smsapi/httpapi/?uname=YOUR_SMS_USER&password=YOUR_SMS_PASSWORD&sender=SENDER_ID&receiver=" + Uri.EscapeDataString(txtMOBILENO.Text.Trim()) + "&route=TA&msgtype=1&sms=" + Uri.EscapeDataString(message));
 
                     // GetResponse blocks until the gateway answers. A failure status or timeout
                     // throws a WebException, which the catch below reports.
@@ -59,7 +59,7 @@ namespace ESTIMATE_SOFTWARE
                 {
                     string message = "Dear  " + txtCUSTNAME.Text.Trim() + "\r\nYOUR ORDER IS CANCEL" + "\r\nREGARDS, SUNRISE CAKES";
 
-                    WebRequest myReq = WebRequest.Create("http://203.0.113.10/index.php/smsapi/httpapi/?uname=YOUR_SMS_USER&password=YOUR_SMS_PASSWORD&sender=SENDER_ID&receiver=" + txtMOBILENO.Text.Trim() + " &route=TA&msgtype=1&sms=" + message);
+                    WebRequest myReq = WebRequest.Create("http://" + System.Configuration.ConfigurationManager.AppSettings["smsgateway"] + "/index.php/smsapi/httpapi/?uname=YOUR_SMS_USER&password=YOUR_SMS_PASSWORD&sender=SENDER_ID&receiver=" + Uri.EscapeDataString(txtMOBILENO.Text.Trim()) + "&route=TA&msgtype=1&sms=" + Uri.EscapeDataString(message));
 
                     HttpWebResponse response = (HttpWebResponse)myReq.GetResponse();
 
@@ -78,7 +78,7 @@ namespace ESTIMATE_SOFTWARE
 
                     string message = "Dear  " + txtCUSTNAME.Text.Trim() + "\r\nYOUR ORDER IS READY PLEASE COLLECT" + "\r\nREGARS, SUNRISE CAKES";
 
-                    WebRequest myReq = WebRequest.Create("http://203.0.113.10/index.php/smsapi/httpapi/?uname=YOUR_SMS_USER&password=YOUR_SMS_PASSWORD&sender=SENDER_ID&receiver=" + txtMOBILENO.Text.Trim() + " &route=TA&msgtype=1&sms=" + message);
+                    WebRequest myReq = WebRequest.Create("http://" + System.Configuration.ConfigurationManager.AppSettings["smsgateway"] + "/index.php/smsapi/httpapi/?uname=YOUR_SMS_USER&password=YOUR_SMS_PASSWORD&sender=SENDER_ID&receiver=" + Uri.EscapeDataString(txtMOBILENO.Text.Trim()) + "&route=TA&msgtype=1&sms=" + Uri.EscapeDataString(message));
 
                     HttpWebResponse response = (HttpWebResponse)myReq.GetResponse();
 
@@ -98,7 +98,7 @@ namespace ESTIMATE_SOFTWARE
                     string message = "Dear  " + txtCUSTNAME.Text.Trim() + "\r\nTHANK YOU FOR RECEIVING ORDER" + "\r\nPLEASE VISIT AGAIN\r\nREGARS, SUNRISE CAKES";
 
                     // Completed orders use route PA; the other three statuses use route TA.
-                    WebRequest myReq = WebRequest.Create("http://203.0.113.10/index.php/smsapi/httpapi/?uname=YOUR_SMS_USER&password=YOUR_SMS_PASSWORD&sender=SENDER_ID&receiver=" + txtMOBILENO.Text.Trim() + " &route=PA&msgtype=1&sms=" + message);
+                    WebRequest myReq = WebRequest.Create("http://" + System.Configuration.ConfigurationManager.AppSettings["smsgateway"] + "/index.php/smsapi/httpapi/?uname=YOUR_SMS_USER&password=YOUR_SMS_PASSWORD&sender=SENDER_ID&receiver=" + Uri.EscapeDataString(txtMOBILENO.Text.Trim()) + "&route=PA&msgtype=1&sms=" + Uri.EscapeDataString(message));
 
                     HttpWebResponse response = (HttpWebResponse)myReq.GetResponse();
 
@@ -131,7 +131,7 @@ namespace ESTIMATE_SOFTWARE
             {
                 using (WebClient client = new WebClient())
                 {
-                    using (client.OpenRead("http://www.google.com"))
+                    using (client.OpenRead(System.Configuration.ConfigurationManager.AppSettings["checkurl"]))
                     {
                         return true;
                     }
