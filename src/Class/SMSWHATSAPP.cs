@@ -33,7 +33,7 @@ namespace ESTIMATE_SOFTWARE.CLASS
                 {
                     form.Add(new ByteArrayContent(File.ReadAllBytes(imagePath)), "image", Path.GetFileName(imagePath));
                 }
-                HttpResponseMessage response = client.PostAsync(ConfigurationManager.AppSettings["waapi"], form).Result;
+                HttpResponseMessage response = client.PostAsync(ConfigurationManager.AppSettings["waapi"], form).GetAwaiter().GetResult();
                 response.EnsureSuccessStatusCode();
             }
         }
