@@ -23,11 +23,8 @@ namespace ESTIMATE_SOFTWARE
             txtREMARK.Text = "";
             txtPARTICULAR.Text = "";
             txtBOX.Text = "";
-            // This "0.00" is overwritten two lines later by an empty string, so the packing charge
-            // ends up blank after a reset.
             txtPCKCHARGE.Text = "0.00";
             txtPCSDOZEN.Text = "";
-            txtPCKCHARGE.Text = "";
             txtTAXAMT.Text = "";
             txtGST.Text = "";
             txtMISCELLANEOUS.Text = "";
@@ -250,7 +247,7 @@ namespace ESTIMATE_SOFTWARE
                         txtMISCELLANEOUS.Text = ds.Tables["PCSNP_BILLPRINT"].Rows[0]["Misc"].ToString();
                         txtGROSSAMT.Text = ds.Tables["PCSNP_BILLPRINT"].Rows[0]["Total_Amt"].ToString();
                         cmbESTATUS.Text = ds.Tables["PCSNP_BILLPRINT"].Rows[0]["BillStatus"].ToString();
-                        estimateDATE.Text = ds.Tables["PCSNP_BILLPRINT"].Rows[0]["BillDate"].ToString();
+                        estimateDATE.Text = Convert.ToDateTime(ds.Tables["PCSNP_BILLPRINT"].Rows[0]["BillDate"]).ToString("dd MMMM yyyy");
                         cmbBILLTYPE.Text = ds.Tables["PCSNP_BILLPRINT"].Rows[0]["BillType"].ToString();
                         cmbSMODE.Text = ds.Tables["PCSNP_BILLPRINT"].Rows[0]["SettMode"].ToString();
                         txtREMARK.Text = ds.Tables["PCSNP_BILLPRINT"].Rows[0]["Remark"].ToString();
@@ -434,7 +431,7 @@ namespace ESTIMATE_SOFTWARE
                     txtDNO.Text = dgvORDER[2, e.RowIndex].Value.ToString();
                     txtBOX.Text = dgvORDER[3, e.RowIndex].Value.ToString();
                     txtPCSDOZEN.Text = dgvORDER[4, e.RowIndex].Value.ToString();
-                    txtPRICE.Text = dgvORDER[5, e.RowIndex].Value.ToString();
+                    txtPRICE.Text = dgvORDER[15, e.RowIndex].Value.ToString();
                     txtDISCPER.Text = dgvORDER[6, e.RowIndex].Value.ToString();
                     // Column 10 holds the tax code, which is loaded into the GST combo for
                     // editing.
@@ -446,7 +443,8 @@ namespace ESTIMATE_SOFTWARE
                     // past the last line. For example, deleting line 2 of 4 gives 1, 2, 3 and a
                     // next SNo of 4.
                     count = 1;
-                    dgvORDER.Rows.RemoveAt(e.RowIndex);
+                    // A reopened estimate's grid is bound, so its line leaves the table.
+                    if (dgvORDER.DataSource is DataTable) ((DataTable)dgvORDER.DataSource).Rows.RemoveAt(e.RowIndex); else dgvORDER.Rows.RemoveAt(e.RowIndex);
                     gst = 0; taxableamt = 0;
                     for (int i = 0; i < dgvORDER.Rows.Count; i++)
                     {
