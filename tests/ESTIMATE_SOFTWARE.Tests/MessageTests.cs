@@ -104,5 +104,48 @@ namespace ESTIMATE_SOFTWARE.Tests
             Assert.Equal(1, Convert.ToInt32(Db.Scalar("select count(*) from PCSNP_BILLPRINT where CustomerName=@p0", "SMS NOMOBILE")));
             Assert.Empty(Gateway.Logged("SMS NOMOBILE"));
         }
+
+        [Fact]
+        public void EstimateWopSendsThePdfToTheWhatsAppApiAndRemovesIt()
+        {
+            Gateway.Start();
+            string folder = Path.Combine(Path.GetTempPath(), "estimate-pdf-" + Guid.NewGuid().ToString("N")) + Path.DirectorySeparatorChar;
+            Directory.CreateDirectory(folder);
+            Env.Setting("waestimate", "Y");
+            Env.Setting("defmsgtype", "Whats App API");
+            Env.Setting("path", folder);
+            Env.Setting("smsg", "YOUR ESTIMATE");
+            Env.Setting("imagepath", "");
+            Ui.Run(() =>
+            {
+                var form = Ui.Open<ESTIMATEWOP>();
+                Set(form, "txtPARTICULAR", "WA CHAIR");
+                Set(form, "txtDNO", "D7");
+                Set(form, "txtBOX", "1");
+                Set(form, "txtPCSDOZEN", "3");
+                Set(form, "txtPRICE", "200");
+                Set(form, "txtDISCPER", "0");
+                Set(form, "cmbGST", "GST 12%");
+                Ui.Get<Button>(form, "btnADD").PerformClick();
+                Set(form, "txtCUSTNAME", "WA CUSTOMER");
+                Set(form, "txtMOBILENO", "9800000003");
+                List<string> shown = Ui.Messages(() => Ui.Get<Button>(form, "btnSAVE").PerformClick());
+                Assert.Equal(new[] { "BILL SAVED SUCCESSFULLY" }, shown);
+            });
+            List<string> sent = Gateway.Logged("\"kind\":\"api\"", "\"mobile\":\"9800000003\"");
+            Assert.Single(sent);
+            Assert.Contains("\"message\":\"YOUR ESTIMATE\"", sent[0]);
+            Assert.Contains("\"customer\":\"WA CUSTOMER\"", sent[0]);
+            // the PDF of the saved estimate, with its line and totals (3 x 200 = 600.00 + 12% = 72.00)
+            string saved = sent[0].Substring(sent[0].IndexOf("\"saved\":\"") + 9).Split('"')[0];
+            Assert.EndsWith(".pdf", saved);
+            string pdf = Encoding.GetEncoding("ISO-8859-1").GetString(File.ReadAllBytes(Path.Combine(Gateway.Dir, saved)));
+            Assert.StartsWith("%PDF", pdf);
+            Assert.Contains("WA CHAIR", pdf);
+            Assert.Contains("600.00", pdf);
+            Assert.Contains("72.00", pdf);
+            Assert.Contains("672.00", pdf);
+            Assert.Empty(Directory.GetFiles(folder));
+        }
     }
 }
