@@ -28,20 +28,27 @@ namespace ESTIMATE_SOFTWARE.Tests
                 {
                     Dir = Path.Combine(Path.GetTempPath(), "estimate-messages-" + Guid.NewGuid().ToString("N"));
                     string dll = Path.Combine(Env.Root, "stubs", "MessageGateway", "bin", "Release", "net10.0", "MessageGateway.dll");
-                    server = Process.Start(new ProcessStartInfo("dotnet", "\"" + dll + "\" \"" + Dir + "\" 0") { UseShellExecute = false, RedirectStandardOutput = true });
+                    server = Process.Start(new ProcessStartInfo("dotnet", "\"" + dll + "\" \"" + Dir + "\" 0") { UseShellExecute = false, RedirectStandardOutput = true, RedirectStandardError = true });
                     string line;
                     while ((line = server.StandardOutput.ReadLine()) != null && !line.StartsWith("listening on ")) { }
-                    if (line == null) throw new InvalidOperationException("the message gateway stand-in did not start");
+                    if (line == null) throw new InvalidOperationException("the message gateway stand-in did not start (test.sh builds stubs/MessageGateway)");
                     port = line.Substring(line.LastIndexOf(':') + 1).Trim();
-                    // keep reading its output so that it never blocks on a full pipe
+                    // keep reading its output so that it never blocks on a full pipe (and holds no pipe of the runner's)
                     new System.Threading.Thread(() => server.StandardOutput.ReadToEnd()) { IsBackground = true }.Start();
-                    AppDomain.CurrentDomain.ProcessExit += (s, e) => { try { server.Kill(); } catch { } };
+                    new System.Threading.Thread(() => server.StandardError.ReadToEnd()) { IsBackground = true }.Start();
+                    AppDomain.CurrentDomain.DomainUnload += (s, e) => Stop();
+                    AppDomain.CurrentDomain.ProcessExit += (s, e) => Stop();
                 }
             }
             Env.Setting("smsgateway", "127.0.0.1:" + port);
             Env.Setting("checkurl", "http://127.0.0.1:" + port + "/");
             Env.Setting("waapi", "http://127.0.0.1:" + port + "/api/send");
             Env.Setting("waweb", "http://127.0.0.1:" + port + "/web/");
+        }
+
+        static void Stop()
+        {
+            try { if (!server.HasExited) server.Kill(); server.WaitForExit(5000); } catch { }
         }
 
         /// <summary>The logged messages (one JSON line each) that contain all the given texts.</summary>
