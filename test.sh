@@ -1,9 +1,10 @@
 #!/usr/bin/env bash
-# Builds the program, the SQL Server stand-in and the tests, then runs the tests under Mono and Xvfb.
+# Builds the program, the stand-ins and the tests, then runs the tests under Mono and Xvfb.
 # Arguments go to the xunit console runner (e.g. -class ESTIMATE_SOFTWARE.Tests.ProcessEstimateTests).
 set -euo pipefail
 cd "$(dirname "$0")"
 dotnet build stubs/SqlServer -c Release -v q -nologo
+dotnet build stubs/MessageGateway -c Release -v q -nologo
 dotnet build tests/ESTIMATE_SOFTWARE.Tests -v q -nologo
 packages=$(dotnet nuget locals global-packages -l | sed 's/^global-packages: //')
 runner="$packages/xunit.runner.console/2.9.3/tools/net48/xunit.console.exe"

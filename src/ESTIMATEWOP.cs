@@ -435,6 +435,7 @@ namespace ESTIMATE_SOFTWARE
                     GETCURRBAL();
                     IUBILL();
                     CUSTCHECK();
+                    SENDMESSAGE();
                     if (waestimate.Equals("Y"))
                     {
                         SENDWAPPPRINT();

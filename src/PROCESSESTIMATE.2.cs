@@ -274,6 +274,7 @@ namespace ESTIMATE_SOFTWARE
                     // throw, so the customer check and the reset run even after a failed save.
                     IUBILL(); // INSERT MASTER
                     CUSTCHECK(); // CHECK CUSTOMER
+                    SENDMESSAGE(); // SEND SMS
 
                     // The reset must come last because the save and the customer check still read
                     // the form fields.
