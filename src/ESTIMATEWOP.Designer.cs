@@ -149,6 +149,7 @@ namespace ESTIMATE_SOFTWARE
             this.rbtnCRORDER.AutoSize = true;
             this.rbtnCRORDER.Location = new System.Drawing.Point(12, 36);
             this.rbtnCRORDER.Name = "rbtnCRORDER";
+            this.rbtnCRORDER.Size = new System.Drawing.Size(75, 17);
             this.rbtnCRORDER.Text = "New (F1)";
             this.rbtnCRORDER.TabIndex = 1;
             this.rbtnCRORDER.CheckedChanged += new System.EventHandler(this.rbtnCRORDER_CheckedChanged);
@@ -158,6 +159,7 @@ namespace ESTIMATE_SOFTWARE
             this.rbtnEORDER.AutoSize = true;
             this.rbtnEORDER.Location = new System.Drawing.Point(100, 36);
             this.rbtnEORDER.Name = "rbtnEORDER";
+            this.rbtnEORDER.Size = new System.Drawing.Size(75, 17);
             this.rbtnEORDER.Text = "Edit (F2)";
             this.rbtnEORDER.TabIndex = 2;
             this.rbtnEORDER.CheckedChanged += new System.EventHandler(this.rbtnEORDER_CheckedChanged);
