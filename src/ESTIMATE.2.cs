@@ -1,4 +1,5 @@
 using System;
+using ESTIMATE_SOFTWARE.Class;
 using System.Windows.Forms;
 using System.Data.SqlClient;
 using System.Data;
@@ -824,44 +825,12 @@ namespace ESTIMATE_SOFTWARE
         }
 
         /// <summary>
-        /// Puts the customer's balance (debits less credits of the opening balance and of the
-        /// settlement rows, for this session and firm) into lblBALANCE, which IUBILL saves as
-        /// CurrBal or ModCurrBal.
+        /// Shows the customer's balance before this estimate (debits less credits, as the sibling
+        /// screens show it).
         /// </summary>
         private void GETCURRBAL()
         {
-            try
-            {
-                double balance = 0;
-                da = new SqlDataAdapter("select DR,CR from PCSNP_OPNBAL where CustomerName=@CustomerName and Session=@Session and Firm=@Firm", con);
-                da.SelectCommand.Parameters.AddWithValue("@CustomerName", txtCUSTNAME.Text.Trim());
-                da.SelectCommand.Parameters.AddWithValue("@Session", session);
-                da.SelectCommand.Parameters.AddWithValue("@Firm", firm);
-                DataTable dtBAL = new DataTable();
-                da.Fill(dtBAL);
-                da = new SqlDataAdapter("select DR,CR from PCSNP_AR_CUSTSETTLEMENT where Cust_Name=@Cust_Name and Session=@Session and Firm=@Firm", con);
-                da.SelectCommand.Parameters.AddWithValue("@Cust_Name", txtCUSTNAME.Text.Trim());
-                da.SelectCommand.Parameters.AddWithValue("@Session", session);
-                da.SelectCommand.Parameters.AddWithValue("@Firm", firm);
-                da.Fill(dtBAL);
-                foreach (DataRow dr in dtBAL.Rows)
-                {
-                    balance = balance + Convert.ToDouble(dr["DR"] == DBNull.Value ? 0 : dr["DR"]) - Convert.ToDouble(dr["CR"] == DBNull.Value ? 0 : dr["CR"]);
-                }
-                lblBALANCE.Text = balance.ToString("0.00");
-            }
-            catch (SqlException ex)
-            {
-                MessageBox.Show(ex.Message.ToString());
-            }
-            catch (Exception ex)
-            {
-                MessageBox.Show(ex.Message.ToString());
-            }
-            finally
-            {
-                con.Close();
-            }
+            lblBALANCE.Text = CUSTOMERBALANCE.GETCURRBAL(con, txtCUSTNAME.Text.Trim(), session, firm).ToString("0.00");
         }
 
         /// <summary>

@@ -1,4 +1,5 @@
 using System;
+using ESTIMATE_SOFTWARE.Class;
 using System.Linq;
 using System.Data;
 using System.Windows.Forms;
@@ -1420,55 +1421,12 @@ namespace ESTIMATE_SOFTWARE
         }
 
         /// <summary>
-        /// Puts the customer's outstanding balance (opening balance plus receivables, debit less
-        /// credit, in this session and firm) into lblBALANCE.
+        /// Shows the customer's balance before this estimate (debits less credits, as the sibling
+        /// screens show it).
         /// </summary>
         private void GETCURRBAL()
         {
-            try
-            {
-                double currbal = 0;
-                string strbal = "select DR,CR from PCSNP_OPNBAL where CustomerName=@CustomerName and Session=@Session and Firm=@Firm";
-                da = new SqlDataAdapter(strbal, con);
-                da.SelectCommand.Parameters.AddWithValue("@CustomerName", txtCUSTNAME.Text.Trim());
-                da.SelectCommand.Parameters.AddWithValue("@Session", session);
-                da.SelectCommand.Parameters.AddWithValue("@Firm", firm);
-                ds = new DataSet();
-                da.Fill(ds, "PCSNP_OPNBAL");
-                strbal = "select DR,CR from PCSNP_AR_CUSTSETTLEMENT where Cust_Name=@CustomerName and Session=@Session and Firm=@Firm";
-                da = new SqlDataAdapter(strbal, con);
-                da.SelectCommand.Parameters.AddWithValue("@CustomerName", txtCUSTNAME.Text.Trim());
-                da.SelectCommand.Parameters.AddWithValue("@Session", session);
-                da.SelectCommand.Parameters.AddWithValue("@Firm", firm);
-                da.Fill(ds, "PCSNP_AR_CUSTSETTLEMENT");
-                foreach (DataTable tbl in ds.Tables)
-                {
-                    foreach (DataRow dr in tbl.Rows)
-                    {
-                        if (dr["DR"] != DBNull.Value)
-                        {
-                            currbal = currbal + Convert.ToDouble(dr["DR"]);
-                        }
-                        if (dr["CR"] != DBNull.Value)
-                        {
-                            currbal = currbal - Convert.ToDouble(dr["CR"]);
-                        }
-                    }
-                }
-                lblBALANCE.Text = currbal.ToString("0.00");
-            }
-            catch (SqlException ex)
-            {
-                MessageBox.Show(ex.Message.ToString());
-            }
-            catch (Exception ex)
-            {
-                MessageBox.Show(ex.Message.ToString());
-            }
-            finally
-            {
-                con.Close();
-            }
+            lblBALANCE.Text = CUSTOMERBALANCE.GETCURRBAL(con, txtCUSTNAME.Text.Trim(), session, firm).ToString("0.00");
         }
 
         /// <summary>

@@ -1,4 +1,5 @@
 using System;
+using ESTIMATE_SOFTWARE.Class;
 using System.Configuration;
 using System.Data;
 using System.Data.SqlClient;
@@ -381,47 +382,12 @@ namespace ESTIMATE_SOFTWARE
         }
 
         /// <summary>
-        /// Shows the customer's balance for the session and firm: the debits less the credits of
-        /// the opening balance and of the customer settlements. It is read before the bill is
-        /// written, so it is the balance before this estimate. A reopened estimate shows its
-        /// customer as "name-address", which finds the same rows.
+        /// Shows the customer's balance before this estimate (debits less credits, as the sibling
+        /// screens show it).
         /// </summary>
         private void GETCURRBAL()
         {
-            try
-            {
-                double dr = 0, cr = 0, amt;
-                DataTable dtBAL = new DataTable();
-                da = new SqlDataAdapter("select DR,CR from PCSNP_OPNBAL where (CustomerName=@CustomerName or CustomerName+'-'+Address=@CustomerName) and Session=@Session and Firm=@Firm", con);
-                da.SelectCommand.Parameters.AddWithValue("@CustomerName", txtCUSTNAME.Text.Trim());
-                da.SelectCommand.Parameters.AddWithValue("@Session", session);
-                da.SelectCommand.Parameters.AddWithValue("@Firm", firm);
-                da.Fill(dtBAL);
-                da = new SqlDataAdapter("select DR,CR from PCSNP_AR_CUSTSETTLEMENT where (Cust_Name=@Cust_Name or Cust_Name+'-'+Address=@Cust_Name) and Session=@Session and Firm=@Firm", con);
-                da.SelectCommand.Parameters.AddWithValue("@Cust_Name", txtCUSTNAME.Text.Trim());
-                da.SelectCommand.Parameters.AddWithValue("@Session", session);
-                da.SelectCommand.Parameters.AddWithValue("@Firm", firm);
-                da.Fill(dtBAL);
-                foreach (DataRow drow in dtBAL.Rows)
-                {
-                    // An empty amount counts as 0.
-                    if (double.TryParse(drow["DR"].ToString(), out amt)) dr += amt;
-                    if (double.TryParse(drow["CR"].ToString(), out amt)) cr += amt;
-                }
-                lblBALANCE.Text = (dr - cr).ToString("0.00");
-            }
-            catch (SqlException ex)
-            {
-                MessageBox.Show(ex.Message.ToString());
-            }
-            catch (Exception ex)
-            {
-                MessageBox.Show(ex.Message.ToString());
-            }
-            finally
-            {
-                con.Close();
-            }
+            lblBALANCE.Text = CUSTOMERBALANCE.GETCURRBAL(con, txtCUSTNAME.Text.Trim(), session, firm).ToString("0.00");
         }
 
         /// <summary>
