@@ -1029,7 +1029,7 @@ namespace ESTIMATE_SOFTWARE
             }
         }
 
-        private void cmbBILLTYPE_TextChanged(object sender, EventArgs e)
+        private void cmbBILLTYPE_SelectedIndexChanged(object sender, EventArgs e)
         {
             if (rbtnCRORDER.Checked == true)
             {

@@ -153,7 +153,7 @@ namespace ESTIMATE_SOFTWARE
             this.cmbBILLTYPE.Name = "cmbBILLTYPE";
             this.cmbBILLTYPE.Size = new System.Drawing.Size(110, 21);
             this.cmbBILLTYPE.TabIndex = 2;
-            this.cmbBILLTYPE.TextChanged += new System.EventHandler(this.cmbBILLTYPE_TextChanged);
+            this.cmbBILLTYPE.SelectedIndexChanged += new System.EventHandler(this.cmbBILLTYPE_SelectedIndexChanged);
             // 
             // label2
             // 
@@ -400,6 +400,7 @@ namespace ESTIMATE_SOFTWARE
             this.dgvORDER.TabIndex = 16;
             this.dgvORDER.DataBindingComplete += new System.Windows.Forms.DataGridViewBindingCompleteEventHandler(this.dgvORDER_DataBindingComplete);
             this.dgvORDER.RowHeaderMouseClick += new System.Windows.Forms.DataGridViewCellMouseEventHandler(this.dgvORDER_RowHeaderMouseClick);
+            this.dgvORDER.CellMouseDoubleClick += new System.Windows.Forms.DataGridViewCellMouseEventHandler(this.dgvORDER_RowHeaderMouseClick);
             // 
             // Column1
             // 

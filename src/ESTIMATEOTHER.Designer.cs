@@ -1002,6 +1002,7 @@ namespace ESTIMATE_SOFTWARE
             this.dgvORDER.Size = new System.Drawing.Size(976, 250);
             this.dgvORDER.TabIndex = 60;
             this.dgvORDER.RowHeaderMouseClick += new System.Windows.Forms.DataGridViewCellMouseEventHandler(this.dgvORDER_RowHeaderMouseClick);
+            this.dgvORDER.CellMouseDoubleClick += new System.Windows.Forms.DataGridViewCellMouseEventHandler(this.dgvORDER_RowHeaderMouseClick);
             // 
             // SNo
             // 

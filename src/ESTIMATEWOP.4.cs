@@ -730,7 +730,7 @@ namespace ESTIMATE_SOFTWARE
             }
         }
 
-        private void cmbBILLTYPE_TextChanged(object sender, EventArgs e)
+        private void cmbBILLTYPE_SelectedIndexChanged(object sender, EventArgs e)
         {
             // The reference number follows the bill type only while a new estimate is entered.
             if (rbtnCRORDER.Checked == true)

@@ -219,7 +219,7 @@ namespace ESTIMATE_SOFTWARE
             this.cmbBILLTYPE.Name = "cmbBILLTYPE";
             this.cmbBILLTYPE.Size = new System.Drawing.Size(90, 21);
             this.cmbBILLTYPE.TabIndex = 8;
-            this.cmbBILLTYPE.TextChanged += new System.EventHandler(this.cmbBILLTYPE_TextChanged);
+            this.cmbBILLTYPE.SelectedIndexChanged += new System.EventHandler(this.cmbBILLTYPE_SelectedIndexChanged);
             // 
             // label4
             // 
@@ -509,6 +509,7 @@ namespace ESTIMATE_SOFTWARE
             this.dgvORDER.Size = new System.Drawing.Size(990, 300);
             this.dgvORDER.TabIndex = 39;
             this.dgvORDER.RowHeaderMouseClick += new System.Windows.Forms.DataGridViewCellMouseEventHandler(this.dgvORDER_RowHeaderMouseClick);
+            this.dgvORDER.CellMouseDoubleClick += new System.Windows.Forms.DataGridViewCellMouseEventHandler(this.dgvORDER_RowHeaderMouseClick);
             this.dgvORDER.KeyDown += new System.Windows.Forms.KeyEventHandler(this.dgvORDER_KeyDown);
             // 
             // label20

@@ -383,6 +383,7 @@ namespace ESTIMATE_SOFTWARE
             this.dgvORDER.Size = new System.Drawing.Size(976, 300);
             this.dgvORDER.TabIndex = 15;
             this.dgvORDER.RowHeaderMouseClick += new System.Windows.Forms.DataGridViewCellMouseEventHandler(this.dgvORDER_RowHeaderMouseClick);
+            this.dgvORDER.CellMouseDoubleClick += new System.Windows.Forms.DataGridViewCellMouseEventHandler(this.dgvORDER_RowHeaderMouseClick);
             this.dgvORDER.DataBindingComplete += new System.Windows.Forms.DataGridViewBindingCompleteEventHandler(this.dgvORDER_DataBindingComplete);
             this.dgvORDER.KeyDown += new System.Windows.Forms.KeyEventHandler(this.dgvORDER_KeyDown);
             // 

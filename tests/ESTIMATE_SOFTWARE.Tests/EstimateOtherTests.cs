@@ -120,8 +120,7 @@ namespace ESTIMATE_SOFTWARE.Tests
                 Assert.Equal(2, grid.Rows.Count);
                 Assert.Equal(1470, Num(Text(form, "txtNETAMT")));
 
-                var click = new DataGridViewCellMouseEventArgs(-1, 1, 0, 0, new MouseEventArgs(MouseButtons.Left, 1, 0, 0, 0));
-                Assert.Equal(new[] { "What you want to do ?" }, Ui.Messages(() => Ui.Call(form, "dgvORDER_RowHeaderMouseClick", grid, click), DialogResult.No));
+                Assert.Equal(new[] { "What you want to do ?" }, Ui.Messages(() => Ui.DoubleClick(grid, 1), DialogResult.No));
                 Assert.Equal(1, grid.Rows.Count);
                 Assert.Equal("1260.00", Text(form, "txtNETAMT"));
                 Assert.Equal("760.00", Text(form, "txtBALAMT"));

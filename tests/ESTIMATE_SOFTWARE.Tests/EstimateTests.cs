@@ -158,6 +158,12 @@ namespace ESTIMATE_SOFTWARE.Tests
                 int bill = CurrNo("ESTIMATE NET"), receipt = CurrNo("Receipt");
                 string no = C<TextBox>(f, "txtORDERNO").Text;
                 Assert.Equal("EN/" + bill, no);
+                // Picking a bill type renumbers at once; the save takes NET again.
+                var type = C<ComboBox>(f, "cmbBILLTYPE");
+                type.SelectedIndex = 1;
+                Assert.Equal("ED/" + CurrNo("ESTIMATE DISCOUNT"), C<TextBox>(f, "txtORDERNO").Text);
+                type.SelectedIndex = 0;
+                Assert.Equal(no, C<TextBox>(f, "txtORDERNO").Text);
                 string name = Unique("RADHA");
                 string item = Unique("SHAWL");
                 Customer(f, name);
@@ -224,8 +230,7 @@ namespace ESTIMATE_SOFTWARE.Tests
 
         static System.Collections.Generic.List<string> PickRow(Form f, int row, DialogResult answer)
         {
-            var args = new DataGridViewCellMouseEventArgs(-1, row, 5, 5, new MouseEventArgs(MouseButtons.Left, 1, 5, 5, 0));
-            return Ui.Messages(() => Ui.Call(f, "dgvORDER_RowHeaderMouseClick", Grid(f), args), answer);
+            return Ui.Messages(() => Ui.DoubleClick(Grid(f), row), answer);
         }
 
         [Fact]

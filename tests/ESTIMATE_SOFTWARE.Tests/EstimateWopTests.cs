@@ -158,9 +158,7 @@ namespace ESTIMATE_SOFTWARE.Tests
                 Assert.Equal("474.90", C<Label>(f, "lblBALANCE").Text);
 
                 // modify line 1: the row header's Yes loads the line with its base price
-                Grid(f).CurrentCell = Grid(f)[1, 0];
-                var click = new DataGridViewCellMouseEventArgs(-1, 0, 0, 0, new MouseEventArgs(MouseButtons.Left, 1, 0, 0, 0));
-                Ui.Messages(() => Ui.Call(f, "dgvORDER_RowHeaderMouseClick", Grid(f), click), DialogResult.Yes);
+                Ui.Messages(() => Ui.DoubleClick(Grid(f), 0), DialogResult.Yes);
                 Assert.Equal("SHIRT", C<TextBox>(f, "txtPARTICULAR").Text);
                 Assert.Equal("100", C<TextBox>(f, "txtPRICE").Text);
                 C<TextBox>(f, "txtPCSDOZEN").Text = "3";
@@ -191,8 +189,7 @@ namespace ESTIMATE_SOFTWARE.Tests
                 C<RadioButton>(f, "rbtnEORDER").Checked = true;
                 C<TextBox>(f, "txtORDERNO").Text = billno;
 
-                var click = new DataGridViewCellMouseEventArgs(-1, 0, 0, 0, new MouseEventArgs(MouseButtons.Left, 1, 0, 0, 0));
-                Ui.Messages(() => Ui.Call(f, "dgvORDER_RowHeaderMouseClick", Grid(f), click), DialogResult.No);
+                Ui.Messages(() => Ui.DoubleClick(Grid(f), 0), DialogResult.No);
                 Assert.Equal(1, Grid(f).Rows.Count);
                 Assert.Equal("PANT", Cell(f, 1, 0));
                 Assert.Equal("1", Cell(f, 0, 0));

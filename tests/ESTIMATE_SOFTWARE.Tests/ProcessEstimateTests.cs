@@ -82,8 +82,7 @@ namespace ESTIMATE_SOFTWARE.Tests
 
         static void PickRow(Form f, int row, DialogResult answer)
         {
-            var e = new DataGridViewCellMouseEventArgs(-1, row, 0, 0, new MouseEventArgs(MouseButtons.Left, 1, 0, 0, 0));
-            Assert.Single(Ui.Messages(() => Ui.Call(f, "dgvORDER_RowHeaderMouseClick", Grid(f), e), answer));
+            Assert.Single(Ui.Messages(() => Ui.DoubleClick(Grid(f), row), answer));
         }
 
         static string AllText(Control c)

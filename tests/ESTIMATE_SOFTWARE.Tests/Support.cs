@@ -223,6 +223,13 @@ namespace ESTIMATE_SOFTWARE.Tests
             throw new MissingMethodException(target.GetType().Name, method);
         }
 
+        /// <summary>Double-clicks a cell of the row as a user would: the click puts the current cell on the row, then the grid raises CellMouseDoubleClick.</summary>
+        public static void DoubleClick(DataGridView grid, int row)
+        {
+            grid.CurrentCell = grid[1, row];
+            Call(grid, "OnCellMouseDoubleClick", new DataGridViewCellMouseEventArgs(1, row, 5, 5, new MouseEventArgs(MouseButtons.Left, 2, 5, 5, 0)));
+        }
+
         /// <summary>Runs action, answers every MessageBox it opens with answer, and returns their texts in order.</summary>
         public static List<string> Messages(Action action, DialogResult answer = DialogResult.OK)
         {
