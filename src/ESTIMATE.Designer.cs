@@ -899,8 +899,6 @@ namespace ESTIMATE_SOFTWARE
         private SqlDataAdapter da;
         private DataSet ds;
         private SqlDataReader reader;
-        private SqlDataReader readerCUST;
-        private SqlDataReader readerADD;
         private string session;
         private string firm;
         private string date;

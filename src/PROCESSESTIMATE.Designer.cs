@@ -852,8 +852,6 @@ namespace ESTIMATE_SOFTWARE
         private System.Data.DataSet dsCUST;
         private System.Data.DataTable dt;
         private System.Data.SqlClient.SqlDataReader reader;
-        private System.Data.SqlClient.SqlDataReader readerCUST;
-        private System.Data.SqlClient.SqlDataReader readerADD;
 
         // working year, firm, today's date ("dd MMMM yyyy") and the estimate type handed to the reports
         private string session, firm, date, esttype;
