@@ -1334,27 +1334,7 @@ namespace ESTIMATE_SOFTWARE
         /// </summary>
         private void REFERENCENO()
         {
-            try
-            {
-                cmd = new SqlCommand("select Prefix + CONVERT(VARCHAR(20), CurrNo) from PCSNP_SERIES where Transaction_Description=@Transaction_Description and Session=@Session", con);
-                cmd.Parameters.AddWithValue("@Transaction_Description", "ESTIMATE NET");
-                cmd.Parameters.AddWithValue("@Session", session);
-                con.Open();
-                txtORDERNO.Text = Convert.ToString(cmd.ExecuteScalar());
-                con.Close();
-            }
-            catch (SqlException sqle)
-            {
-                MessageBox.Show(sqle.Message.ToString());
-            }
-            catch (Exception ex)
-            {
-                MessageBox.Show(ex.Message.ToString());
-            }
-            finally
-            {
-                con.Close();
-            }
+            BILLSERIES.REFERENCENO(con, txtORDERNO, "ESTIMATE NET", session);
         }
 
         /// <summary>

@@ -118,28 +118,7 @@ namespace ESTIMATE_SOFTWARE
         /// </summary>
         private void REFERENCENO()
         {
-            try
-            {
-                string query = "select Prefix + CONVERT(VARCHAR(20), CurrNo) from PCSNP_SERIES where Transaction_Description=@Transaction_Description and Session=@Session";
-                cmd = new SqlCommand(query, con);
-                cmd.Parameters.AddWithValue("@Transaction_Description", cmbBILLTYPE.Text.Trim().Equals("NET") ? "ESTIMATE NET" : "ESTIMATE DISCOUNT");
-                cmd.Parameters.AddWithValue("@Session", session ?? "");
-                con.Open();
-                txtORDERNO.Text = Convert.ToString(cmd.ExecuteScalar());
-                con.Close();
-            }
-            catch (SqlException ex)
-            {
-                MessageBox.Show(ex.Message.ToString(), "ERROR", MessageBoxButtons.OK, MessageBoxIcon.Error);
-            }
-            catch (Exception ex)
-            {
-                MessageBox.Show(ex.Message.ToString(), "ERROR", MessageBoxButtons.OK, MessageBoxIcon.Error);
-            }
-            finally
-            {
-                con.Close();
-            }
+            BILLSERIES.REFERENCENO(con, txtORDERNO, cmbBILLTYPE.Text.Trim().Equals("NET") ? "ESTIMATE NET" : "ESTIMATE DISCOUNT", session ?? "");
         }
 
         private void btnNEW_Click(object sender, EventArgs e)
