@@ -347,10 +347,10 @@ namespace ESTIMATE_SOFTWARE
                             // tax.
                             if (taxtype == "Low")
                             {
-                                // Turning the digits back into a fraction drops a leading zero.
-                                // For 12.05, values is 5, so round becomes .5 rather than .05;
-                                // round1 accumulates these fractions across calls.
-                                round = Convert.ToDouble("." + values.ToString());
+                                // The digits become a fraction again: for 12.05, values is 5
+                                // and round is .05; round1 accumulates these fractions across
+                                // calls.
+                                round = values / 100;
                                 round1 = round1 + round;
                                 // value is the unrounded tax, so the ceiling and floor here act on
                                 // the full-precision amount, not on the two-place string that
@@ -366,7 +366,7 @@ namespace ESTIMATE_SOFTWARE
                             }
                             else if (taxtype == "Both")
                             {
-                                round = Convert.ToDouble("." + values.ToString());
+                                round = values / 100;
                                 round1 = round1 + round;
                                 if (values < roundtax)
                                 {
@@ -379,7 +379,7 @@ namespace ESTIMATE_SOFTWARE
                             }
                             else if (taxtype == "High")
                             {
-                                round = Convert.ToDouble("." + values.ToString());
+                                round = values / 100;
                                 round1 = round1 + round;
                                 if (values >= roundtax)
                                 {
@@ -468,7 +468,7 @@ namespace ESTIMATE_SOFTWARE
                             values = Convert.ToDouble(sarray[1]);
                             if (taxtype == "Low")
                             {
-                                round = Convert.ToDouble("." + values.ToString());
+                                round = values / 100;
                                 round1 = round1 + round;
                                 if (values < roundtax)
                                 {
@@ -481,7 +481,7 @@ namespace ESTIMATE_SOFTWARE
                             }
                             else if (taxtype == "Both")
                             {
-                                round = Convert.ToDouble("." + values.ToString());
+                                round = values / 100;
                                 round1 = round1 + round;
                                 if (values < roundtax)
                                 {
@@ -494,7 +494,7 @@ namespace ESTIMATE_SOFTWARE
                             }
                             else if (taxtype == "High")
                             {
-                                round = Convert.ToDouble("." + values.ToString());
+                                round = values / 100;
                                 round1 = round1 + round;
                                 if (values >= roundtax)
                                 {
@@ -535,7 +535,7 @@ namespace ESTIMATE_SOFTWARE
                                 values = Convert.ToDouble(sarray[1]);
                                 if (taxtype == "Low")
                                 {
-                                    round = Convert.ToDouble("." + values.ToString());
+                                    round = values / 100;
                                     round1 = round1 + round;
                                     if (values < roundtax)
                                     {
@@ -548,7 +548,7 @@ namespace ESTIMATE_SOFTWARE
                                 }
                                 else if (taxtype == "Both")
                                 {
-                                    round = Convert.ToDouble("." + values.ToString());
+                                    round = values / 100;
                                     round1 = round1 + round;
                                     if (values < roundtax)
                                     {
@@ -561,7 +561,7 @@ namespace ESTIMATE_SOFTWARE
                                 }
                                 else if (taxtype == "High")
                                 {
-                                    round = Convert.ToDouble("." + values.ToString());
+                                    round = values / 100;
                                     round1 = round1 + round;
                                     if (values >= roundtax)
                                     {
@@ -649,7 +649,7 @@ namespace ESTIMATE_SOFTWARE
                                 values = Convert.ToDouble(sarray[1]);
                                 if (taxtype == "Low")
                                 {
-                                    round = Convert.ToDouble("." + values.ToString());
+                                    round = values / 100;
                                     round1 = round1 + round;
                                     if (values < roundtax)
                                     {
@@ -662,7 +662,7 @@ namespace ESTIMATE_SOFTWARE
                                 }
                                 else if (taxtype == "Both")
                                 {
-                                    round = Convert.ToDouble("." + values.ToString());
+                                    round = values / 100;
                                     round1 = round1 + round;
                                     if (values < roundtax)
                                     {
@@ -675,7 +675,7 @@ namespace ESTIMATE_SOFTWARE
                                 }
                                 else if (taxtype == "High")
                                 {
-                                    round = Convert.ToDouble("." + values.ToString());
+                                    round = values / 100;
                                     round1 = round1 + round;
                                     if (values >= roundtax)
                                     {
@@ -767,7 +767,7 @@ namespace ESTIMATE_SOFTWARE
                                 values = Convert.ToDouble(sarray[1]);
                                 if (taxtype == "Low")
                                 {
-                                    round2 = Convert.ToDouble("." + values.ToString());
+                                    round2 = values / 100;
                                     round3 = round3 + round2;
                                     if (values < roundtax)
                                     {
@@ -780,7 +780,7 @@ namespace ESTIMATE_SOFTWARE
                                 }
                                 else if (taxtype == "Both")
                                 {
-                                    round2 = Convert.ToDouble("." + values.ToString());
+                                    round2 = values / 100;
                                     round3 = round3 + round2;
                                     if (values < roundtax)
                                     {
@@ -793,7 +793,7 @@ namespace ESTIMATE_SOFTWARE
                                 }
                                 else if (taxtype == "High")
                                 {
-                                    round2 = Convert.ToDouble("." + values.ToString());
+                                    round2 = values / 100;
                                     round3 = round3 + round2;
                                     if (values >= roundtax)
                                     {
@@ -824,7 +824,7 @@ namespace ESTIMATE_SOFTWARE
                                 values = Convert.ToDouble(sarray[1]);
                                 if (taxtype == "Low")
                                 {
-                                    round2 = Convert.ToDouble("." + values.ToString());
+                                    round2 = values / 100;
                                     round3 = round3 + round2;
                                     if (values < roundtax)
                                     {
@@ -837,7 +837,7 @@ namespace ESTIMATE_SOFTWARE
                                 }
                                 else if (taxtype == "Both")
                                 {
-                                    round2 = Convert.ToDouble("." + values.ToString());
+                                    round2 = values / 100;
                                     round3 = round3 + round2;
                                     if (values < roundtax)
                                     {
@@ -850,7 +850,7 @@ namespace ESTIMATE_SOFTWARE
                                 }
                                 else if (taxtype == "High")
                                 {
-                                    round2 = Convert.ToDouble("." + values.ToString());
+                                    round2 = values / 100;
                                     round3 = round3 + round2;
                                     if (values >= roundtax)
                                     {

@@ -97,7 +97,7 @@ namespace ESTIMATE_SOFTWARE
                                 if (taxtype == "Low")
                                 {
 
-                                    round = Convert.ToDouble("." + values.ToString());
+                                    round = values / 100;
                                     round1 = round + round1;
 
                                     if (values < roundtax)
@@ -112,7 +112,7 @@ namespace ESTIMATE_SOFTWARE
                                 }
                                 else if (taxtype == "Both")
                                 {
-                                    round = Convert.ToDouble("." + values.ToString());
+                                    round = values / 100;
                                     round1 = round + round1;
 
                                     if (values < roundtax)
@@ -127,7 +127,7 @@ namespace ESTIMATE_SOFTWARE
                                 }
                                 else if (taxtype == "High")
                                 {
-                                    round = Convert.ToDouble("." + values.ToString());
+                                    round = values / 100;
                                     round1 = round + round1;
 
                                     if (values >= roundtax)
@@ -223,7 +223,7 @@ namespace ESTIMATE_SOFTWARE
                                 if (taxtype == "Low")
                                 {
 
-                                    round = Convert.ToDouble("." + values.ToString());
+                                    round = values / 100;
                                     round1 = round + round1;
 
                                     if (values < roundtax)
@@ -237,7 +237,7 @@ namespace ESTIMATE_SOFTWARE
                                 }
                                 else if (taxtype == "Both")
                                 {
-                                    round = Convert.ToDouble("." + values.ToString());
+                                    round = values / 100;
                                     round1 = round + round1;
 
                                     if (values < roundtax)
@@ -252,7 +252,7 @@ namespace ESTIMATE_SOFTWARE
                                 }
                                 else if (taxtype == "High")
                                 {
-                                    round = Convert.ToDouble("." + values.ToString());
+                                    round = values / 100;
                                     round1 = round + round1;
 
                                     if (values >= roundtax)
@@ -300,7 +300,7 @@ namespace ESTIMATE_SOFTWARE
                                     if (taxtype == "Low")
                                     {
 
-                                        round = Convert.ToDouble("." + values.ToString());
+                                        round = values / 100;
                                         round1 = round + round1;
 
                                         if (values < roundtax)
@@ -315,7 +315,7 @@ namespace ESTIMATE_SOFTWARE
                                     }
                                     else if (taxtype == "Both")
                                     {
-                                        round = Convert.ToDouble("." + values.ToString());
+                                        round = values / 100;
                                         round1 = round + round1;
 
                                         if (values < roundtax)
@@ -330,7 +330,7 @@ namespace ESTIMATE_SOFTWARE
                                     }
                                     else if (taxtype == "High")
                                     {
-                                        round = Convert.ToDouble("." + values.ToString());
+                                        round = values / 100;
                                         round1 = round + round1;
                                         if (values >= roundtax)
                                         {
@@ -421,7 +421,7 @@ namespace ESTIMATE_SOFTWARE
                                     if (taxtype == "Low")
                                     {
 
-                                        round = Convert.ToDouble("." + values.ToString());
+                                        round = values / 100;
                                         round1 = round + round1;
 
                                         if (values < roundtax)
@@ -435,7 +435,7 @@ namespace ESTIMATE_SOFTWARE
                                     }
                                     else if (taxtype == "Both")
                                     {
-                                        round = Convert.ToDouble("." + values.ToString());
+                                        round = values / 100;
                                         round1 = round + round1;
 
                                         if (values < roundtax)
@@ -450,7 +450,7 @@ namespace ESTIMATE_SOFTWARE
                                     }
                                     else if (taxtype == "High")
                                     {
-                                        round = Convert.ToDouble("." + values.ToString());
+                                        round = values / 100;
                                         round1 = round + round1;
                                         if (values >= roundtax)
                                         {
@@ -544,7 +544,7 @@ namespace ESTIMATE_SOFTWARE
                                     if (taxtype == "Low")
                                     {
 
-                                        round2 = Convert.ToDouble("." + values.ToString());
+                                        round2 = values / 100;
                                         round3 = round2 + round3;
 
                                         if (values < roundtax)
@@ -558,7 +558,7 @@ namespace ESTIMATE_SOFTWARE
                                     }
                                     else if (taxtype == "Both")
                                     {
-                                        round2 = Convert.ToDouble("." + values.ToString());
+                                        round2 = values / 100;
                                         round3 = round2 + round3;
 
                                         if (values < roundtax)
@@ -573,7 +573,7 @@ namespace ESTIMATE_SOFTWARE
                                     }
                                     else if (taxtype == "High")
                                     {
-                                        round2 = Convert.ToDouble("." + values.ToString());
+                                        round2 = values / 100;
                                         round3 = round2 + round3;
                                         if (values >= roundtax)
                                         {
@@ -608,7 +608,7 @@ namespace ESTIMATE_SOFTWARE
                                     if (taxtype == "Low")
                                     {
 
-                                        round2 = Convert.ToDouble("." + values.ToString());
+                                        round2 = values / 100;
                                         round3 = round2 + round3;
 
                                         if (values < roundtax)
@@ -622,7 +622,7 @@ namespace ESTIMATE_SOFTWARE
                                     }
                                     else if (taxtype == "Both")
                                     {
-                                        round2 = Convert.ToDouble("." + values.ToString());
+                                        round2 = values / 100;
                                         round3 = round2 + round3;
 
                                         if (values < roundtax)
@@ -637,7 +637,7 @@ namespace ESTIMATE_SOFTWARE
                                     }
                                     else if (taxtype == "High")
                                     {
-                                        round2 = Convert.ToDouble("." + values.ToString());
+                                        round2 = values / 100;
                                         round3 = round2 + round3;
                                         if (values >= roundtax)
                                         {

@@ -88,10 +88,10 @@ namespace ESTIMATE_SOFTWARE
                                 // taxtype leaves the value unrounded.
                                 if (taxtype == "Low")
                                 {
-                                    // values is put back behind a decimal point to give a
-                                    // fraction, and round1 accumulates it across rows. Example:
-                                    // values 34 gives round 0.34.
-                                    round = Convert.ToDouble("." + values.ToString());
+                                    // values is turned back into a fraction, and round1
+                                    // accumulates it across rows. Example: values 34 gives round
+                                    // 0.34, and values 5 gives 0.05.
+                                    round = values / 100;
                                     round1 = round1 + round;
 
                                     // roundtax is compared with the whole paise number (0 to 99),
@@ -114,7 +114,7 @@ namespace ESTIMATE_SOFTWARE
                                 else if (taxtype == "Both")
                                 {
 
-                                    round = Convert.ToDouble("." + values.ToString());
+                                    round = values / 100;
                                     round1 = round1 + round;
 
                                     if (values < roundtax)
@@ -135,7 +135,7 @@ namespace ESTIMATE_SOFTWARE
                                 }
                                 else if (taxtype == "High")
                                 {
-                                    round = Convert.ToDouble("." + values.ToString());
+                                    round = values / 100;
                                     round1 = round1 + round;
 
                                     if (values >= roundtax)
@@ -249,7 +249,7 @@ namespace ESTIMATE_SOFTWARE
 
                                 if (taxtype == "Low")
                                 {
-                                    round = Convert.ToDouble("." + values.ToString());
+                                    round = values / 100;
                                     round1 = round1 + round;
                                     if (values < roundtax)
                                     {
@@ -268,7 +268,7 @@ namespace ESTIMATE_SOFTWARE
                                 else if (taxtype == "Both")
                                 {
 
-                                    round = Convert.ToDouble("." + values.ToString());
+                                    round = values / 100;
                                     round1 = round1 + round;
                                     if (values < roundtax)
                                     {
@@ -288,7 +288,7 @@ namespace ESTIMATE_SOFTWARE
                                 }
                                 else if (taxtype == "High")
                                 {
-                                    round = Convert.ToDouble("." + values.ToString());
+                                    round = values / 100;
                                     round1 = round1 + round;
                                     if (values >= roundtax)
                                     {
@@ -341,7 +341,7 @@ namespace ESTIMATE_SOFTWARE
 
                                     if (taxtype == "Low")
                                     {
-                                        round = Convert.ToDouble("." + values.ToString());
+                                        round = values / 100;
                                         round1 = round1 + round;
                                         if (values < roundtax)
                                         {
@@ -360,7 +360,7 @@ namespace ESTIMATE_SOFTWARE
                                     else if (taxtype == "Both")
                                     {
 
-                                        round = Convert.ToDouble("." + values.ToString());
+                                        round = values / 100;
                                         round1 = round1 + round;
                                         if (values < roundtax)
                                         {
@@ -380,7 +380,7 @@ namespace ESTIMATE_SOFTWARE
                                     }
                                     else if (taxtype == "High")
                                     {
-                                        round = Convert.ToDouble("." + values.ToString());
+                                        round = values / 100;
                                         round1 = round1 + round;
                                         if (values >= roundtax)
                                         {
@@ -485,7 +485,7 @@ namespace ESTIMATE_SOFTWARE
 
                                     if (taxtype == "Low")
                                     {
-                                        round = Convert.ToDouble("." + values.ToString());
+                                        round = values / 100;
                                         round1 = round1 + round;
                                         if (values < roundtax)
                                         {
@@ -504,7 +504,7 @@ namespace ESTIMATE_SOFTWARE
                                     else if (taxtype == "Both")
                                     {
 
-                                        round = Convert.ToDouble("." + values.ToString());
+                                        round = values / 100;
                                         round1 = round1 + round;
                                         if (values < roundtax)
                                         {
@@ -524,7 +524,7 @@ namespace ESTIMATE_SOFTWARE
                                     }
                                     else if (taxtype == "High")
                                     {
-                                        round = Convert.ToDouble("." + values.ToString());
+                                        round = values / 100;
                                         round1 = round1 + round;
                                         if (values >= roundtax)
                                         {
@@ -629,7 +629,7 @@ namespace ESTIMATE_SOFTWARE
 
                                     if (taxtype == "Low")
                                     {
-                                        round2 = Convert.ToDouble("." + values.ToString());
+                                        round2 = values / 100;
                                         round3 = round3 + round2;
                                         if (values < roundtax)
                                         {
@@ -648,7 +648,7 @@ namespace ESTIMATE_SOFTWARE
                                     else if (taxtype == "Both")
                                     {
 
-                                        round2 = Convert.ToDouble("." + values.ToString());
+                                        round2 = values / 100;
                                         round3 = round3 + round2;
                                         if (values < roundtax)
                                         {
@@ -668,7 +668,7 @@ namespace ESTIMATE_SOFTWARE
                                     }
                                     else if (taxtype == "High")
                                     {
-                                        round2 = Convert.ToDouble("." + values.ToString());
+                                        round2 = values / 100;
                                         round3 = round3 + round2;
 
                                         if (values >= roundtax)
@@ -711,7 +711,7 @@ namespace ESTIMATE_SOFTWARE
 
                                     if (taxtype == "Low")
                                     {
-                                        round2 = Convert.ToDouble("." + values.ToString());
+                                        round2 = values / 100;
                                         round3 = round3 + round2;
                                         if (values < roundtax)
                                         {
@@ -730,7 +730,7 @@ namespace ESTIMATE_SOFTWARE
                                     else if (taxtype == "Both")
                                     {
 
-                                        round2 = Convert.ToDouble("." + values.ToString());
+                                        round2 = values / 100;
                                         round3 = round3 + round2;
                                         if (values < roundtax)
                                         {
@@ -750,7 +750,7 @@ namespace ESTIMATE_SOFTWARE
                                     }
                                     else if (taxtype == "High")
                                     {
-                                        round2 = Convert.ToDouble("." + values.ToString());
+                                        round2 = values / 100;
                                         round3 = round3 + round2;
                                         if (values >= roundtax)
                                         {

@@ -375,7 +375,7 @@ namespace ESTIMATE_SOFTWARE
                             // 12 and 12.67 stays 12.67.
                             if (taxtype == "Low")
                             {
-                                round = Convert.ToDouble("." + values.ToString());
+                                round = values / 100;
                                 // round1 is a field that only grows here. It adds up across every
                                 // call and is never reset in this method.
                                 round1 = round1 + round;
@@ -390,7 +390,7 @@ namespace ESTIMATE_SOFTWARE
                             }
                             else if (taxtype == "Both")
                             {
-                                round = Convert.ToDouble("." + values.ToString());
+                                round = values / 100;
                                 round1 = round1 + round;
                                 if (values < roundtax)
                                 {
@@ -403,7 +403,7 @@ namespace ESTIMATE_SOFTWARE
                             }
                             else if (taxtype == "High")
                             {
-                                round = Convert.ToDouble("." + values.ToString());
+                                round = values / 100;
                                 round1 = round1 + round;
                                 if (values >= roundtax)
                                 {
@@ -494,7 +494,7 @@ namespace ESTIMATE_SOFTWARE
                             values = Convert.ToDouble(sp[1]);
                             if (taxtype == "Low")
                             {
-                                round = Convert.ToDouble("." + values.ToString());
+                                round = values / 100;
                                 round1 = round1 + round;
                                 if (values < roundtax)
                                 {
@@ -507,7 +507,7 @@ namespace ESTIMATE_SOFTWARE
                             }
                             else if (taxtype == "Both")
                             {
-                                round = Convert.ToDouble("." + values.ToString());
+                                round = values / 100;
                                 round1 = round1 + round;
                                 if (values < roundtax)
                                 {
@@ -520,7 +520,7 @@ namespace ESTIMATE_SOFTWARE
                             }
                             else if (taxtype == "High")
                             {
-                                round = Convert.ToDouble("." + values.ToString());
+                                round = values / 100;
                                 round1 = round1 + round;
                                 if (values >= roundtax)
                                 {
@@ -559,7 +559,7 @@ namespace ESTIMATE_SOFTWARE
                                 values = Convert.ToDouble(sp[1]);
                                 if (taxtype == "Low")
                                 {
-                                    round = Convert.ToDouble("." + values.ToString());
+                                    round = values / 100;
                                     round1 = round1 + round;
                                     if (values < roundtax)
                                     {
@@ -572,7 +572,7 @@ namespace ESTIMATE_SOFTWARE
                                 }
                                 else if (taxtype == "Both")
                                 {
-                                    round = Convert.ToDouble("." + values.ToString());
+                                    round = values / 100;
                                     round1 = round1 + round;
                                     if (values < roundtax)
                                     {
@@ -585,7 +585,7 @@ namespace ESTIMATE_SOFTWARE
                                 }
                                 else if (taxtype == "High")
                                 {
-                                    round = Convert.ToDouble("." + values.ToString());
+                                    round = values / 100;
                                     round1 = round1 + round;
                                     if (values >= roundtax)
                                     {
@@ -673,7 +673,7 @@ namespace ESTIMATE_SOFTWARE
                                 values = Convert.ToDouble(sp[1]);
                                 if (taxtype == "Low")
                                 {
-                                    round = Convert.ToDouble("." + values.ToString());
+                                    round = values / 100;
                                     round1 = round1 + round;
                                     if (values < roundtax)
                                     {
@@ -686,7 +686,7 @@ namespace ESTIMATE_SOFTWARE
                                 }
                                 else if (taxtype == "Both")
                                 {
-                                    round = Convert.ToDouble("." + values.ToString());
+                                    round = values / 100;
                                     round1 = round1 + round;
                                     if (values < roundtax)
                                     {
@@ -699,7 +699,7 @@ namespace ESTIMATE_SOFTWARE
                                 }
                                 else if (taxtype == "High")
                                 {
-                                    round = Convert.ToDouble("." + values.ToString());
+                                    round = values / 100;
                                     round1 = round1 + round;
                                     if (values >= roundtax)
                                     {
@@ -786,7 +786,7 @@ namespace ESTIMATE_SOFTWARE
                                 values = Convert.ToDouble(sp[1]);
                                 if (taxtype == "Low")
                                 {
-                                    round2 = Convert.ToDouble("." + values.ToString());
+                                    round2 = values / 100;
                                     round3 = round3 + round2;
                                     if (values < roundtax)
                                     {
@@ -799,7 +799,7 @@ namespace ESTIMATE_SOFTWARE
                                 }
                                 else if (taxtype == "Both")
                                 {
-                                    round2 = Convert.ToDouble("." + values.ToString());
+                                    round2 = values / 100;
                                     round3 = round3 + round2;
                                     if (values < roundtax)
                                     {
@@ -812,7 +812,7 @@ namespace ESTIMATE_SOFTWARE
                                 }
                                 else if (taxtype == "High")
                                 {
-                                    round2 = Convert.ToDouble("." + values.ToString());
+                                    round2 = values / 100;
                                     round3 = round3 + round2;
                                     if (values >= roundtax)
                                     {
@@ -846,7 +846,7 @@ namespace ESTIMATE_SOFTWARE
                                 values = Convert.ToDouble(sp[1]);
                                 if (taxtype == "Low")
                                 {
-                                    round2 = Convert.ToDouble("." + values.ToString());
+                                    round2 = values / 100;
                                     round3 = round3 + round2;
                                     if (values < roundtax)
                                     {
@@ -859,7 +859,7 @@ namespace ESTIMATE_SOFTWARE
                                 }
                                 else if (taxtype == "Both")
                                 {
-                                    round2 = Convert.ToDouble("." + values.ToString());
+                                    round2 = values / 100;
                                     round3 = round3 + round2;
                                     if (values < roundtax)
                                     {
@@ -872,7 +872,7 @@ namespace ESTIMATE_SOFTWARE
                                 }
                                 else if (taxtype == "High")
                                 {
-                                    round2 = Convert.ToDouble("." + values.ToString());
+                                    round2 = values / 100;
                                     round3 = round3 + round2;
                                     if (values >= roundtax)
                                     {
