@@ -15,7 +15,7 @@ namespace ESTIMATE_SOFTWARE
 {
     public partial class ESTIMATEOTHER : Form
     {
-        private void IUBILL()
+        private bool IUBILL()
         {
             try
             {
@@ -143,12 +143,16 @@ namespace ESTIMATE_SOFTWARE
                     //GETTING CURRENT SERIES ------ To get current series
                     GETCURRBILLSERIES();
 
+                    // One transaction for the bill's statements: when one fails, closing the connection
+                    // rolls back the others, so no part of the bill is left behind.
+                    con.Open();
+                    SqlTransaction tran = con.BeginTransaction();
                     // INSERTING ORDER ITEMS INTO 'PCSNP_BILL' TABLE ------ Main bill Table
                     for (int i = 0; i < dgvORDER.Rows.Count; i++)
                     {
                         string s = "insert into PCSNP_BILL(BillNo,CustomerName,Address,MobileNo,SNo,Particular,PCS,Box,UOM,Rate,Total,TaxCode,TaxableAmt,GST,DiscPer,DiscAmt,ActRate,BillDate,BillTime,BillStatus,SettType,Session,Firm)" +
                             "values(@BillNo,@CustomerName,@Address,@MobileNo,@SNo,@Particular,@PCS,@Box,@UOM,@Rate,@Total,@TaxCode,@TaxableAmt,@GST,@DiscPer,@DiscAmt,@ActRate,@BillDate,@BillTime,@BillStatus,@SettType,@Session,@Firm)";
-                        cmd = new SqlCommand(s, con);
+                        cmd = new SqlCommand(s, con, tran);
                         cmd.Parameters.AddWithValue("@BillNo", txtORDERNO.Text.Trim());
                         cmd.Parameters.AddWithValue("@CustomerName", txtCUSTNAME.Text.Trim());
                         cmd.Parameters.AddWithValue("@Address", txtADDRESS.Text.Trim());
@@ -172,14 +176,12 @@ namespace ESTIMATE_SOFTWARE
                         cmd.Parameters.AddWithValue("@SettType", "WP");
                         cmd.Parameters.AddWithValue("@Session", session);
                         cmd.Parameters.AddWithValue("@Firm", firm);
-                        con.Open();
                         cmd.ExecuteNonQuery();
-                        con.Close();
                     }
                     // INSERTING ORDER ITEMS INTO 'PCSNP_BILLPRINT' TABLE ------ Main bill master Table
                     string s1 = "insert into PCSNP_BILLPRINT(BillNo,CustomerName,Mobile_No,Address,TransportName,Gross_Amt,Total_Amt,Adv_Amt,Bal_Amt,Tax_Amt,GST,PackingCharge,ForwardingCharge,Misc,SettMode,Cash,Cheque,ChequeNo,CBCard,TransferAmt,Paytm,Credit,GRCredit,CurrBal,TotalCase,Remark,BillStatus,BillType,SettType,BillDate,BillTime,Session,Firm)" +
                         "values(@BillNo,@CustomerName,@Mobile_No,@Address,@TransportName,@Gross_Amt,@Total_Amt,@Adv_Amt,@Bal_Amt,@Tax_Amt,@GST,@PackingCharge,@ForwardingCharge,@Misc,@SettMode,@Cash,@Cheque,@ChequeNo,@CBCard,@TransferAmt,@Paytm,@Credit,@GRCredit,@CurrBal,@TotalCase,@Remark,@BillStatus,@BillType,@SettType,@BillDate,@BillTime,@Session,@Firm)";
-                    cmd = new SqlCommand(s1, con);
+                    cmd = new SqlCommand(s1, con, tran);
                     cmd.Parameters.AddWithValue("@BillNo", txtORDERNO.Text.Trim());
                     cmd.Parameters.AddWithValue("@CustomerName", txtCUSTNAME.Text.Trim());
                     cmd.Parameters.AddWithValue("@Mobile_No", txtMOBILENO.Text.Trim());
@@ -214,9 +216,7 @@ namespace ESTIMATE_SOFTWARE
                     cmd.Parameters.AddWithValue("@BillTime", DateTime.Now.ToString("hh:mm:ss tt"));
                     cmd.Parameters.AddWithValue("@Session", session);
                     cmd.Parameters.AddWithValue("@Firm", firm);
-                    con.Open();
                     cmd.ExecuteNonQuery();
-                    con.Close();
 
                     // INSERTING SETTLEMENT MODE INTO THE 'PCSNP_AR_CUSTSETTLEMENT' TABLE ------   Accounts Receivable Table
                     // If settlement is G - CUSTOMER CREDIT, inserting bill
@@ -225,7 +225,7 @@ namespace ESTIMATE_SOFTWARE
 
                             string s2 = "insert into PCSNP_AR_CUSTSETTLEMENT(AR_ReceiptNo,PInvoiceNo,MobileNo,Cust_Name,Address,Settlement_Mode,Received_Date,Cash_Amt,CrCard_Amt,Cheque_Amt,Credit_Amt,GRCredit_Amt,Transfer_Amt,PAYTM,GST,BillType,Status,Type,DR,CR,Narration,Session,Firm)" +
                              "values(@AR_ReceiptNo,@PInvoiceNo,@MobileNo,@Cust_Name,@Address,@Settlement_Mode,@Received_Date,@Cash_Amt,@CrCard_Amt,@Cheque_Amt,@Credit_Amt,@GRCredit_Amt,@Transfer_Amt,@PAYTM,@GST,@BillType,@Status,@Type,@DR,@CR,@Narration,@Session,@Firm)";
-                            cmd = new SqlCommand(s2, con);
+                            cmd = new SqlCommand(s2, con, tran);
                             cmd.Parameters.AddWithValue("@AR_ReceiptNo", txtORDERNO.Text.Trim());
                             cmd.Parameters.AddWithValue("@PInvoiceNo", txtORDERNO.Text.Trim());
                             cmd.Parameters.AddWithValue("@MobileNo", txtMOBILENO.Text.Trim());
@@ -249,29 +249,25 @@ namespace ESTIMATE_SOFTWARE
                             cmd.Parameters.AddWithValue("@Narration", txtREMARK.Text.Trim());
                             cmd.Parameters.AddWithValue("@Session", session);
                             cmd.Parameters.AddWithValue("@Firm", firm);
-                            con.Open();
                             cmd.ExecuteNonQuery();
-                            con.Close();
 
                     } //---- if condition for inserting CREDIT bill to CUSTOMER ends here
 
                     //Getting New receipt series to insert DEBIT in PCSNP_DAYBOOK_MANAGEMENT table for Credit Customers bill
-                    cmd = new SqlCommand("GETRECEIPTSERIES", con);
+                    cmd = new SqlCommand("GETRECEIPTSERIES", con, tran);
                     cmd.CommandType = CommandType.StoredProcedure;
                     cmd.Parameters.AddWithValue("@Transaction_Description", "Receipt");
                     cmd.Parameters.AddWithValue("@Session", session);
                     cmd.Parameters.Add("@CurrSeries", SqlDbType.VarChar, 30);
                     cmd.Parameters["@CurrSeries"].Direction = ParameterDirection.Output;
-                    con.Open();
                     cmd.ExecuteNonQuery();
-                    con.Close();
                     prefno = cmd.Parameters["@CurrSeries"].Value.ToString();
 
                     // INSERTING SETTLEMENT MODE INTO THE 'PCSNP_DAYBOOK_MANAGEMENT' TABLE ------ Daybook Management Table
 
                     string s3 = "insert into PCSNP_DAYBOOK_MANAGEMENT(Date,DayBook_Type,Reference_No,Settlement_Mode,DayBook_Head,Cash,CBCard,Cheque,Credit,GRCredit,Transfer_Amt,PAYTM,TaxableAmt,Tax,Amount,Pay_Amount,BillType,Status,Narration,Session,Firm)" +
                         "values(@Date,@DayBook_Type,@Reference_No,@Settlement_Mode,@DayBook_Head,@Cash,@CBCard,@Cheque,@Credit,@GRCredit,@Transfer_Amt,@PAYTM,@TaxableAmt,@Tax,@Amount,@Pay_Amount,@BillType,@Status,@Narration,@Session,@Firm)";
-                    cmd = new SqlCommand(s3, con);
+                    cmd = new SqlCommand(s3, con, tran);
                     cmd.Parameters.AddWithValue("@Date", Convert.ToDateTime(date));
                     cmd.Parameters.AddWithValue("@DayBook_Type", "Receipt");
                     cmd.Parameters.AddWithValue("@Reference_No", prefno);
@@ -293,10 +289,10 @@ namespace ESTIMATE_SOFTWARE
                     cmd.Parameters.AddWithValue("@Narration", txtORDERNO.Text.Trim());
                     cmd.Parameters.AddWithValue("@Session", session);
                     cmd.Parameters.AddWithValue("@Firm", firm);
-                    con.Open();
                     cmd.ExecuteNonQuery();
-                    con.Close();
 
+                    tran.Commit();
+                    con.Close();
                     //UPDATING CURRENT RECEIPT SERIES
                     GETCURRRECEIPTSERIES(); 
                     //  GIVING STATUS -Bill Saved Successfully
@@ -318,14 +314,16 @@ namespace ESTIMATE_SOFTWARE
                     con.Close();
                     if (billExists)
                     {
+                        // One transaction for the bill's statements: when one fails, closing the connection
+                        // rolls back the others, so no part of the bill is left behind.
+                        con.Open();
+                        SqlTransaction tran = con.BeginTransaction();
                         //DELETING ESTIMATE FROM 'PCSNP_BILL' TABLE - For Deleting particulars of bill ----Bill old particular delete statement
                         string strDB = "delete from PCSNP_BILL where BillNo=@BillNo and Session=@Session";
-                        cmd = new SqlCommand(strDB, con);
+                        cmd = new SqlCommand(strDB, con, tran);
                         cmd.Parameters.AddWithValue("@BillNo", txtORDERNO.Text.Trim());
                         cmd.Parameters.AddWithValue("@Session", session);
-                        con.Open();
                         cmd.ExecuteNonQuery();
-                        con.Close();
 
                         //MODIFY ESTIMATE ---newly imported particulars of the bill
                         //MODIFY ESTIMATE ORDER  ----Bill new particular update statement
@@ -335,7 +333,7 @@ namespace ESTIMATE_SOFTWARE
                         {
                             string s = "insert into PCSNP_BILL(BillNo,CustomerName,Address,MobileNo,SNo,Particular,PCS,Box,UOM,Rate,Total,TaxCode,TaxableAmt,GST,DiscPer,DiscAmt,ActRate,BillDate,BillTime,BillStatus,SettType,Session,Firm)" +
                                 "values(@BillNo,@CustomerName,@Address,@MobileNo,@SNo,@Particular,@PCS,@Box,@UOM,@Rate,@Total,@TaxCode,@TaxableAmt,@GST,@DiscPer,@DiscAmt,@ActRate,@BillDate,@BillTime,@BillStatus,@SettType,@Session,@Firm)";
-                            cmd = new SqlCommand(s, con);
+                            cmd = new SqlCommand(s, con, tran);
                             cmd.Parameters.AddWithValue("@BillNo", txtORDERNO.Text.Trim());
                             cmd.Parameters.AddWithValue("@CustomerName", txtCUSTNAME.Text.Trim());
                             cmd.Parameters.AddWithValue("@Address", txtADDRESS.Text.Trim());
@@ -359,14 +357,12 @@ namespace ESTIMATE_SOFTWARE
                             cmd.Parameters.AddWithValue("@SettType", "WP");
                             cmd.Parameters.AddWithValue("@Session", session);
                             cmd.Parameters.AddWithValue("@Firm", firm);
-                            con.Open();
                             cmd.ExecuteNonQuery();
-                            con.Close();
                         }
 
                         // UPDATING ORDER INTO 'PCSNP_BILLPRINT' TABLE ---Update Main Bill Master.Here no saving purpose because saving has already done before
                         string s1 = "update PCSNP_BILLPRINT set CustomerName=@CustomerName,Mobile_No=@Mobile_No,Address=@Address,TransportName=@TransportName,Gross_Amt=@Gross_Amt,Total_Amt=@Total_Amt,Adv_Amt=@Adv_Amt,Bal_Amt=@Bal_Amt,Tax_Amt=@Tax_Amt,GST=@GST,PackingCharge=@PackingCharge,ForwardingCharge=@ForwardingCharge,Misc=@Misc,SettMode=@SettMode,Cash=@Cash,Cheque=@Cheque,ChequeNo=@ChequeNo,CBCard=@CBCard,TransferAmt=@TransferAmt,Paytm=@Paytm,Credit=@Credit,GRCredit=@GRCredit,ModCurrBal=@ModCurrBal,TotalCase=@TotalCase,Remark=@Remark,BillType=@BillType,BillStatus=@BillStatus,BillDate=@BillDate,BillModifyDate=@BillModifyDate,BillModifyTime=@BillModifyTime where BillNo=@BillNo and Session=@Session and Firm=@Firm";
-                        cmd = new SqlCommand(s1, con);
+                        cmd = new SqlCommand(s1, con, tran);
                         cmd.Parameters.AddWithValue("@BillNo", txtORDERNO.Text.Trim());
                         cmd.Parameters.AddWithValue("@CustomerName", txtCUSTNAME.Text.Trim());
                         cmd.Parameters.AddWithValue("@Mobile_No", txtMOBILENO.Text.Trim());
@@ -401,12 +397,10 @@ namespace ESTIMATE_SOFTWARE
                         cmd.Parameters.AddWithValue("@BillModifyTime", DateTime.Now.ToString("hh:mm:ss tt"));
                         cmd.Parameters.AddWithValue("@Session", session);
                         cmd.Parameters.AddWithValue("@Firm", firm);
-                        con.Open();
                         cmd.ExecuteNonQuery();
-                        con.Close();
 
                         string s3 = "update PCSNP_DAYBOOK_MANAGEMENT set Date=@Date,DayBook_Type=@DayBook_Type,Settlement_Mode=@Settlement_Mode,DayBook_Head=@DayBook_Head,Cash=@Cash,CBCard=@CBCard,Cheque=@Cheque,Credit=@Credit,GRCredit=@GRCredit,Transfer_Amt=@Transfer_Amt,PAYTM=@PAYTM,TaxableAmt=@TaxableAmt,Tax=@Tax,Amount=@Amount,Pay_Amount=@Pay_Amount,BillType=@BillType,Status=@Status where Narration=@Narration and Session=@Session and Firm=@Firm";
-                        cmd = new SqlCommand(s3, con);
+                        cmd = new SqlCommand(s3, con, tran);
                         cmd.Parameters.AddWithValue("@Date", Convert.ToDateTime(date));
                         cmd.Parameters.AddWithValue("@DayBook_Type", "Receipt");
                         cmd.Parameters.AddWithValue("@Settlement_Mode", settmode);
@@ -427,29 +421,26 @@ namespace ESTIMATE_SOFTWARE
                         cmd.Parameters.AddWithValue("@Narration", txtORDERNO.Text.Trim());
                         cmd.Parameters.AddWithValue("@Session", session);
                         cmd.Parameters.AddWithValue("@Firm", firm);
-                        con.Open();
                         cmd.ExecuteNonQuery();
-                        con.Close();
 
                         //Updating PCSNP_AR_CUSTSETTLEMENT --condition G only for Customer
                         //Checking if BILL EXIST in PCSNP_AR_CUSTSETTLEMENT if settlement is changed from customer credit to Goodsreturn or cash all order requires alteration, if from credit to others alteration not required only below condition makes to update, if others to others row delete query checks and deletes row  
                         if (getsettmode.Equals("G - CUSTOMER CREDIT", StringComparison.InvariantCultureIgnoreCase) || getsettmode.Equals("GR - GOODS RETURN", StringComparison.InvariantCultureIgnoreCase) || string.IsNullOrEmpty(cmbSMODE.Text.Trim()))
                         {
 
-                            con.Open();
                             string str15 = "select AR_ReceiptNo from PCSNP_AR_CUSTSETTLEMENT where AR_ReceiptNo=@AR_ReceiptNo and Session=@Session and Firm=@Firm";
-                            cmd = new SqlCommand(str15, con);
+                            cmd = new SqlCommand(str15, con, tran);
                             cmd.Parameters.AddWithValue("@AR_ReceiptNo", txtORDERNO.Text.Trim());
                             cmd.Parameters.AddWithValue("@Session", session);
                             cmd.Parameters.AddWithValue("@Firm", firm);
                             SqlDataReader dr20 = cmd.ExecuteReader();
                             bool settlementExists = dr20 != null && dr20.HasRows;
-                            con.Close();
+                            dr20.Close();
                             if (settlementExists)
                             {
                                 //IF BILL EXIST
                                 string str27 = "update PCSNP_AR_CUSTSETTLEMENT set Status=@Status,MobileNo=@MobileNo,Cust_Name=@Cust_Name,Address=@Address,Cash_Amt=@Cash_Amt,CrCard_Amt=@CrCard_Amt,Cheque_Amt=@Cheque_Amt,Credit_Amt=@Credit_Amt,GRCredit_Amt=@GRCredit_Amt,Transfer_Amt=@Transfer_Amt,Settlement_Mode=@Settlement_Mode, PAYTM=@PAYTM, DR=@DR,CR=@CR,BillType=@BillType,Narration=@Narration where AR_ReceiptNo=@AR_ReceiptNo and Session=@Session and Firm=@Firm";
-                                cmd = new SqlCommand(str27, con);
+                                cmd = new SqlCommand(str27, con, tran);
                                 cmd.Parameters.AddWithValue("@Status", cmbESTATUS.Text.Trim());
                                 cmd.Parameters.AddWithValue("@MobileNo", txtMOBILENO.Text.Trim());
                                 cmd.Parameters.AddWithValue("@Cust_Name", txtCUSTNAME.Text.Trim());
@@ -469,9 +460,7 @@ namespace ESTIMATE_SOFTWARE
                                 cmd.Parameters.AddWithValue("@AR_ReceiptNo", txtORDERNO.Text.Trim());
                                 cmd.Parameters.AddWithValue("@Session", session);
                                 cmd.Parameters.AddWithValue("@Firm", firm);
-                                con.Open();
                                 cmd.ExecuteNonQuery();
-                                con.Close();
                             }
                             else
                             {
@@ -480,7 +469,7 @@ namespace ESTIMATE_SOFTWARE
                                 string s2=
                                         "insert into PCSNP_AR_CUSTSETTLEMENT(AR_ReceiptNo,PInvoiceNo,MobileNo,Cust_Name,Address,Settlement_Mode,Received_Date,Cash_Amt,CrCard_Amt,Cheque_Amt,Credit_Amt,GRCredit_Amt,Transfer_Amt,PAYTM,GST,BillType,Status,Type,DR,CR,Narration,Session,Firm)" +
                                         "values(@AR_ReceiptNo,@PInvoiceNo,@MobileNo,@Cust_Name,@Address,@Settlement_Mode,@Received_Date,@Cash_Amt,@CrCard_Amt,@Cheque_Amt,@Credit_Amt,@GRCredit_Amt,@Transfer_Amt,@PAYTM,@GST,@BillType,@Status,@Type,@DR,@CR,@Narration,@Session,@Firm)";
-                                cmd = new SqlCommand(s2, con);
+                                cmd = new SqlCommand(s2, con, tran);
                                 
                                 cmd.Parameters.AddWithValue("@AR_ReceiptNo", txtORDERNO.Text.Trim());
                                 cmd.Parameters.AddWithValue("@PInvoiceNo", txtORDERNO.Text.Trim());
@@ -505,9 +494,7 @@ namespace ESTIMATE_SOFTWARE
                                 cmd.Parameters.AddWithValue("@Narration", txtREMARK.Text.Trim());
                                 cmd.Parameters.AddWithValue("@Session", session);
                                 cmd.Parameters.AddWithValue("@Firm", firm);
-                                con.Open();
                                 cmd.ExecuteNonQuery();
-                                con.Close();
                             }
                     }
                     else
@@ -515,27 +502,26 @@ namespace ESTIMATE_SOFTWARE
 
                     // ---- else part-If not R-- -if not credit row delete if modified and done as handcash or goodsreturn then here on modifying old deleting entry credit from customer records deletion process
 
-                        con.Open();
                         string str16 = "select AR_ReceiptNo from PCSNP_AR_CUSTSETTLEMENT where AR_ReceiptNo=@AR_ReceiptNo and Session=@Session and Firm=@Firm";
-                        cmd = new SqlCommand(str16, con);
+                        cmd = new SqlCommand(str16, con, tran);
                         cmd.Parameters.AddWithValue("@AR_ReceiptNo", txtORDERNO.Text.Trim());
                         cmd.Parameters.AddWithValue("@Session", session);
                         cmd.Parameters.AddWithValue("@Firm", firm);
                         SqlDataReader dr25 = cmd.ExecuteReader();
                         bool oldSettlementExists = dr25 != null && dr25.HasRows;
-                        con.Close();
+                        dr25.Close();
                         if (oldSettlementExists)
                         {
                             string str28 = "delete from  PCSNP_AR_CUSTSETTLEMENT where AR_ReceiptNo=@AR_ReceiptNo and Session=@Session and Firm=@Firm";
-                            cmd = new SqlCommand(str28, con);
+                            cmd = new SqlCommand(str28, con, tran);
                             cmd.Parameters.AddWithValue("@AR_ReceiptNo", txtORDERNO.Text.Trim());
                             cmd.Parameters.AddWithValue("@Session", session);
                             cmd.Parameters.AddWithValue("@Firm", firm);
-                            con.Open();
                             cmd.ExecuteNonQuery();
-                            con.Close();
                         }
                     }
+                        tran.Commit();
+                        con.Close();
                         //  GIVING STATUS - Bill Updated Successfully
                         MessageBox.Show("BILL UPDATED SUCCESSFULLY");
                     }
@@ -546,14 +532,17 @@ namespace ESTIMATE_SOFTWARE
                         MessageBox.Show("BILL NO. DOESN'T EXIST");
                     }
                 }
+                return true;
             }
             catch (SqlException exp)//-SQL Exception
             {
                 MessageBox.Show(exp.Message.ToString());
+                return false;
             }
             catch (Exception ex)
             {
                 MessageBox.Show(ex.Message.ToString());
+                return false;
             }
             finally
             {

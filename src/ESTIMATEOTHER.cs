@@ -13,9 +13,10 @@ namespace ESTIMATE_SOFTWARE
         /// <summary>
         /// Works out which settlement column the net amount belongs in, then, only for a new
         /// estimate, writes every grid line and one header row into the print tables and prints.
-        /// Nothing is written when the edit option is selected.
+        /// Nothing is written when the edit option is selected. False when the rows could not be
+        /// written.
         /// </summary>
-        private void IUPBILL()
+        private bool IUPBILL()
         {
             try
             {
@@ -133,15 +134,16 @@ namespace ESTIMATE_SOFTWARE
                 }
                 if (rbtnCRORDER.Checked == true)
                 {
-                    // Each grid row is its own insert, opened and closed one at a time with no
-                    // transaction, so a failure partway leaves the earlier lines saved without a
-                    // header row.
+                    // One transaction for the bill's statements: when one fails, closing the connection
+                    // rolls back the others, so no part of the bill is left behind.
+                    con.Open();
+                    SqlTransaction tran = con.BeginTransaction();
                     for (int i = 0; i < dgvORDER.Rows.Count; i++)
                     {
 
                         string thermalcombillinsert = "insert into PCSNP_PRINTBILL(BillNo,SNo,Particular,PCS,Box,UOM,Rate,Total,TaxCode,TaxableAmt,GST,DiscPer,DiscAmt,ActRate,BillDate,BillTime,BillStatus,SettType,Session,Firm"
                               + ")values(@BillNo,@SNo,@Particular,@PCS,@Box,@UOM,@Rate,@Total,@TaxCode,@TaxableAmt,@GST,@DiscPer,@DiscAmt,@ActRate,@BillDate,@BillTime,@BillStatus,@SettType,@Session,@Firm)";
-                        cmd = new SqlCommand(thermalcombillinsert, con);
+                        cmd = new SqlCommand(thermalcombillinsert, con, tran);
                         cmd.Parameters.AddWithValue("@BillNo", txtORDERNO.Text.Trim());
                         // Cells are read by position, so the grid's column order must match the
                         // order assigned in txtORDERNO_TextChanged: 2 is Box, 3 is PCS, 12 is
@@ -169,14 +171,12 @@ namespace ESTIMATE_SOFTWARE
                         cmd.Parameters.AddWithValue("@SettType", "WP");
                         cmd.Parameters.AddWithValue("@Session", session);
                         cmd.Parameters.AddWithValue("@Firm", firm);
-                        con.Open();
                         cmd.ExecuteNonQuery();
-                        con.Close();
                     }
                     string thermalcombillprintinsert = "insert into PCSNP_PRINTBILLPRINT(BillNo,CustomerName,Mobile_No,Address,TransportName,Gross_Amt,Total_Amt,Adv_Amt,Bal_Amt,Tax_Amt,GST,PackingCharge,ForwardingCharge,Misc,SettMode,Cash,Cheque,ChequeNo,CBCard,TransferAmt,Paytm,Credit,GRCredit,CurrBal,TotalCase,Remark,BillStatus,SettType,BillDate,BillTime,Session,Firm"
                         + ")values(@BillNo,@CustomerName,@Mobile_No,@Address,@TransportName,@Gross_Amt,@Total_Amt,@Adv_Amt,@Bal_Amt,@Tax_Amt,@GST,@PackingCharge,@ForwardingCharge,@Misc,@SettMode,@Cash,@Cheque,@ChequeNo,@CBCard,@TransferAmt,@Paytm,@Credit,@GRCredit,@CurrBal,@TotalCase,@Remark,@BillStatus,@SettType,@BillDate,@BillTime,@Session,@Firm)";
 
-                    cmd = new SqlCommand(thermalcombillprintinsert, con);
+                    cmd = new SqlCommand(thermalcombillprintinsert, con, tran);
                     cmd.Parameters.AddWithValue("@BillNo", txtORDERNO.Text.Trim());
                     cmd.Parameters.AddWithValue("@CustomerName", txtCUSTNAME.Text.Trim());
                     cmd.Parameters.AddWithValue("@Mobile_No", txtMOBILENO.Text.Trim());
@@ -211,26 +211,28 @@ namespace ESTIMATE_SOFTWARE
                     cmd.Parameters.AddWithValue("@BillTime", DateTime.Now.ToString("hh:mm:ss tt"));
                     cmd.Parameters.AddWithValue("@Session", session);
                     cmd.Parameters.AddWithValue("@Firm", firm);
-                    con.Open();
                     cmd.ExecuteNonQuery();
+                    tran.Commit();
                     con.Close();
                     // Printing happens only after both inserts succeed; an exception skips it and
                     // shows the message instead.
                     GETEPRINT();
                 }
+                return true;
             }
             catch (SqlException sqlex)
             {
                 MessageBox.Show(sqlex.Message.ToString());
+                return false;
             }
             catch (Exception ex)
             {
                 MessageBox.Show(ex.Message.ToString());
+                return false;
             }
             finally
             {
-                // Closing here covers an exception thrown between an Open and its Close in the
-                // loop or the header insert.
+                // Closing here also rolls back the inserts when one of them failed.
                 con.Close();
             }
         }
@@ -396,7 +398,8 @@ namespace ESTIMATE_SOFTWARE
         }
         private void txtGROSSAMT_Leave(object sender, EventArgs e)
         {
-            if (string.IsNullOrEmpty(txtGROSSAMT.Text.Trim()))
+            // A lone decimal point, which the key filter lets through, counts as empty.
+            if (string.IsNullOrEmpty(txtGROSSAMT.Text.Trim()) || txtGROSSAMT.Text.Trim() == ".")
             {
                 txtGROSSAMT.Text = "0.00";
             }
@@ -741,13 +744,11 @@ namespace ESTIMATE_SOFTWARE
             }
             catch (SqlException sqlex)
             {
-                // Exceptions here are discarded with no message, so a failed modify or delete
-                // leaves the grid as it was without telling the user.
-                sqlex.ToString();
+                MessageBox.Show(sqlex.Message.ToString());
             }
             catch (Exception ex)
             {
-                ex.ToString();
+                MessageBox.Show(ex.Message.ToString());
             }
             finally
             {
@@ -1191,7 +1192,8 @@ namespace ESTIMATE_SOFTWARE
                 else
                 {
                     GETCURRBAL();
-                    IUBILL();
+                    // A save that failed keeps the screen as it is, so the estimate can be saved again.
+                    if (!IUBILL()) return;
                     CUSTCHECK();
                     GETRESET();
                 }
@@ -1244,7 +1246,8 @@ namespace ESTIMATE_SOFTWARE
                 else if (rbtnCRORDER.Checked == true)
                 {
                     GETCURRBAL();
-                    IUPBILL();
+                    // A print that could not be written keeps the screen as it is.
+                    if (!IUPBILL()) return;
                     CUSTCHECK();
                     EDELETE();
                     GETRESET();
@@ -1351,11 +1354,11 @@ namespace ESTIMATE_SOFTWARE
             }
             catch (SqlException ex)
             {
-                ex.ToString();
+                MessageBox.Show(ex.Message.ToString());
             }
             catch (Exception ex)
             {
-                ex.ToString();
+                MessageBox.Show(ex.Message.ToString());
             }
             finally
             {
@@ -1388,11 +1391,11 @@ namespace ESTIMATE_SOFTWARE
             }
             catch (SqlException ex)
             {
-                ex.ToString();
+                MessageBox.Show(ex.Message.ToString());
             }
             catch (Exception exce)
             {
-                exce.ToString();
+                MessageBox.Show(exce.Message.ToString());
             }
             finally
             {

@@ -1,8 +1,9 @@
 // Stand-in for SQL Server (engine half): runs the project's T-SQL on SQLite (Microsoft.Data.Sqlite)
-// in a database file. It translates only what the project's SQL uses: the column types nvarchar, int,
-// float and datetime, PATINDEX, LEN, LEFT, SUBSTRING, CONVERT(INT|VARCHAR(n), x), `+` between
-// strings, GO, and stored procedures, whose CREATE PROCEDURE text is kept in the file and run
-// statement by statement (SELECT @x = ..., SET NOCOUNT). The procedures' logic lives in db/ESTIMATE.sql.
+// in a database file. It translates only what the project's SQL uses: the column types nvarchar (its
+// length kept), int, float and datetime, PATINDEX, LEN, LEFT, SUBSTRING, CONVERT(INT|VARCHAR(n), x),
+// `+` between strings, GO, transactions, and stored procedures, whose CREATE PROCEDURE text is kept in
+// the file and run statement by statement (SELECT @x = ..., SET NOCOUNT). The procedures' logic lives
+// in db/ESTIMATE.sql.
 using System;
 using System.Collections.Generic;
 using System.Globalization;
@@ -10,6 +11,7 @@ using System.IO;
 using System.Linq;
 using System.Text;
 using System.Text.RegularExpressions;
+using System.Threading;
 using Microsoft.Data.Sqlite;
 using SQLitePCL;
 
@@ -81,6 +83,21 @@ namespace SqlServerStandIn
                     RunStatement(statement, scope, results);
                 return results;
             }
+        }
+
+        // a transaction of one TDS connection: that connection's thread holds the engine from begin to
+        // commit or rollback, so the other connections wait and see none of its statements until then
+        public void Begin()
+        {
+            Monitor.Enter(gate);
+            try { RunRaw("BEGIN"); }
+            catch { Monitor.Exit(gate); throw; }
+        }
+
+        public void End(bool commit)
+        {
+            try { RunRaw(commit ? "COMMIT" : "ROLLBACK"); }
+            finally { Monitor.Exit(gate); }
         }
 
         // a stored procedure by name; outputs holds the names (with '@') of the output parameters on entry
@@ -282,7 +299,9 @@ namespace SqlServerStandIn
                 string mapped;
                 switch (type)
                 {
-                    case "nvarchar": mapped = "TEXT COLLATE NOCASE"; break;
+                    case "nvarchar": // a longer value is refused, as SQL Server refuses it
+                        mapped = "TEXT COLLATE NOCASE" + (rest == 3 ? " CHECK (length(" + Text(def[0]) + ") <= " + Emit(((Group)def[2]).Items) + ")" : "");
+                        break;
                     case "datetime": mapped = "DATETIME"; break;
                     case "int": mapped = "INT"; break;
                     case "float": mapped = "FLOAT"; break;

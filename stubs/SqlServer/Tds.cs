@@ -1,13 +1,15 @@
 // Stand-in for SQL Server: the TDS side. One TdsConnection per client connection reads TDS 7.4
-// messages (PRELOGIN, LOGIN7, SQL batch, RPC, attention), hands the SQL to SqlEngine (SQLite behind
-// it) and writes the results back as TDS tokens. Only what the managed System.Data.SqlClient of
-// Mono needs is spoken; the facts it relies on are in the project's notes on TDS and in [MS-TDS].
+// messages (PRELOGIN, LOGIN7, SQL batch, RPC, attention, transaction manager request), hands the SQL
+// to SqlEngine (SQLite behind it) and writes the results back as TDS tokens. Only what the managed
+// System.Data.SqlClient of Mono needs is spoken; the facts it relies on are in the project's notes on
+// TDS and in [MS-TDS].
 using System;
 using System.Collections.Generic;
 using System.Globalization;
 using System.IO;
 using System.Net.Sockets;
 using System.Text;
+using System.Threading;
 
 namespace SqlServerStandIn
 {
@@ -18,6 +20,8 @@ namespace SqlServerStandIn
         readonly Stream stream;
         readonly SqlEngine engine;
         byte packetId;
+        long transaction; // descriptor of the open transaction, 0 when none
+        static long lastTransaction;
 
         public TdsConnection(TcpClient client, SqlEngine engine)
         {
@@ -46,6 +50,7 @@ namespace SqlServerStandIn
                             case 0x01: Batch(message, w); break;
                             case 0x03: Rpc(message, w); break;
                             case 0x06: w.Done(0xFD, 0x20, 0, 0); break; // attention: acknowledge
+                            case 0x0E: Transaction(message, w); break;
                             default: throw new SqlEngineException("The SQL Server stand-in does not take TDS message type 0x" + type.ToString("X2") + ".");
                         }
                     }
@@ -62,7 +67,35 @@ namespace SqlServerStandIn
             catch (SocketException) { }
             catch (ObjectDisposedException) { }
             catch (Exception e) { Console.Error.WriteLine("connection closed: " + e); }
-            finally { client.Close(); }
+            finally
+            {
+                if (transaction != 0) engine.End(false); // a transaction left open ends with its connection
+                client.Close();
+            }
+        }
+
+        // transaction manager request: begin (5), commit (7) or rollback (8) of the connection's one
+        // transaction; the ENVCHANGE (8 begin, 9 commit, 10 rollback) carries its 8-byte descriptor
+        void Transaction(byte[] message, TdsWriter w)
+        {
+            int request = BitConverter.ToUInt16(message, BitConverter.ToInt32(message, 0));
+            var env = new TdsWriter();
+            if (request == 5 && transaction == 0)
+            {
+                engine.Begin();
+                transaction = Interlocked.Increment(ref lastTransaction);
+                env.U8(8); env.U8(8); env.I64(transaction); env.U8(0);
+            }
+            else if ((request == 7 || request == 8) && transaction != 0)
+            {
+                long ended = transaction;
+                transaction = 0;
+                engine.End(request == 7);
+                env.U8((byte)(request == 7 ? 9 : 10)); env.U8(0); env.U8(8); env.I64(ended);
+            }
+            else throw new SqlEngineException("The SQL Server stand-in does not take transaction manager request " + request + " here.");
+            w.Token(0xE3, env);
+            w.Done(0xFD, 0, 0, 0);
         }
 
         // one message, made of packets up to the one with status bit 0x01 (end of message)

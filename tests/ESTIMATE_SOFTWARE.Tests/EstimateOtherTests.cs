@@ -76,6 +76,10 @@ namespace ESTIMATE_SOFTWARE.Tests
                 Assert.Equal("1390.00", Text(form, "txtGROSSAMT"));
                 Assert.Equal("1470.00", Text(form, "txtNETAMT"));
                 Assert.Equal("970.00", Text(form, "txtBALAMT"));
+
+                // A lone decimal point typed into the gross amount counts as empty on leaving it.
+                Ui.Leave(Get<TextBox>(form, "txtGROSSAMT"), ".", Get<TextBox>(form, "txtREMARK"));
+                Assert.Equal("0.00", Text(form, "txtGROSSAMT"));
             });
         }
 
@@ -135,6 +139,31 @@ namespace ESTIMATE_SOFTWARE.Tests
             });
         }
 
+        [Fact]
+        public void ASaveThatFailsPartwayWritesNoPartOfTheBillAndKeepsTheScreen()
+        {
+            Ui.Run(() =>
+            {
+                // A remark longer than its column (250) fails the header after the lines went in.
+                var form = Fill("OTHER FAIL", "CASH");
+                Set(form, "txtREMARK", new string('R', 260));
+                string number = Text(form, "txtORDERNO");
+                Assert.DoesNotContain("BILL SAVED SUCCESSFULLY", Assert.Single(Ui.Messages(() => Get<Button>(form, "btnSAVE").PerformClick())));
+                Assert.Equal(0, Convert.ToInt32(Db.Scalar("select count(*) from PCSNP_BILL where BillNo=@p0", number)));
+                Assert.Equal(2, Get<DataGridView>(form, "dgvORDER").Rows.Count);
+
+                // An update that fails the same way keeps the estimate's old lines.
+                string bill = SaveNew("OTHER FAIL EDIT", "CASH");
+                form = Ui.Open<ESTIMATEOTHER>();
+                Ui.Key(form, null, Keys.F2);
+                Set(form, "txtORDERNO", bill);
+                Ui.Messages(() => Ui.DoubleClick(Get<DataGridView>(form, "dgvORDER"), 1), DialogResult.No);
+                Set(form, "txtREMARK", new string('R', 260));
+                Assert.DoesNotContain("BILL UPDATED SUCCESSFULLY", Assert.Single(Ui.Messages(() => Get<Button>(form, "btnSAVE").PerformClick())));
+                Assert.Equal(2, Convert.ToInt32(Db.Scalar("select count(*) from PCSNP_BILL where BillNo=@p0", bill)));
+            });
+        }
+
         static string Shown(Form report) { return Get<Control>(report, "crystalReportViewer1").Text; }
 
         [Fact]
@@ -159,6 +188,15 @@ namespace ESTIMATE_SOFTWARE.Tests
                 string second = Shown(Ui.OpenForms("ESTIMATEPRINT")[1]);
                 Assert.DoesNotContain("CLOTH", second);
                 Assert.Single(second.Split('\n').Where(l => l.Contains("SHIRT")));
+
+                // A print whose header cannot be written leaves no print rows and keeps the lines.
+                Set(form, "txtCUSTNAME", "OTHER PRINT");
+                AddLine(form, "CAP", "1", "1", "PCS", "100", "GST 5%");
+                Set(form, "txtREMARK", new string('R', 260));
+                Assert.Single(Ui.Messages(() => Get<Button>(form, "btnPRINT").PerformClick()));
+                Assert.Equal(2, Ui.OpenForms("ESTIMATEPRINT").Count);
+                Assert.Equal(0, Convert.ToInt32(Db.Scalar("select count(*) from PCSNP_PRINTBILL where BillNo=@p0", bill)));
+                Assert.Equal(1, Get<DataGridView>(form, "dgvORDER").Rows.Count);
             });
         }
 

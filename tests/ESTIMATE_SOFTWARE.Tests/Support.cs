@@ -260,6 +260,15 @@ namespace ESTIMATE_SOFTWARE.Tests
             Call(form, "OnKeyDown", new KeyEventArgs(key));
         }
 
+        /// <summary>Types text into a box and moves the focus on to next, which raises the box's Leave.</summary>
+        public static void Leave(TextBox box, string text, Control next)
+        {
+            box.Focus();
+            box.Text = text;
+            next.Focus();
+            Application.DoEvents();
+        }
+
         public static List<Form> OpenForms(string typeName)
         {
             return Application.OpenForms.Cast<Form>().Where(f => f.GetType().Name == typeName).ToList();
