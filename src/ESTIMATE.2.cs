@@ -20,11 +20,11 @@ namespace ESTIMATE_SOFTWARE
         /// Saves the bill on screen. When rbtnCRORDER is checked it creates a new bill, and when
         /// rbtnEORDER is checked it rewrites an existing one. Every branch puts the whole gross
         /// amount into exactly one payment column and writes "0.00" to all the others, so the
-        /// print, settlement and day-book rows always agree on the split. Each command opens and
-        /// closes the connection on its own, with no shared transaction. If one step fails, the
-        /// rows written by earlier steps stay in place.
+        /// print, settlement and day-book rows always agree on the split. The bill's rows are
+        /// written in one transaction, so if one step fails, none of them stay. False when the
+        /// save failed.
         /// </summary>
-        private void IUBILL()
+        private bool IUBILL()
         {
             //try block
             try
@@ -153,12 +153,16 @@ namespace ESTIMATE_SOFTWARE
                     // bill then use the number in txtORDERNO.
                     GETCURRBILLSERIES();
 
+                    // One transaction for the bill's statements: when one fails, closing the connection
+                    // rolls back the others, so no part of the bill is left behind.
+                    con.Open();
+                    SqlTransaction tran = con.BeginTransaction();
                     //save data into details
                     for (int k = 0; k < dgvORDER.Rows.Count; k++)
                     {
                         var sqlCMD = "insert into PCSNP_BILL(BillNo,CustomerName,SNo,Particular,DNO,Box,PCS,Rate,Total,TaxCode,TaxableAmt,GST,DiscPer,DiscAmt,ActRate,BillDate,BillTime,BillStatus,SettType,Session,Firm)" +
                                      "values(@BillNo,@CustomerName,@SNo,@Particular,@DNO,@Box,@PCS,@Rate,@Total,@TaxCode,@TaxableAmt,@GST,@DiscPer,@DiscAmt,@ActRate,@BillDate,@BillTime,@BillStatus,@SettType,@Session,@Firm)";
-                        cmd = new SqlCommand(sqlCMD, con);
+                        cmd = new SqlCommand(sqlCMD, con, tran);
                         cmd.Parameters.AddWithValue("@BillNo", txtORDERNO.Text.Trim());
                         cmd.Parameters.AddWithValue("@CustomerName", txtCUSTNAME.Text.Trim());
                         cmd.Parameters.AddWithValue("@SNo", dgvORDER.Rows[k].Cells[0].FormattedValue.ToString());
@@ -187,15 +191,13 @@ namespace ESTIMATE_SOFTWARE
                         cmd.Parameters.AddWithValue("@SettType", "WP");
                         cmd.Parameters.AddWithValue("@Session", session);
                         cmd.Parameters.AddWithValue("@Firm", firm);
-                        con.Open();
                         cmd.ExecuteNonQuery();
-                        con.Close();
                     }
 
                     //save data into print
                     var pcsCMD = "insert into PCSNP_BILLPRINT(BillNo,CustomerName,Mobile_No,Address,Total_Amt,Tax_Amt,GST,PackingCharge,Misc,SettMode,Cash,Cheque,ChequeNo,CBCard,TransferAmt,Paytm,Credit,GRCredit,CurrBal,Remark,BillStatus,BillType,SettType,BillDate,BillTime,Session,Firm)" +
                                   "values(@BillNo,@CustomerName,@Mobile_No,@Address,@Total_Amt,@Tax_Amt,@GST,@PackingCharge,@Misc,@SettMode,@Cash,@Cheque,@ChequeNo,@CBCard,@TransferAmt,@Paytm,@Credit,@GRCredit,@CurrBal,@Remark,@BillStatus,@BillType,@SettType,@BillDate,@BillTime,@Session,@Firm)";
-                    cmd = new SqlCommand(pcsCMD, con);
+                    cmd = new SqlCommand(pcsCMD, con, tran);
                     cmd.Parameters.AddWithValue("@BillNo", txtORDERNO.Text.Trim());
                     cmd.Parameters.AddWithValue("@CustomerName", txtCUSTNAME.Text.Trim());
                     cmd.Parameters.AddWithValue("@Mobile_No", txtMOBILENO.Text.Trim());
@@ -225,16 +227,14 @@ namespace ESTIMATE_SOFTWARE
                     cmd.Parameters.AddWithValue("@BillTime", DateTime.Now.ToString("hh:mm:ss tt"));
                     cmd.Parameters.AddWithValue("@Session", session);
                     cmd.Parameters.AddWithValue("@Firm", firm);
-                    con.Open();
                     cmd.ExecuteNonQuery();
-                    con.Close();
 
                     //save data into customer settlement
                     if (string.IsNullOrEmpty(cmbSMODE.Text.Trim()) || getsettmode.Equals("G - CUSTOMER CREDIT", StringComparison.InvariantCultureIgnoreCase) || getsettmode.Equals("GR - GOODS RETURN", StringComparison.InvariantCultureIgnoreCase))
                     {
                         var pcsCusCMD = "insert into PCSNP_AR_CUSTSETTLEMENT(AR_ReceiptNo,PInvoiceNo,MobileNo,Cust_Name,Address,Settlement_Mode,Received_Date,Cash_Amt,CrCard_Amt,Cheque_Amt,Credit_Amt,GRCredit_Amt,Transfer_Amt,PAYTM,GST,BillType,Status,Type,DR,CR,Narration,Session,Firm)" +
                             "values(@AR_ReceiptNo,@PInvoiceNo,@MobileNo,@Cust_Name,@Address,@Settlement_Mode,@Received_Date,@Cash_Amt,@CrCard_Amt,@Cheque_Amt,@Credit_Amt,@GRCredit_Amt,@Transfer_Amt,@PAYTM,@GST,@BillType,@Status,@Type,@DR,@CR,@Narration,@Session,@Firm)";
-                        cmd = new SqlCommand(pcsCusCMD, con);
+                        cmd = new SqlCommand(pcsCusCMD, con, tran);
                         // The bill number is used as both the receipt number and the invoice
                         // number. The edit path finds this row again by that value.
                         cmd.Parameters.AddWithValue("@AR_ReceiptNo", txtORDERNO.Text.Trim());
@@ -267,27 +267,23 @@ namespace ESTIMATE_SOFTWARE
                         cmd.Parameters.AddWithValue("@Narration", txtREMARK.Text.Trim());
                         cmd.Parameters.AddWithValue("@Session", session);
                         cmd.Parameters.AddWithValue("@Firm", firm);
-                        con.Open();
                         cmd.ExecuteNonQuery();
-                        con.Close();
                     }
 
                     //SERIES
-                    cmd = new SqlCommand("GETRECEIPTSERIES", con);
+                    cmd = new SqlCommand("GETRECEIPTSERIES", con, tran);
                     cmd.CommandType = CommandType.StoredProcedure;
                     cmd.Parameters.AddWithValue("@Transaction_Description", "Receipt");
                     cmd.Parameters.AddWithValue("@Session", session);
                     cmd.Parameters.Add("@CurrSeries", SqlDbType.VarChar, 30);
                     cmd.Parameters["@CurrSeries"].Direction = ParameterDirection.Output;
-                    con.Open();
                     cmd.ExecuteNonQuery();
-                    con.Close();
                     prefno = cmd.Parameters["@CurrSeries"].Value.ToString();
 
                     //save data into daybook management
                     var pcsDBCMD = "insert into PCSNP_DAYBOOK_MANAGEMENT(Date,DayBook_Type,Reference_No,Settlement_Mode,DayBook_Head,Cash,CBCard,Cheque,Credit,GRCredit,Transfer_Amt,PAYTM,TaxableAmt,Tax,Amount,Pay_Amount,BillType,Status,Narration,Session,Firm)" +
                                   "values(@Date,@DayBook_Type,@Reference_No,@Settlement_Mode,@DayBook_Head,@Cash,@CBCard,@Cheque,@Credit,@GRCredit,@Transfer_Amt,@PAYTM,@TaxableAmt,@Tax,@Amount,@Pay_Amount,@BillType,@Status,@Narration,@Session,@Firm)";
-                    cmd = new SqlCommand(pcsDBCMD, con);
+                    cmd = new SqlCommand(pcsDBCMD, con, tran);
                     cmd.Parameters.AddWithValue("@Date", Convert.ToDateTime(estimateDATE.Text));
                     cmd.Parameters.AddWithValue("@DayBook_Type", "Receipt");
                     // The receipt number becomes the day-book reference, while Narration stores
@@ -314,10 +310,10 @@ namespace ESTIMATE_SOFTWARE
                     cmd.Parameters.AddWithValue("@Narration", txtORDERNO.Text.Trim());
                     cmd.Parameters.AddWithValue("@Session", session);
                     cmd.Parameters.AddWithValue("@Firm", firm);
-                    con.Open();
                     cmd.ExecuteNonQuery();
-                    con.Close();
 
+                    tran.Commit();
+                    con.Close();
                     // This runs only after the day-book row has been written with prefno.
                     GETCURRRECEIPTSERIES();
 
@@ -346,21 +342,23 @@ namespace ESTIMATE_SOFTWARE
                         // before the next command runs on the same connection.
                         con.Close();
 
+                        // One transaction for the bill's statements: when one fails, closing the connection
+                        // rolls back the others, so no part of the bill is left behind.
+                        con.Open();
+                        SqlTransaction tran = con.BeginTransaction();
                         //delete data into details
                         var sqlCMD = "delete from PCSNP_BILL where BillNo=@BillNo and Session=@Session";
-                        cmd = new SqlCommand(sqlCMD, con);
+                        cmd = new SqlCommand(sqlCMD, con, tran);
                         cmd.Parameters.AddWithValue("@BillNo", txtORDERNO.Text.Trim());
                         cmd.Parameters.AddWithValue("@Session", session);
-                        con.Open();
                         cmd.ExecuteNonQuery();
-                        con.Close();
 
                         //save data into details again
                         for (int a = 0; a < dgvORDER.Rows.Count; a++)
                         {
                             sqlCMD1 = "insert into PCSNP_BILL(BillNo,CustomerName,SNo,Particular,DNO,Box,PCS,Rate,Total,TaxCode,TaxableAmt,GST,DiscPer,DiscAmt,ActRate,BillDate,BillTime,BillStatus,SettType,Session,Firm)" +
                                      "values(@BillNo,@CustomerName,@SNo,@Particular,@DNO,@Box,@PCS,@Rate,@Total,@TaxCode,@TaxableAmt,@GST,@DiscPer,@DiscAmt,@ActRate,@BillDate,@BillTime,@BillStatus,@SettType,@Session,@Firm)";
-                            cmd = new SqlCommand(sqlCMD1, con);
+                            cmd = new SqlCommand(sqlCMD1, con, tran);
                             cmd.Parameters.AddWithValue("@BillNo", txtORDERNO.Text.Trim());
                             cmd.Parameters.AddWithValue("@CustomerName", txtCUSTNAME.Text.Trim());
                             cmd.Parameters.AddWithValue("@SNo", dgvORDER.Rows[a].Cells[0].FormattedValue.ToString());
@@ -382,15 +380,13 @@ namespace ESTIMATE_SOFTWARE
                             cmd.Parameters.AddWithValue("@SettType", "WP");
                             cmd.Parameters.AddWithValue("@Session", session);
                             cmd.Parameters.AddWithValue("@Firm", firm);
-                            con.Open();
                             cmd.ExecuteNonQuery();
-                            con.Close();
                         }
 
                         //update data into print
                         var pcsCMD = "update PCSNP_BILLPRINT set CustomerName=@CustomerName,Mobile_No=@Mobile_No,Address=@Address,Total_Amt=@Total_Amt,Tax_Amt=@Tax_Amt,GST=@GST,PackingCharge=@PackingCharge,Misc=@Misc,SettMode=@SettMode,Cash=@Cash,Cheque=@Cheque,ChequeNo=@ChequeNo,CBCard=@CBCard,TransferAmt=@TransferAmt,Paytm=@Paytm,Credit=@Credit,GRCredit=@GRCredit,ModCurrBal=@ModCurrBal,Remark=@Remark,BillType=@BillType,BillStatus=@BillStatus,BillDate=@BillDate,BillModifyDate=@BillModifyDate,BillModifyTime=@BillModifyTime " +
                                      "where BillNo=@BillNo and Session=@Session and Firm=@Firm";
-                        cmd = new SqlCommand(pcsCMD, con);
+                        cmd = new SqlCommand(pcsCMD, con, tran);
                         cmd.Parameters.AddWithValue("@BillNo", txtORDERNO.Text.Trim());
                         cmd.Parameters.AddWithValue("@CustomerName", txtCUSTNAME.Text.Trim());
                         cmd.Parameters.AddWithValue("@Mobile_No", txtMOBILENO.Text.Trim());
@@ -420,14 +416,12 @@ namespace ESTIMATE_SOFTWARE
                         cmd.Parameters.AddWithValue("@BillModifyTime", DateTime.Now.ToString("hh:mm:ss tt"));
                         cmd.Parameters.AddWithValue("@Session", session);
                         cmd.Parameters.AddWithValue("@Firm", firm);
-                        con.Open();
                         cmd.ExecuteNonQuery();
-                        con.Close();
 
                         //update data into daybook management
                         var pcsDBCMD = "update PCSNP_DAYBOOK_MANAGEMENT set Date=@Date,DayBook_Type=@DayBook_Type,Settlement_Mode=@Settlement_Mode,DayBook_Head=@DayBook_Head,Cash=@Cash,CBCard=@CBCard,Cheque=@Cheque,Credit=@Credit,GRCredit=@GRCredit,Transfer_Amt=@Transfer_Amt,PAYTM=@PAYTM,TaxableAmt=@TaxableAmt,Tax=@Tax,Amount=@Amount,Pay_Amount=@Pay_Amount,BillType=@BillType,Status=@Status " +
                                        "where Narration=@Narration and Session=@Session and Firm=@Firm";
-                        cmd = new SqlCommand(pcsDBCMD, con);
+                        cmd = new SqlCommand(pcsDBCMD, con, tran);
                         cmd.Parameters.AddWithValue("@Date", Convert.ToDateTime(estimateDATE.Text));
                         cmd.Parameters.AddWithValue("@DayBook_Type", "Receipt");
                         cmd.Parameters.AddWithValue("@Settlement_Mode", settmode);
@@ -448,17 +442,14 @@ namespace ESTIMATE_SOFTWARE
                         cmd.Parameters.AddWithValue("@Narration", txtORDERNO.Text.Trim());
                         cmd.Parameters.AddWithValue("@Session", session);
                         cmd.Parameters.AddWithValue("@Firm", firm);
-                        con.Open();
                         cmd.ExecuteNonQuery();
-                        con.Close();
 
                         //save data into customer settlement
                         if (getsettmode.Equals("G - CUSTOMER CREDIT", StringComparison.InvariantCultureIgnoreCase) || getsettmode.Equals("GR - GOODS RETURN", StringComparison.InvariantCultureIgnoreCase) || string.IsNullOrEmpty(cmbSMODE.Text.Trim()))
                         {
                             //CHECK BILL AVAILABILITY IN AR-RECEIPT
-                            con.Open();
                             var sqlCh = "select AR_ReceiptNo from PCSNP_AR_CUSTSETTLEMENT where AR_ReceiptNo=@AR_ReceiptNo and Session=@Session and Firm=@Firm";
-                            cmd = new SqlCommand(sqlCh, con);
+                            cmd = new SqlCommand(sqlCh, con, tran);
                             cmd.Parameters.AddWithValue("@AR_ReceiptNo", txtORDERNO.Text.Trim());
                             cmd.Parameters.AddWithValue("@Session", session);
                             cmd.Parameters.AddWithValue("@Firm", firm);
@@ -467,13 +458,13 @@ namespace ESTIMATE_SOFTWARE
                             // it was inserted with the bill number as AR_ReceiptNo.
                             if (reader != null && reader.HasRows)
                             {
-                                con.Close();
+                                reader.Close();
 
                                 // PInvoiceNo, GST, Type and Session are not in the SET list, so
                                 // they keep their values from the first insert.
                                 var pcsARCMD = "update PCSNP_AR_CUSTSETTLEMENT set Status=@Status,MobileNo=@MobileNo,Cust_Name=@Cust_Name,Address=@Address,Settlement_Mode=@Settlement_Mode,Received_Date=@Received_Date,Cash_Amt=@Cash_Amt,CrCard_Amt=@CrCard_Amt,Cheque_Amt=@Cheque_Amt,Credit_Amt=@Credit_Amt,GRCredit_Amt=@GRCredit_Amt,Transfer_Amt=@Transfer_Amt, PAYTM=@PAYTM, DR=@DR,CR=@CR,BillType=@BillType,Narration=@Narration " +
                                                "where AR_ReceiptNo=@AR_ReceiptNo and Session=@Session and Firm=@Firm";
-                                cmd = new SqlCommand(pcsARCMD, con);
+                                cmd = new SqlCommand(pcsARCMD, con, tran);
                                 cmd.Parameters.AddWithValue("@Status", cmbESTATUS.Text.Trim());
                                 cmd.Parameters.AddWithValue("@MobileNo", txtMOBILENO.Text.Trim());
                                 cmd.Parameters.AddWithValue("@Cust_Name", txtCUSTNAME.Text.Trim());
@@ -494,20 +485,17 @@ namespace ESTIMATE_SOFTWARE
                                 cmd.Parameters.AddWithValue("@AR_ReceiptNo", txtORDERNO.Text.Trim());
                                 cmd.Parameters.AddWithValue("@Session", session);
                                 cmd.Parameters.AddWithValue("@Firm", firm);
-                                con.Open();
                                 cmd.ExecuteNonQuery();
-                                con.Close();
                             }
                             else
                             {
                                 // This covers a bill that was first saved under a fully paid mode
                                 // and had no settlement row, and is now changed to credit or goods
                                 // return.
-                                con.Close();
-
+                                reader.Close();
                                 var pcsARCMD = "insert into PCSNP_AR_CUSTSETTLEMENT(AR_ReceiptNo,PInvoiceNo,MobileNo,Cust_Name,Address,Settlement_Mode,Received_Date,Cash_Amt,CrCard_Amt,Cheque_Amt,Credit_Amt,GRCredit_Amt,Transfer_Amt,PAYTM,GST,BillType,Status,Type,DR,CR,Narration,Session,Firm)" +
                                                "values(@AR_ReceiptNo,@PInvoiceNo,@MobileNo,@Cust_Name,@Address,@Settlement_Mode,@Received_Date,@Cash_Amt,@CrCard_Amt,@Cheque_Amt,@Credit_Amt,@GRCredit_Amt,@Transfer_Amt,@PAYTM,@GST,@BillType,@Status,@Type,@DR,@CR,@Narration,@Session,@Firm)";
-                                cmd = new SqlCommand(pcsARCMD, con);
+                                cmd = new SqlCommand(pcsARCMD, con, tran);
                                 cmd.Parameters.AddWithValue("@AR_ReceiptNo", txtORDERNO.Text.Trim());
                                 cmd.Parameters.AddWithValue("@PInvoiceNo", txtORDERNO.Text.Trim());
                                 cmd.Parameters.AddWithValue("@MobileNo", txtMOBILENO.Text.Trim());
@@ -531,42 +519,38 @@ namespace ESTIMATE_SOFTWARE
                                 cmd.Parameters.AddWithValue("@Narration", txtREMARK.Text.Trim());
                                 cmd.Parameters.AddWithValue("@Session", session);
                                 cmd.Parameters.AddWithValue("@Firm", firm);
-                                con.Open();
                                 cmd.ExecuteNonQuery();
-                                con.Close();
                             }
                         }
                         else
                         {
                             //CHECK BILL AVAILABILITY IN AR-RECEIPT
-                            con.Open();
                             var sqlCh = "select AR_ReceiptNo from PCSNP_AR_CUSTSETTLEMENT where AR_ReceiptNo=@AR_ReceiptNo and Session=@Session and Firm=@Firm";
-                            cmd = new SqlCommand(sqlCh, con);
+                            cmd = new SqlCommand(sqlCh, con, tran);
                             cmd.Parameters.AddWithValue("@AR_ReceiptNo", txtORDERNO.Text.Trim());
                             cmd.Parameters.AddWithValue("@Session", session);
                             cmd.Parameters.AddWithValue("@Firm", firm);
                             reader = cmd.ExecuteReader();
                             if (reader != null && reader.HasRows)
                             {
-                                con.Close();
+                                reader.Close();
 
                                 var pcsARCMD = "delete from  PCSNP_AR_CUSTSETTLEMENT where AR_ReceiptNo=@AR_ReceiptNo and Session=@Session and Firm=@Firm";
-                                cmd = new SqlCommand(pcsARCMD, con);
+                                cmd = new SqlCommand(pcsARCMD, con, tran);
                                 cmd.Parameters.AddWithValue("@AR_ReceiptNo", txtORDERNO.Text.Trim());
                                 cmd.Parameters.AddWithValue("@Session", session);
                                 cmd.Parameters.AddWithValue("@Firm", firm);
-                                con.Open();
                                 cmd.ExecuteNonQuery();
-                                con.Close();
                             }
                             else
                             {
                                 // No settlement row exists, so there is nothing to remove. Only
-                                // the connection, which is still open for the reader, has to be
-                                // closed.
-                                con.Close();
+                                // the reader has to be closed.
+                                reader.Close();
                             }
                         }
+                        tran.Commit();
+                        con.Close();
                         MessageBox.Show("BILL UPDATED SUCCESSFULLY");
                     }
                     else
@@ -578,21 +562,25 @@ namespace ESTIMATE_SOFTWARE
                     }
                 }
                 #endregion
+                return true;
             }
             //SQL Exception
             catch (SqlException sqle)
             {
                 MessageBox.Show(sqle.Message.ToString());
+                return false;
             }
             //catch block
             catch (Exception ex)
             {
                 MessageBox.Show(ex.Message.ToString());
+                return false;
             }
             finally
             {
-                // Runs on every path, including after a failure while the connection is open.
-                // Calling Close on a connection that is already closed has no effect.
+                // Runs on every path, including after a failure while the connection is open,
+                // when closing also rolls back what the transaction had not committed. Calling
+                // Close on a connection that is already closed has no effect.
                 con.Close();
             }
         }
@@ -884,7 +872,8 @@ namespace ESTIMATE_SOFTWARE
                 else
                 {
                     GETCURRBAL();
-                    IUBILL(); // INSERT MASTER
+                    // A save that failed keeps the screen as it is, so the estimate can be saved again.
+                    if (!IUBILL()) return; // INSERT MASTER
                     CUSTCHECK(); // CHECK CUSTOMER
                     GETRESET(); // RESET TO DEFAULT
                 }
@@ -1179,7 +1168,8 @@ namespace ESTIMATE_SOFTWARE
 
         private void txtPCKCHARGE_Leave(object sender, EventArgs e)
         {
-            if (string.IsNullOrEmpty(txtPCKCHARGE.Text.Trim()))
+            // A lone decimal point counts as empty.
+            if (string.IsNullOrEmpty(txtPCKCHARGE.Text.Trim()) || txtPCKCHARGE.Text.Trim() == ".")
             {
                 txtPCKCHARGE.Text = "0.00";
             }

@@ -82,6 +82,10 @@ namespace ESTIMATE_SOFTWARE.Tests
                 Assert.Equal("1120.00", C<TextBox>(f, "txtGROSSAMT").Text);
                 Assert.Equal("2", C<TextBox>(f, "txtSNO").Text);
                 Assert.Equal("", C<TextBox>(f, "txtPARTICULAR").Text);
+
+                // A lone decimal point in the packing charge counts as empty on leaving it.
+                Ui.Leave(C<TextBox>(f, "txtPCKCHARGE"), ".", C<TextBox>(f, "txtREMARK"));
+                Assert.Equal("0.00", C<TextBox>(f, "txtPCKCHARGE").Text);
             });
         }
 
@@ -192,6 +196,36 @@ namespace ESTIMATE_SOFTWARE.Tests
                 // The screen is reset for the next estimate.
                 Assert.Equal(0, Grid(f).Rows.Count);
                 Assert.Equal("", C<TextBox>(f, "txtCUSTNAME").Text);
+            });
+        }
+
+        [Fact]
+        public void ASaveThatFailsPartwayWritesNoPartOfTheBillAndKeepsTheScreen()
+        {
+            Ui.Run(() =>
+            {
+                // A remark longer than its column (250) fails the header after the lines went in.
+                var f = Ui.Open<ESTIMATE>();
+                string no = C<TextBox>(f, "txtORDERNO").Text;
+                Customer(f, Unique("GITA"));
+                AddLine(f, Unique("SILK"), "A1", "1", "10", "100", "GST 5%");
+                C<TextBox>(f, "txtREMARK").Text = new string('R', 260);
+                Assert.DoesNotContain("BILL SAVED SUCCESSFULLY", Assert.Single(Ui.Messages(() => C<Button>(f, "btnSAVE").PerformClick())));
+                Assert.Equal(0, Db.Query("select SNo from PCSNP_BILL where BillNo=@p0 and Session=@p1", no, Session).Rows.Count);
+                Assert.Equal(1, Grid(f).Rows.Count);
+
+                // An update that fails the same way keeps the estimate's old lines.
+                f = Ui.Open<ESTIMATE>();
+                no = C<TextBox>(f, "txtORDERNO").Text;
+                Customer(f, Unique("GITA"));
+                AddLine(f, Unique("SILK"), "A1", "1", "10", "100", "GST 5%");
+                Ui.Messages(() => C<Button>(f, "btnSAVE").PerformClick());
+                C<RadioButton>(f, "rbtnEORDER").Checked = true;
+                C<TextBox>(f, "txtORDERNO").Text = no;
+                AddLine(f, Unique("COTTON"), "B2", "1", "3", "200", "GST 18%");
+                C<TextBox>(f, "txtREMARK").Text = new string('R', 260);
+                Assert.DoesNotContain("BILL UPDATED SUCCESSFULLY", Assert.Single(Ui.Messages(() => C<Button>(f, "btnSAVE").PerformClick())));
+                Assert.Equal(1, Db.Query("select SNo from PCSNP_BILL where BillNo=@p0 and Session=@p1", no, Session).Rows.Count);
             });
         }
 
