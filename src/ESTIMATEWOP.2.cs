@@ -397,7 +397,8 @@ namespace ESTIMATE_SOFTWARE
 
         private void txtGROSSAMT_Leave(object sender, EventArgs e)
         {
-            if (string.IsNullOrEmpty(txtGROSSAMT.Text.Trim()))
+            // A lone decimal point, which the key filter lets through, counts as empty.
+            if (string.IsNullOrEmpty(txtGROSSAMT.Text.Trim()) || txtGROSSAMT.Text.Trim() == ".")
             {
                 txtGROSSAMT.Text = "0.00";
             }
@@ -477,8 +478,8 @@ namespace ESTIMATE_SOFTWARE
                     txtDNO.Focus();
                 }
             }
-            catch (SqlException s) { s.ToString(); }
-            catch (Exception es) { es.ToString(); }
+            catch (SqlException s) { MessageBox.Show(s.Message.ToString()); }
+            catch (Exception es) { MessageBox.Show(es.Message.ToString()); }
             finally { con.Close(); }
         }
         private void PROCESSORDER_FormClosed(object sender, FormClosedEventArgs e)
@@ -552,7 +553,8 @@ namespace ESTIMATE_SOFTWARE
         }
         private void txtPCKCHARGE_Leave(object sender, EventArgs e)
         {
-            if (string.IsNullOrEmpty(txtPCKCHARGE.Text.Trim()))
+            // A lone decimal point, which the key filter lets through, counts as empty.
+            if (string.IsNullOrEmpty(txtPCKCHARGE.Text.Trim()) || txtPCKCHARGE.Text.Trim() == ".")
             {
                 txtPCKCHARGE.Text = "0.00";
             }

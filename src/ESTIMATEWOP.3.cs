@@ -810,12 +810,12 @@ namespace ESTIMATE_SOFTWARE
         }
 
         /// <summary>
-        /// An empty or blank box becomes "0.00". Anything else is reformatted to two decimals.
-        /// Example: "12.5" becomes "12.50".
+        /// An empty or blank box, or a lone decimal point, becomes "0.00". Anything else is
+        /// reformatted to two decimals. Example: "12.5" becomes "12.50".
         /// </summary>
         private void txtTAXAMT_Leave(object sender, EventArgs e)
         {
-            if (string.IsNullOrEmpty(txtTAXAMT.Text.Trim()))
+            if (string.IsNullOrEmpty(txtTAXAMT.Text.Trim()) || txtTAXAMT.Text.Trim() == ".")
             {
                 txtTAXAMT.Text = "0.00";
                 return;
@@ -844,11 +844,12 @@ namespace ESTIMATE_SOFTWARE
         }
 
         /// <summary>
-        /// A blank box becomes "0.00", and any other value is shown with two decimals.
+        /// A blank box or a lone decimal point becomes "0.00", and any other value is shown with two
+        /// decimals.
         /// </summary>
         private void txtGST_Leave(object sender, EventArgs e)
         {
-            if (string.IsNullOrEmpty(txtGST.Text.Trim()))
+            if (string.IsNullOrEmpty(txtGST.Text.Trim()) || txtGST.Text.Trim() == ".")
             {
                 txtGST.Text = "0.00";
                 return;
@@ -895,7 +896,8 @@ namespace ESTIMATE_SOFTWARE
                     // the customer checked, the print made, the estimate deleted and the form
                     // reset. Each step catches its own errors, so the remaining steps still run.
                     GETCURRBAL();
-                    IUEBILL();
+                    // A print that could not be written keeps the screen as it is.
+                    if (!IUEBILL()) return;
                     CUSTCHECK();
                     GETEPRINT();
                     EDELETE();

@@ -381,9 +381,10 @@ namespace ESTIMATE_SOFTWARE
         /// <summary>
         /// Writes the estimate to the print tables only, for printing without saving: the
         /// settlement split as in IUBILL, one PCSNP_PRINTBILL row per grid row and one
-        /// PCSNP_PRINTBILLPRINT header. The reference number is kept; no series is taken.
+        /// PCSNP_PRINTBILLPRINT header. The reference number is kept; no series is taken. False
+        /// when the rows could not be written.
         /// </summary>
-        private void IUEBILL()
+        private bool IUEBILL()
         {
             try
             {
@@ -414,10 +415,14 @@ namespace ESTIMATE_SOFTWARE
 
                 if (rbtnCRORDER.Checked == true)
                 {
+                    // One transaction for the bill's statements: when one fails, closing the connection
+                    // rolls back the others, so no part of the bill is left behind.
+                    con.Open();
+                    SqlTransaction tran = con.BeginTransaction();
                     for (int ro = 0; ro < dgvORDER.Rows.Count; ro++)
                     {
                         cmd = new SqlCommand("insert into PCSNP_PRINTBILL(BillNo,SNo,Particular,DNO,Box,PCS,PreRate,LDiscPer,LDiscAmt,Rate,Total,TaxCode,TaxableAmt,GST,DiscPer,DiscAmt,ActRate,BillDate,BillTime,BillStatus,SettType,Session,Firm)" +
-                            "values(@BillNo,@SNo,@Particular,@DNO,@Box,@PCS,@PreRate,@LDiscPer,@LDiscAmt,@Rate,@Total,@TaxCode,@TaxableAmt,@GST,@DiscPer,@DiscAmt,@ActRate,@BillDate,@BillTime,@BillStatus,@SettType,@Session,@Firm)", con);
+                            "values(@BillNo,@SNo,@Particular,@DNO,@Box,@PCS,@PreRate,@LDiscPer,@LDiscAmt,@Rate,@Total,@TaxCode,@TaxableAmt,@GST,@DiscPer,@DiscAmt,@ActRate,@BillDate,@BillTime,@BillStatus,@SettType,@Session,@Firm)", con, tran);
                         cmd.Parameters.AddWithValue("@BillNo", txtORDERNO.Text.Trim());
                         cmd.Parameters.AddWithValue("@SNo", dgvORDER.Rows[ro].Cells[0].FormattedValue.ToString());
                         cmd.Parameters.AddWithValue("@Particular", dgvORDER.Rows[ro].Cells[1].FormattedValue.ToString());
@@ -441,12 +446,10 @@ namespace ESTIMATE_SOFTWARE
                         cmd.Parameters.AddWithValue("@SettType", "WOP");
                         cmd.Parameters.AddWithValue("@Session", session);
                         cmd.Parameters.AddWithValue("@Firm", firm);
-                        con.Open();
                         cmd.ExecuteNonQuery();
-                        con.Close();
                     }
                     cmd = new SqlCommand("insert into PCSNP_PRINTBILLPRINT(BillNo,CustomerName,Mobile_No,Address,Total_Amt,Tax_Amt,GST,PackingCharge,Misc,SettMode,Cash,Cheque,ChequeNo,CBCard,TransferAmt,Paytm,Credit,GRCredit,CurrBal,Remark,BillStatus,SettType,BillDate,BillTime,Session,Firm)" +
-                        "values(@BillNo,@CustomerName,@Mobile_No,@Address,@Total_Amt,@Tax_Amt,@GST,@PackingCharge,@Misc,@SettMode,@Cash,@Cheque,@ChequeNo,@CBCard,@TransferAmt,@Paytm,@Credit,@GRCredit,@CurrBal,@Remark,@BillStatus,@SettType,@BillDate,@BillTime,@Session,@Firm)", con);
+                        "values(@BillNo,@CustomerName,@Mobile_No,@Address,@Total_Amt,@Tax_Amt,@GST,@PackingCharge,@Misc,@SettMode,@Cash,@Cheque,@ChequeNo,@CBCard,@TransferAmt,@Paytm,@Credit,@GRCredit,@CurrBal,@Remark,@BillStatus,@SettType,@BillDate,@BillTime,@Session,@Firm)", con, tran);
                     cmd.Parameters.AddWithValue("@BillNo", txtORDERNO.Text.Trim());
                     cmd.Parameters.AddWithValue("@CustomerName", txtCUSTNAME.Text.Trim());
                     cmd.Parameters.AddWithValue("@Mobile_No", txtMOBILENO.Text.Trim());
@@ -473,18 +476,21 @@ namespace ESTIMATE_SOFTWARE
                     cmd.Parameters.AddWithValue("@BillTime", DateTime.Now.ToString("hh:mm:ss tt"));
                     cmd.Parameters.AddWithValue("@Session", session);
                     cmd.Parameters.AddWithValue("@Firm", firm);
-                    con.Open();
                     cmd.ExecuteNonQuery();
+                    tran.Commit();
                     con.Close();
                 }
+                return true;
             }
             catch (SqlException ex)
             {
                 MessageBox.Show(ex.Message.ToString());
+                return false;
             }
             catch (Exception ex)
             {
                 MessageBox.Show(ex.Message.ToString());
+                return false;
             }
             finally
             {
@@ -528,11 +534,11 @@ namespace ESTIMATE_SOFTWARE
             }
             catch (SqlException sqle)
             {
-                sqle.ToString();
+                MessageBox.Show(sqle.Message.ToString());
             }
             catch (Exception ex)
             {
-                ex.ToString();
+                MessageBox.Show(ex.Message.ToString());
             }
             finally
             {
@@ -563,11 +569,11 @@ namespace ESTIMATE_SOFTWARE
             }
             catch (SqlException ex)
             {
-                ex.ToString();
+                MessageBox.Show(ex.Message.ToString());
             }
             catch (Exception exce)
             {
-                exce.ToString();
+                MessageBox.Show(exce.Message.ToString());
             }
             finally
             {
@@ -608,7 +614,8 @@ namespace ESTIMATE_SOFTWARE
                 else
                 {
                     GETCURRBAL();
-                    IUBILL();
+                    // A save that failed keeps the screen as it is, so the estimate can be saved again.
+                    if (!IUBILL()) return;
                     CUSTCHECK();
                     GETPRINT();
                     GETRESET();
@@ -616,11 +623,11 @@ namespace ESTIMATE_SOFTWARE
             }
             catch (SqlException ex)
             {
-                ex.ToString();
+                MessageBox.Show(ex.Message.ToString());
             }
             catch (Exception ex)
             {
-                ex.ToString();
+                MessageBox.Show(ex.Message.ToString());
             }
             finally
             {

@@ -907,7 +907,7 @@ namespace ESTIMATE_SOFTWARE
 
         #endregion
 
-        private void IUBILL()
+        private bool IUBILL()
         {
             try
             {
@@ -1018,11 +1018,15 @@ namespace ESTIMATE_SOFTWARE
                 if (rbtnCRORDER.Checked == true)
                 {
                     GETCURRBILLSERIES();
+                    // One transaction for the bill's statements: when one fails, closing the connection
+                    // rolls back the others, so no part of the bill is left behind.
+                    con.Open();
+                    SqlTransaction tran = con.BeginTransaction();
                     for (int i = 0; i < dgvORDER.Rows.Count; i++)
                     {
                         //Insert Data
                         cmd = new SqlCommand("insert into PCSNP_BILL(BillNo,CustomerName,SNo,Particular,DNO,Box,PCS,PreRate,LDiscPer,LDiscAmt,Rate,Total,TaxCode,TaxableAmt,GST,DiscPer,DiscAmt,ActRate,BillDate,BillTime,BillStatus,SettType,Session,Firm)" +
-                     "values(@BillNo,@CustomerName,@SNo,@Particular,@DNO,@Box,@PCS,@PreRate,@LDiscPer,@LDiscAmt,@Rate,@Total,@TaxCode,@TaxableAmt,@GST,@DiscPer,@DiscAmt,@ActRate,@BillDate,@BillTime,@BillStatus,@SettType,@Session,@Firm)", con);
+                     "values(@BillNo,@CustomerName,@SNo,@Particular,@DNO,@Box,@PCS,@PreRate,@LDiscPer,@LDiscAmt,@Rate,@Total,@TaxCode,@TaxableAmt,@GST,@DiscPer,@DiscAmt,@ActRate,@BillDate,@BillTime,@BillStatus,@SettType,@Session,@Firm)", con, tran);
                         cmd.Parameters.AddWithValue("@BillNo", txtORDERNO.Text.Trim());
                         cmd.Parameters.AddWithValue("@CustomerName", txtCUSTNAME.Text.Trim());
                         cmd.Parameters.AddWithValue("@SNo", dgvORDER.Rows[i].Cells[0].FormattedValue.ToString());
@@ -1047,12 +1051,10 @@ namespace ESTIMATE_SOFTWARE
                         cmd.Parameters.AddWithValue("@SettType", "WOP");
                         cmd.Parameters.AddWithValue("@Session", session);
                         cmd.Parameters.AddWithValue("@Firm", firm);
-                        con.Open();
                         cmd.ExecuteNonQuery();
-                        con.Close();
                     }
                     cmd = new SqlCommand("insert into PCSNP_BILLPRINT(BillNo,CustomerName,Mobile_No,Address,Total_Amt,Tax_Amt,GST,PackingCharge,Misc,SettMode,Cash,Cheque,ChequeNo,CBCard,TransferAmt,Paytm,Credit,GRCredit,CurrBal,Remark,BillStatus,SettType,BillType,BillDate,BillTime,Session,Firm)" +
-                        "values(@BillNo,@CustomerName,@Mobile_No,@Address,@Total_Amt,@Tax_Amt,@GST,@PackingCharge,@Misc,@SettMode,@Cash,@Cheque,@ChequeNo,@CBCard,@TransferAmt,@Paytm,@Credit,@GRCredit,@CurrBal,@Remark,@BillStatus,@SettType,@BillType,@BillDate,@BillTime,@Session,@Firm)", con);
+                        "values(@BillNo,@CustomerName,@Mobile_No,@Address,@Total_Amt,@Tax_Amt,@GST,@PackingCharge,@Misc,@SettMode,@Cash,@Cheque,@ChequeNo,@CBCard,@TransferAmt,@Paytm,@Credit,@GRCredit,@CurrBal,@Remark,@BillStatus,@SettType,@BillType,@BillDate,@BillTime,@Session,@Firm)", con, tran);
                     cmd.Parameters.AddWithValue("@BillNo", txtORDERNO.Text.Trim());
                     cmd.Parameters.AddWithValue("@CustomerName", txtCUSTNAME.Text.Trim());
                     cmd.Parameters.AddWithValue("@Mobile_No", txtMOBILENO.Text.Trim());
@@ -1080,13 +1082,11 @@ namespace ESTIMATE_SOFTWARE
                     cmd.Parameters.AddWithValue("@BillTime", System.DateTime.Now.ToString("hh:mm:ss tt"));
                     cmd.Parameters.AddWithValue("@Session", session);
                     cmd.Parameters.AddWithValue("@Firm", firm);
-                    con.Open();
                     cmd.ExecuteNonQuery();
-                    con.Close();
                     if ((string.IsNullOrEmpty(cmbSMODE.Text.Trim())) || (getsettmode.Equals("G - CUSTOMER CREDIT", StringComparison.InvariantCultureIgnoreCase)) || (getsettmode.Equals("GR - GOODS RETURN", StringComparison.InvariantCultureIgnoreCase)))
                     {
                         //CREDIT Settlement
-                        cmd = new SqlCommand("insert into PCSNP_AR_CUSTSETTLEMENT(AR_ReceiptNo,PInvoiceNo,MobileNo,Cust_Name,Address,Settlement_Mode,Received_Date,Cash_Amt,CrCard_Amt,Cheque_Amt,Credit_Amt,GRCredit_Amt,Transfer_Amt,PAYTM,GST,BillType,Status,Type,DR,CR,Narration,Session,Firm)values(@AR_ReceiptNo,@PInvoiceNo,@MobileNo,@Cust_Name,@Address,@Settlement_Mode,@Received_Date,@Cash_Amt,@CrCard_Amt,@Cheque_Amt,@Credit_Amt,@GRCredit_Amt,@Transfer_Amt,@PAYTM,@GST,@BillType,@Status,@Type,@DR,@CR,@Narration,@Session,@Firm)", con);
+                        cmd = new SqlCommand("insert into PCSNP_AR_CUSTSETTLEMENT(AR_ReceiptNo,PInvoiceNo,MobileNo,Cust_Name,Address,Settlement_Mode,Received_Date,Cash_Amt,CrCard_Amt,Cheque_Amt,Credit_Amt,GRCredit_Amt,Transfer_Amt,PAYTM,GST,BillType,Status,Type,DR,CR,Narration,Session,Firm)values(@AR_ReceiptNo,@PInvoiceNo,@MobileNo,@Cust_Name,@Address,@Settlement_Mode,@Received_Date,@Cash_Amt,@CrCard_Amt,@Cheque_Amt,@Credit_Amt,@GRCredit_Amt,@Transfer_Amt,@PAYTM,@GST,@BillType,@Status,@Type,@DR,@CR,@Narration,@Session,@Firm)", con, tran);
                         cmd.Parameters.AddWithValue("@AR_ReceiptNo", txtORDERNO.Text.Trim());
                         cmd.Parameters.AddWithValue("@PInvoiceNo", txtORDERNO.Text.Trim());
                         cmd.Parameters.AddWithValue("@MobileNo", txtMOBILENO.Text.Trim());
@@ -1110,22 +1110,18 @@ namespace ESTIMATE_SOFTWARE
                         cmd.Parameters.AddWithValue("@Narration", txtREMARK.Text.Trim());
                         cmd.Parameters.AddWithValue("@Session", session);
                         cmd.Parameters.AddWithValue("@Firm", firm);
-                        con.Open();
                         cmd.ExecuteNonQuery();
-                        con.Close();
                     }
                     //RECEIPT SERIES
-                    cmd = new SqlCommand("GETRECEIPTSERIES", con);
+                    cmd = new SqlCommand("GETRECEIPTSERIES", con, tran);
                     cmd.CommandType = CommandType.StoredProcedure;
                     cmd.Parameters.AddWithValue("@Transaction_Description", "Receipt");
                     cmd.Parameters.AddWithValue("@Session", session);
                     cmd.Parameters.Add("@CurrSeries", SqlDbType.VarChar, 30);
                     cmd.Parameters["@CurrSeries"].Direction = ParameterDirection.Output;
-                    con.Open();
                     cmd.ExecuteNonQuery();
-                    con.Close();
                     prefno = cmd.Parameters["@CurrSeries"].Value.ToString();
-                    cmd = new SqlCommand("insert into PCSNP_DAYBOOK_MANAGEMENT(Date,DayBook_Type,Reference_No,Settlement_Mode,DayBook_Head,Cash,CBCard,Cheque,Credit,GRCredit,Transfer_Amt,PAYTM,TaxableAmt,Tax,Amount,Pay_Amount,BillType,Status,Narration,Session,Firm)values(@Date,@DayBook_Type,@Reference_No,@Settlement_Mode,@DayBook_Head,@Cash,@CBCard,@Cheque,@Credit,@GRCredit,@Transfer_Amt,@PAYTM,@TaxableAmt,@Tax,@Amount,@Pay_Amount,@BillType,@Status,@Narration,@Session,@Firm)", con);
+                    cmd = new SqlCommand("insert into PCSNP_DAYBOOK_MANAGEMENT(Date,DayBook_Type,Reference_No,Settlement_Mode,DayBook_Head,Cash,CBCard,Cheque,Credit,GRCredit,Transfer_Amt,PAYTM,TaxableAmt,Tax,Amount,Pay_Amount,BillType,Status,Narration,Session,Firm)values(@Date,@DayBook_Type,@Reference_No,@Settlement_Mode,@DayBook_Head,@Cash,@CBCard,@Cheque,@Credit,@GRCredit,@Transfer_Amt,@PAYTM,@TaxableAmt,@Tax,@Amount,@Pay_Amount,@BillType,@Status,@Narration,@Session,@Firm)", con, tran);
                     cmd.Parameters.AddWithValue("@Date", Convert.ToDateTime(estimateDATE.Text));
                     cmd.Parameters.AddWithValue("@DayBook_Type", "Receipt");
                     cmd.Parameters.AddWithValue("@Reference_No", prefno);
@@ -1147,8 +1143,8 @@ namespace ESTIMATE_SOFTWARE
                     cmd.Parameters.AddWithValue("@Narration", txtORDERNO.Text.Trim());
                     cmd.Parameters.AddWithValue("@Session", session);
                     cmd.Parameters.AddWithValue("@Firm", firm);
-                    con.Open();
                     cmd.ExecuteNonQuery();
+                    tran.Commit();
                     con.Close();
                     GETCURRRECEIPTSERIES();
                     MessageBox.Show("BILL SAVED SUCCESSFULLY");
@@ -1166,19 +1162,21 @@ namespace ESTIMATE_SOFTWARE
                     con.Close();
                     if (rowExists == true)
                     {
+                        // One transaction for the bill's statements: when one fails, closing the connection
+                        // rolls back the others, so no part of the bill is left behind.
+                        con.Open();
+                        SqlTransaction tran = con.BeginTransaction();
                         //DELETE BILLNO PRODUCTS
                         String sqldelete = "delete from PCSNP_BILL where BillNo=@BillNo and Session=@Session";
-                        cmd = new SqlCommand(sqldelete, con);
+                        cmd = new SqlCommand(sqldelete, con, tran);
                         cmd.Parameters.AddWithValue("@BillNo", txtORDERNO.Text.Trim());
                         cmd.Parameters.AddWithValue("@Session", session);
-                        con.Open();
                         cmd.ExecuteNonQuery();
-                        con.Close();
                         for (int i = 0; i < dgvORDER.Rows.Count; i++)
                         {
                             //Insert Data
                             cmd = new SqlCommand("insert into PCSNP_BILL(BillNo,CustomerName,SNo,Particular,DNO,Box,PCS,PreRate,LDiscPer,LDiscAmt,Rate,Total,TaxCode,TaxableAmt,GST,DiscPer,DiscAmt,ActRate,BillDate,BillTime,BillStatus,SettType,Session,Firm)" +
-                         "values(@BillNo,@CustomerName,@SNo,@Particular,@DNO,@Box,@PCS,@PreRate,@LDiscPer,@LDiscAmt,@Rate,@Total,@TaxCode,@TaxableAmt,@GST,@DiscPer,@DiscAmt,@ActRate,@BillDate,@BillTime,@BillStatus,@SettType,@Session,@Firm)", con);
+                         "values(@BillNo,@CustomerName,@SNo,@Particular,@DNO,@Box,@PCS,@PreRate,@LDiscPer,@LDiscAmt,@Rate,@Total,@TaxCode,@TaxableAmt,@GST,@DiscPer,@DiscAmt,@ActRate,@BillDate,@BillTime,@BillStatus,@SettType,@Session,@Firm)", con, tran);
                             cmd.Parameters.AddWithValue("@BillNo", txtORDERNO.Text.Trim());
                             cmd.Parameters.AddWithValue("@CustomerName", txtCUSTNAME.Text.Trim());
                             cmd.Parameters.AddWithValue("@SNo", dgvORDER.Rows[i].Cells[0].FormattedValue.ToString());
@@ -1203,13 +1201,11 @@ namespace ESTIMATE_SOFTWARE
                             cmd.Parameters.AddWithValue("@SettType", "WOP");
                             cmd.Parameters.AddWithValue("@Session", session);
                             cmd.Parameters.AddWithValue("@Firm", firm);
-                            con.Open();
                             cmd.ExecuteNonQuery();
-                            con.Close();
                         }
                         //UPDATE BILLPRINT
                         String sqlupdate = "update PCSNP_BILLPRINT set CustomerName=@CustomerName,Mobile_No=@Mobile_No,Address=@Address,Total_Amt=@Total_Amt,Tax_Amt=@Tax_Amt,GST=@GST,PackingCharge=@PackingCharge,Misc=@Misc,SettMode=@SettMode,Cash=@Cash,Cheque=@Cheque,ChequeNo=@ChequeNo,CBCard=@CBCard,TransferAmt=@TransferAmt,Paytm=@Paytm,Credit=@Credit,GRCredit=@GRCredit,ModCurrBal=@ModCurrBal,Remark=@Remark,BillStatus=@BillStatus,BillType=@BillType,BillDate=@BillDate,BillModifyDate=@BillModifyDate,BillModifyTime=@BillModifyTime where BillNo=@BillNo and Session=@Session and Firm=@Firm";
-                        cmd = new SqlCommand(sqlupdate, con);
+                        cmd = new SqlCommand(sqlupdate, con, tran);
                         cmd.Parameters.AddWithValue("@BillNo", txtORDERNO.Text.Trim());
                         cmd.Parameters.AddWithValue("@CustomerName", txtCUSTNAME.Text.Trim());
                         cmd.Parameters.AddWithValue("@Mobile_No", txtMOBILENO.Text.Trim());
@@ -1237,11 +1233,9 @@ namespace ESTIMATE_SOFTWARE
                         cmd.Parameters.AddWithValue("@BillModifyTime", System.DateTime.Now.ToString("hh:mm:ss tt"));
                         cmd.Parameters.AddWithValue("@Session", session);
                         cmd.Parameters.AddWithValue("@Firm", firm);
-                        con.Open();
                         cmd.ExecuteNonQuery();
-                        con.Close();
                         String sqlupdate2 = "update PCSNP_DAYBOOK_MANAGEMENT set Date=@Date,DayBook_Type=@DayBook_Type,Settlement_Mode=@Settlement_Mode,DayBook_Head=@DayBook_Head,Cash=@Cash,CBCard=@CBCard,Cheque=@Cheque,Credit=@Credit,GRCredit=@GRCredit,Transfer_Amt=@Transfer_Amt,PAYTM=@PAYTM,TaxableAmt=@TaxableAmt,Tax=@Tax,Amount=@Amount,Pay_Amount=@Pay_Amount,BillType=@BillType,Status=@Status where Narration=@Narration and Session=@Session and Firm=@Firm";
-                        cmd = new SqlCommand(sqlupdate2, con);
+                        cmd = new SqlCommand(sqlupdate2, con, tran);
                         cmd.Parameters.AddWithValue("@Date", Convert.ToDateTime(estimateDATE.Text));
                         cmd.Parameters.AddWithValue("@DayBook_Type", "Receipt");
                         cmd.Parameters.AddWithValue("@Settlement_Mode", settmode);
@@ -1262,25 +1256,22 @@ namespace ESTIMATE_SOFTWARE
                         cmd.Parameters.AddWithValue("@Narration", txtORDERNO.Text.Trim());
                         cmd.Parameters.AddWithValue("@Session", session);
                         cmd.Parameters.AddWithValue("@Firm", firm);
-                        con.Open();
                         cmd.ExecuteNonQuery();
-                        con.Close();
                         //MODIFY CREDIT SETTLEMENT
                         if ((getsettmode.Equals("G - CUSTOMER CREDIT", StringComparison.InvariantCultureIgnoreCase)) || (getsettmode.Equals("GR - GOODS RETURN", StringComparison.InvariantCultureIgnoreCase)) || (string.IsNullOrEmpty(cmbSMODE.Text.Trim())))
                         {
-                            con.Open();
                             string sqlselect1 = "select AR_ReceiptNo from PCSNP_AR_CUSTSETTLEMENT where AR_ReceiptNo=@AR_ReceiptNo and Session=@Session and Firm=@Firm";
-                            cmd = new SqlCommand(sqlselect1, con);
+                            cmd = new SqlCommand(sqlselect1, con, tran);
                             cmd.Parameters.AddWithValue("@AR_ReceiptNo", txtORDERNO.Text.Trim());
                             cmd.Parameters.AddWithValue("@Session", session);
                             cmd.Parameters.AddWithValue("@Firm", firm);
                             SqlDataReader reader1 = cmd.ExecuteReader();
                             Boolean rowExists1 = reader1 != null && reader1.HasRows;
-                            con.Close();
+                            reader1.Close();
                             if (rowExists1 == true)
                             {
                                 string sqlupdate1 = "update PCSNP_AR_CUSTSETTLEMENT set Status=@Status,MobileNo=@MobileNo,Cust_Name=@Cust_Name,Address=@Address,Settlement_Mode=@Settlement_Mode,Received_Date=@Received_Date,Cash_Amt=@Cash_Amt,CrCard_Amt=@CrCard_Amt,Cheque_Amt=@Cheque_Amt,Credit_Amt=@Credit_Amt,GRCredit_Amt=@GRCredit_Amt,Transfer_Amt=@Transfer_Amt, PAYTM=@PAYTM, DR=@DR,CR=@CR,BillType=@BillType,Narration=@Narration where AR_ReceiptNo=@AR_ReceiptNo and Session=@Session and Firm=@Firm";
-                                cmd = new SqlCommand(sqlupdate1, con);
+                                cmd = new SqlCommand(sqlupdate1, con, tran);
                                 cmd.Parameters.AddWithValue("@Status", cmbESTATUS.Text.Trim());
                                 cmd.Parameters.AddWithValue("@MobileNo", txtMOBILENO.Text.Trim());
                                 cmd.Parameters.AddWithValue("@Cust_Name", txtCUSTNAME.Text.Trim());
@@ -1301,13 +1292,11 @@ namespace ESTIMATE_SOFTWARE
                                 cmd.Parameters.AddWithValue("@AR_ReceiptNo", txtORDERNO.Text.Trim());
                                 cmd.Parameters.AddWithValue("@Session", session);
                                 cmd.Parameters.AddWithValue("@Firm", firm);
-                                con.Open();
                                 cmd.ExecuteNonQuery();
-                                con.Close();
                             }
                             else
                             {
-                                cmd = new SqlCommand("insert into PCSNP_AR_CUSTSETTLEMENT(AR_ReceiptNo,PInvoiceNo,MobileNo,Cust_Name,Address,Settlement_Mode,Received_Date,Cash_Amt,CrCard_Amt,Cheque_Amt,Credit_Amt,GRCredit_Amt,Transfer_Amt,PAYTM,GST,BillType,Status,Type,DR,CR,Narration,Session,Firm)values(@AR_ReceiptNo,@PInvoiceNo,@MobileNo,@Cust_Name,@Address,@Settlement_Mode,@Received_Date,@Cash_Amt,@CrCard_Amt,@Cheque_Amt,@Credit_Amt,@GRCredit_Amt,@Transfer_Amt,@PAYTM,@GST,@BillType,@Status,@Type,@DR,@CR,@Narration,@Session,@Firm)", con);
+                                cmd = new SqlCommand("insert into PCSNP_AR_CUSTSETTLEMENT(AR_ReceiptNo,PInvoiceNo,MobileNo,Cust_Name,Address,Settlement_Mode,Received_Date,Cash_Amt,CrCard_Amt,Cheque_Amt,Credit_Amt,GRCredit_Amt,Transfer_Amt,PAYTM,GST,BillType,Status,Type,DR,CR,Narration,Session,Firm)values(@AR_ReceiptNo,@PInvoiceNo,@MobileNo,@Cust_Name,@Address,@Settlement_Mode,@Received_Date,@Cash_Amt,@CrCard_Amt,@Cheque_Amt,@Credit_Amt,@GRCredit_Amt,@Transfer_Amt,@PAYTM,@GST,@BillType,@Status,@Type,@DR,@CR,@Narration,@Session,@Firm)", con, tran);
                                 cmd.Parameters.AddWithValue("@AR_ReceiptNo", txtORDERNO.Text.Trim());
                                 cmd.Parameters.AddWithValue("@PInvoiceNo", txtORDERNO.Text.Trim());
                                 cmd.Parameters.AddWithValue("@MobileNo", txtMOBILENO.Text.Trim());
@@ -1331,35 +1320,32 @@ namespace ESTIMATE_SOFTWARE
                                 cmd.Parameters.AddWithValue("@Narration", txtREMARK.Text.Trim());
                                 cmd.Parameters.AddWithValue("@Session", session);
                                 cmd.Parameters.AddWithValue("@Firm", firm);
-                                con.Open();
                                 cmd.ExecuteNonQuery();
-                                con.Close();
                             }
                         }
                         else
                         {
                             //DELETE FROM CREDIT SETTLEMENT
-                            con.Open();
                             string sqlselect1 = "select AR_ReceiptNo from PCSNP_AR_CUSTSETTLEMENT where AR_ReceiptNo=@AR_ReceiptNo and Session=@Session and Firm=@Firm";
-                            cmd = new SqlCommand(sqlselect1, con);
+                            cmd = new SqlCommand(sqlselect1, con, tran);
                             cmd.Parameters.AddWithValue("@AR_ReceiptNo", txtORDERNO.Text.Trim());
                             cmd.Parameters.AddWithValue("@Session", session);
                             cmd.Parameters.AddWithValue("@Firm", firm);
                             SqlDataReader reader2 = cmd.ExecuteReader();
                             Boolean rowExists2 = reader2 != null && reader2.HasRows;
-                            con.Close();
+                            reader2.Close();
                             if (rowExists2 == true)
                             {
                                 string sqldelete1 = "delete from  PCSNP_AR_CUSTSETTLEMENT where AR_ReceiptNo=@AR_ReceiptNo and Session=@Session and Firm=@Firm";
-                                cmd = new SqlCommand(sqldelete1, con);
+                                cmd = new SqlCommand(sqldelete1, con, tran);
                                 cmd.Parameters.AddWithValue("@AR_ReceiptNo", txtORDERNO.Text.Trim());
                                 cmd.Parameters.AddWithValue("@Session", session);
                                 cmd.Parameters.AddWithValue("@Firm", firm);
-                                con.Open();
                                 cmd.ExecuteNonQuery();
-                                con.Close();
                             }
                         }
+                        tran.Commit();
+                        con.Close();
                         MessageBox.Show("BILL UPDATED SUCCESSFULLY");
                     }
                     else
@@ -1368,14 +1354,17 @@ namespace ESTIMATE_SOFTWARE
                         MessageBox.Show("BILL NO. DOESN'T EXIST");
                     }
                 }
+                return true;
             }
             catch (SqlException se)
             {
                 MessageBox.Show(se.Message.ToString());
+                return false;
             }
             catch (Exception se)
             {
                 MessageBox.Show(se.Message.ToString());
+                return false;
             }
             finally
             {

@@ -106,9 +106,6 @@ namespace ESTIMATE_SOFTWARE
                     File.Delete(path + REPLACEPATTERN.GetReplaceValue(txtORDERNO.Text.Trim() + "-" + Convert.ToDateTime(estimateDATE.Text).ToString("dd MMMM yyyy")) + ".pdf");
                 }
 
-                rd.Close();
-                rd.Dispose();
-
             }
             catch (SqlException sqle)
             {
@@ -121,6 +118,13 @@ namespace ESTIMATE_SOFTWARE
             }
             finally
             {
+                // The report is closed even when the export or the send failed.
+                if (rd != null)
+                {
+                    rd.Close();
+                    rd.Dispose();
+                    rd = null;
+                }
                 // The adapters open and close the shared connection on their own. This makes sure
                 // it is closed even after a failure.
                 con.Close();
@@ -168,13 +172,11 @@ namespace ESTIMATE_SOFTWARE
             }
             catch (SqlException sqle)
             {
-                // Errors here are discarded with no message, so a failed print shows nothing to
-                // the user.
-                sqle.ToString();
+                MessageBox.Show(sqle.Message.ToString());
             }
             catch (Exception ex)
             {
-                ex.ToString();
+                MessageBox.Show(ex.Message.ToString());
 
             }
             finally
@@ -433,7 +435,8 @@ namespace ESTIMATE_SOFTWARE
                     // the database, so it must follow IUBILL. GETRESET comes last because the send
                     // reads the order number, date, mobile and name from the form.
                     GETCURRBAL();
-                    IUBILL();
+                    // A save that failed keeps the screen as it is and sends nothing.
+                    if (!IUBILL()) return;
                     CUSTCHECK();
                     SENDMESSAGE();
                     if (waestimate.Equals("Y"))

@@ -69,6 +69,13 @@ namespace ESTIMATE_SOFTWARE.Tests
                 Assert.Equal("44.90", C<TextBox>(f, "txtGST").Text);
                 Assert.Equal("474.90", C<TextBox>(f, "txtGROSSAMT").Text);
                 Assert.Equal("3", C<TextBox>(f, "txtSNO").Text);
+
+                // A lone decimal point typed into an amount box counts as empty on leaving it.
+                foreach (string box in new[] { "txtTAXAMT", "txtGST", "txtPCKCHARGE", "txtGROSSAMT" })
+                {
+                    Ui.Leave(C<TextBox>(f, box), ".", C<TextBox>(f, "txtREMARK"));
+                    Assert.Equal("0.00", C<TextBox>(f, box).Text);
+                }
             });
         }
 
@@ -219,6 +226,41 @@ namespace ESTIMATE_SOFTWARE.Tests
                 Assert.Equal(0, Convert.ToInt32(Db.Scalar("select count(*) from PCSNP_BILLPRINT where BillNo=@p0 and Session='2026-2027'", billno)));
                 Assert.Equal(net, Series("ESTIMATE NET"));
                 Assert.Equal(0, Grid(f).Rows.Count);
+
+                // A print whose header cannot be written leaves no print rows and keeps the lines.
+                C<TextBox>(f, "txtCUSTNAME").Text = Customer();
+                Line(f, "CAP", "1", "100", "", "GST 5%");
+                C<TextBox>(f, "txtREMARK").Text = new string('R', 260);
+                Assert.Single(Ui.Messages(() => C<Button>(f, "btnPRINT").PerformClick()));
+                Assert.Single(Ui.OpenForms("ESTIMATEPRINT"));
+                Assert.Equal(0, Convert.ToInt32(Db.Scalar("select count(*) from PCSNP_PRINTBILL where BillNo=@p0", billno)));
+                Assert.Equal(1, Grid(f).Rows.Count);
+            });
+        }
+
+        [Fact]
+        public void ASaveThatFailsPartwayWritesNoPartOfTheBillAndKeepsTheScreen()
+        {
+            Ui.Run(() =>
+            {
+                // A remark longer than its column (250) fails the header after the lines went in.
+                var f = NewEstimate(Customer(), "CASH");
+                string billno = C<TextBox>(f, "txtORDERNO").Text;
+                C<TextBox>(f, "txtREMARK").Text = new string('R', 260);
+                Assert.DoesNotContain("BILL SAVED SUCCESSFULLY", Assert.Single(Ui.Messages(() => C<Button>(f, "btnSAVE").PerformClick())));
+                Assert.Equal(0, Convert.ToInt32(Db.Scalar("select count(*) from PCSNP_BILL where BillNo=@p0 and Session='2026-2027'", billno)));
+                Assert.Equal(2, Grid(f).Rows.Count);
+
+                // An update that fails the same way keeps the estimate's old lines.
+                f = NewEstimate(Customer(), "CASH");
+                billno = C<TextBox>(f, "txtORDERNO").Text;
+                Ui.Messages(() => C<Button>(f, "btnSAVE").PerformClick());
+                C<RadioButton>(f, "rbtnEORDER").Checked = true;
+                C<TextBox>(f, "txtORDERNO").Text = billno;
+                Ui.Messages(() => Ui.DoubleClick(Grid(f), 0), DialogResult.No);
+                C<TextBox>(f, "txtREMARK").Text = new string('R', 260);
+                Assert.DoesNotContain("BILL UPDATED SUCCESSFULLY", Assert.Single(Ui.Messages(() => C<Button>(f, "btnSAVE").PerformClick())));
+                Assert.Equal(2, Convert.ToInt32(Db.Scalar("select count(*) from PCSNP_BILL where BillNo=@p0 and Session='2026-2027'", billno)));
             });
         }
 
