@@ -1188,7 +1188,7 @@ namespace ESTIMATE_SOFTWARE
         {
             try
             {
-                if (string.IsNullOrEmpty(txtMISCELLANEOUS.Text.Trim()))
+                if (string.IsNullOrEmpty(txtMISCELLANEOUS.Text.Trim()) || txtMISCELLANEOUS.Text.Trim() == ".")
                 {
                     txtMISCELLANEOUS.Text = "0.00";
                 }
@@ -1196,9 +1196,14 @@ namespace ESTIMATE_SOFTWARE
                 {
                     txtMISCELLANEOUS.Text = Convert.ToDouble(txtMISCELLANEOUS.Text.Trim()).ToString("0.00");
                 }
-                txtPCKCHARGE.Text = (Convert.ToDouble(txtPCKCHARGE.Text.Trim()) - ((Convert.ToDouble(txtPCKCHARGE.Text.Trim()) * ovadisc) / 100)).ToString("0.00");
-                txtGST.Text = (Convert.ToDouble(txtGST.Text.Trim()) - ((Convert.ToDouble(txtGST.Text.Trim()) * ovadisc) / 100)).ToString("0.00");
-                txtMISCELLANEOUS.Text = (Convert.ToDouble(txtMISCELLANEOUS.Text.Trim()) - ((Convert.ToDouble(txtMISCELLANEOUS.Text.Trim()) * ovadisc) / 100)).ToString("0.00");
+                // A box that still shows what the last leave wrote is already discounted, so
+                // leaving the field again does not take the discount twice.
+                if (txtPCKCHARGE.Text != discpck) txtPCKCHARGE.Text = (Convert.ToDouble(txtPCKCHARGE.Text.Trim()) - ((Convert.ToDouble(txtPCKCHARGE.Text.Trim()) * ovadisc) / 100)).ToString("0.00");
+                if (txtGST.Text != discgst) txtGST.Text = (Convert.ToDouble(txtGST.Text.Trim()) - ((Convert.ToDouble(txtGST.Text.Trim()) * ovadisc) / 100)).ToString("0.00");
+                if (txtMISCELLANEOUS.Text != discmisc) txtMISCELLANEOUS.Text = (Convert.ToDouble(txtMISCELLANEOUS.Text.Trim()) - ((Convert.ToDouble(txtMISCELLANEOUS.Text.Trim()) * ovadisc) / 100)).ToString("0.00");
+                discpck = txtPCKCHARGE.Text;
+                discgst = txtGST.Text;
+                discmisc = txtMISCELLANEOUS.Text;
                 txtGROSSAMT.Text = ((Convert.ToDouble(txtTAXAMT.Text.Trim()) + Convert.ToDouble(txtPCKCHARGE.Text.Trim()) + Convert.ToDouble(txtGST.Text.Trim())) - Convert.ToDouble(txtMISCELLANEOUS.Text.Trim())).ToString("0.00");
             }
             catch (Exception ex)

@@ -903,6 +903,8 @@ namespace ESTIMATE_SOFTWARE
         private string firm;
         private string date;
         private double ovadisc;
+        // packing, GST and miscellaneous as the miscellaneous box's Leave last wrote them, discounted
+        private string discpck, discgst, discmisc;
         private int index = -1;
         private int rowindex = -1;
         private int row;

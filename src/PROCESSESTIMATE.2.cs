@@ -271,8 +271,8 @@ namespace ESTIMATE_SOFTWARE
                 else
                 {
                     // The master record is written first. IUBILL reports its own errors and does not
-                    // throw, so the customer check and the reset run even after a failed save.
-                    IUBILL(); // INSERT MASTER
+                    // throw; a save that failed keeps the screen as it is and sends nothing.
+                    if (!IUBILL()) return; // INSERT MASTER
                     CUSTCHECK(); // CHECK CUSTOMER
                     SENDMESSAGE(); // SEND SMS
 

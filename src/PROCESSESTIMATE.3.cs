@@ -29,7 +29,7 @@ namespace ESTIMATE_SOFTWARE
     public partial class PROCESSESTIMATE : Form
     {
         #region DECLARATION
-        void IUBILL()
+        bool IUBILL()
         {
             try
             {
@@ -114,13 +114,17 @@ namespace ESTIMATE_SOFTWARE
                     // Called before the inserts. The bill is then stored under txtORDERNO, so the
                     // bill number on screen must already be set by this point.
                     GETCURRBILLSERIES();
+                    // One transaction for the bill's statements: when one fails, closing the connection
+                    // rolls back the others, so no part of the bill is left behind.
+                    con.Open();
+                    SqlTransaction tran = con.BeginTransaction();
                     for (int i = 0; i < dgvORDER.Rows.Count; i++)
                     {
                         // One PCSNP_BILL row is written per grid row. Cells are read by position 0
                         // to 11, so reordering the grid columns changes which column each value
                         // lands in.
                         string query = "insert into PCSNP_BILL(BillNo,CustomerName,SNo,DNO,Box,PCS,Rate,Total,TaxCode,TaxableAmt,GST,DiscPer,DiscAmt,ActRate,BillDate,BillTime,BillStatus,SettType,Session,Firm)values(@BillNo,@CustomerName,@SNo,@DNO,@Box,@PCS,@Rate,@Total,@TaxCode,@TaxableAmt,@GST,@DiscPer,@DiscAmt,@ActRate,@BillDate,@BillTime,@BillStatus,@SettType,@Session,@Firm)";
-                        cmd = new SqlCommand(query, con);
+                        cmd = new SqlCommand(query, con, tran);
                         cmd.Parameters.AddWithValue("@BillNo", txtORDERNO.Text.Trim());
                         cmd.Parameters.AddWithValue("@CustomerName", txtCUSTNAME.Text.Trim());
                         cmd.Parameters.AddWithValue("@SNo", dgvORDER.Rows[i].Cells[0].FormattedValue.ToString());
@@ -146,17 +150,12 @@ namespace ESTIMATE_SOFTWARE
                         cmd.Parameters.AddWithValue("@SettType", "WOP");
                         cmd.Parameters.AddWithValue("@Session", session);
                         cmd.Parameters.AddWithValue("@Firm", firm);
-                        // Each statement opens and closes the connection on its own, with no
-                        // shared transaction. If a later step fails, the rows already written stay
-                        // in the tables.
-                        con.Open();
                         cmd.ExecuteNonQuery();
-                        con.Close();
                     }
                     // The header row holds the totals and the per-mode split. ChequeNo is always
                     // written empty here.
                     string query2 = "insert into PCSNP_BILLPRINT(BillNo,CustomerName,Mobile_No,Address,Total_Amt,Tax_Amt,GST,PackingCharge,Misc,SettMode,Cash,Cheque,ChequeNo,CBCard,TransferAmt,Paytm,Credit,Remark,BillStatus,SettType,BillType,BillDate,BillTime,Session,Firm)values(@BillNo,@CustomerName,@Mobile_No,@Address,@Total_Amt,@Tax_Amt,@GST,@PackingCharge,@Misc,@SettMode,@Cash,@Cheque,@ChequeNo,@CBCard,@TransferAmt,@Paytm,@Credit,@Remark,@BillStatus,@SettType,@BillType,@BillDate,@BillTime,@Session,@Firm)";
-                    cmd = new SqlCommand(query2, con);
+                    cmd = new SqlCommand(query2, con, tran);
                     cmd.Parameters.AddWithValue("@BillNo", txtORDERNO.Text.Trim());
                     cmd.Parameters.AddWithValue("@CustomerName", txtCUSTNAME.Text.Trim());
                     cmd.Parameters.AddWithValue("@Mobile_No", txtMOBILENO.Text.Trim());
@@ -182,9 +181,7 @@ namespace ESTIMATE_SOFTWARE
                     cmd.Parameters.AddWithValue("@BillTime", DateTime.Now.ToString("hh:mm:ss tt"));
                     cmd.Parameters.AddWithValue("@Session", session);
                     cmd.Parameters.AddWithValue("@Firm", firm);
-                    con.Open();
                     cmd.ExecuteNonQuery();
-                    con.Close();
                     // A customer-credit entry is written only when the mode box is empty or the
                     // looked-up code is "G - CUSTOMER CREDIT". Other modes leave the AR settlement
                     // table untouched for a new bill.
@@ -193,7 +190,7 @@ namespace ESTIMATE_SOFTWARE
                         // AR_ReceiptNo and PInvoiceNo both take the bill number. The edit path
                         // depends on this when it looks up and updates the entry by bill number.
                         string query3 = "insert into PCSNP_AR_CUSTSETTLEMENT(AR_ReceiptNo,PInvoiceNo,MobileNo,Cust_Name,Settlement_Mode,Received_Date,Cash_Amt,CrCard_Amt,Cheque_Amt,Credit_Amt,Transfer_Amt,PAYTM,GST,BillType,Status,Type,DR,CR,Session,Firm)values(@AR_ReceiptNo,@PInvoiceNo,@MobileNo,@Cust_Name,@Settlement_Mode,@Received_Date,@Cash_Amt,@CrCard_Amt,@Cheque_Amt,@Credit_Amt,@Transfer_Amt,@PAYTM,@GST,@BillType,@Status,@Type,@DR,@CR,@Session,@Firm)";
-                        cmd = new SqlCommand(query3, con);
+                        cmd = new SqlCommand(query3, con, tran);
                         cmd.Parameters.AddWithValue("@AR_ReceiptNo", txtORDERNO.Text.Trim());
                         cmd.Parameters.AddWithValue("@PInvoiceNo", txtORDERNO.Text.Trim());
                         cmd.Parameters.AddWithValue("@MobileNo", txtMOBILENO.Text.Trim());
@@ -218,27 +215,23 @@ namespace ESTIMATE_SOFTWARE
                         // credit bill gives DR 1234.50 and CR 0, because ToString() here has no
                         // "0.00" format.
                         cmd.Parameters.AddWithValue("@CR", (Convert.ToDouble(cashpayment) + Convert.ToDouble(ccredit) + Convert.ToDouble(cheque) + Convert.ToDouble(tranamt) + Convert.ToDouble(paytm)).ToString());
-                        con.Open();
                         cmd.ExecuteNonQuery();
-                        con.Close();
                     }
                     // The stored procedure returns the next receipt number through an output
                     // parameter of up to 30 characters. That value is read after ExecuteNonQuery,
                     // once the procedure has filled it.
-                    cmd = new SqlCommand("GETRECEIPTSERIES", con);
+                    cmd = new SqlCommand("GETRECEIPTSERIES", con, tran);
                     cmd.CommandType = CommandType.StoredProcedure;
                     cmd.Parameters.AddWithValue("@Transaction_Description", "Receipt");
                     cmd.Parameters.AddWithValue("@Session", session);
                     cmd.Parameters.Add("@CurrSeries", SqlDbType.VarChar, 30);
                     cmd.Parameters["@CurrSeries"].Direction = ParameterDirection.Output;
-                    con.Open();
                     cmd.ExecuteNonQuery();
-                    con.Close();
                     prefno = cmd.Parameters["@CurrSeries"].Value.ToString();
                     // The day-book receipt records the same split as the bill header. Amount is
                     // the full settled value and Pay_Amount is always "0.00" for a receipt.
                     string query5 = "insert into PCSNP_DAYBOOK_MANAGEMENT(Date,DayBook_Type,Reference_No,Settlement_Mode,DayBook_Head,Cash,CBCard,Cheque,Credit,Transfer_Amt,PAYTM,TaxableAmt,Tax,Amount,Pay_Amount,BillType,Status,Narration,Session,Firm)values(@Date,@DayBook_Type,@Reference_No,@Settlement_Mode,@DayBook_Head,@Cash,@CBCard,@Cheque,@Credit,@Transfer_Amt,@PAYTM,@TaxableAmt,@Tax,@Amount,@Pay_Amount,@BillType,@Status,@Narration,@Session,@Firm)";
-                    cmd = new SqlCommand(query5, con);
+                    cmd = new SqlCommand(query5, con, tran);
                     cmd.Parameters.AddWithValue("@Date", Convert.ToDateTime(date));
                     cmd.Parameters.AddWithValue("@DayBook_Type", "Receipt");
                     cmd.Parameters.AddWithValue("@Reference_No", prefno);
@@ -259,8 +252,8 @@ namespace ESTIMATE_SOFTWARE
                     cmd.Parameters.AddWithValue("@Narration", txtORDERNO.Text.Trim());
                     cmd.Parameters.AddWithValue("@Session", session);
                     cmd.Parameters.AddWithValue("@Firm", firm);
-                    con.Open();
                     cmd.ExecuteNonQuery();
+                    tran.Commit();
                     con.Close();
                     // Called only after the day-book insert succeeds, so a failure earlier in the
                     // save leaves this step undone.
@@ -284,20 +277,22 @@ namespace ESTIMATE_SOFTWARE
                     con.Close();
                     if (billExists)
                     {
+                        // One transaction for the bill's statements: when one fails, closing the connection
+                        // rolls back the others, so no part of the bill is left behind.
+                        con.Open();
+                        SqlTransaction tran = con.BeginTransaction();
                         // Line items are replaced wholesale: all rows for this bill and session
                         // are deleted and the grid is written again. Rows removed from the grid
                         // therefore disappear from the table.
                         string query = "delete from PCSNP_BILL where BillNo=@BillNo and Session=@Session";
-                        cmd = new SqlCommand(query, con);
+                        cmd = new SqlCommand(query, con, tran);
                         cmd.Parameters.AddWithValue("@BillNo", txtORDERNO.Text.Trim());
                         cmd.Parameters.AddWithValue("@Session", session);
-                        con.Open();
                         cmd.ExecuteNonQuery();
-                        con.Close();
                         for (int i = 0; i < dgvORDER.Rows.Count; i++)
                         {
                             string query4 = "insert into PCSNP_BILL(BillNo,CustomerName,SNo,DNO,Box,PCS,Rate,Total,TaxCode,TaxableAmt,GST,DiscPer,DiscAmt,ActRate,BillDate,BillTime,BillStatus,SettType,Session,Firm)values(@BillNo,@CustomerName,@SNo,@DNO,@Box,@PCS,@Rate,@Total,@TaxCode,@TaxableAmt,@GST,@DiscPer,@DiscAmt,@ActRate,@BillDate,@BillTime,@BillStatus,@SettType,@Session,@Firm)";
-                            cmd = new SqlCommand(query4, con);
+                            cmd = new SqlCommand(query4, con, tran);
                             cmd.Parameters.AddWithValue("@BillNo", txtORDERNO.Text.Trim());
                             cmd.Parameters.AddWithValue("@CustomerName", txtCUSTNAME.Text.Trim());
                             cmd.Parameters.AddWithValue("@SNo", dgvORDER.Rows[i].Cells[0].FormattedValue.ToString());
@@ -318,15 +313,13 @@ namespace ESTIMATE_SOFTWARE
                             cmd.Parameters.AddWithValue("@SettType", "WOP");
                             cmd.Parameters.AddWithValue("@Session", session);
                             cmd.Parameters.AddWithValue("@Firm", firm);
-                            con.Open();
                             cmd.ExecuteNonQuery();
-                            con.Close();
                         }
                         // Only the header's editable fields are rewritten. BillDate, BillTime and
                         // SettType keep their original values, and the modify date and time record
                         // the edit.
                         string query3 = "update PCSNP_BILLPRINT set CustomerName=@CustomerName,Mobile_No=@Mobile_No,Address=@Address,Total_Amt=@Total_Amt,Tax_Amt=@Tax_Amt,GST=@GST,PackingCharge=@PackingCharge,Misc=@Misc,SettMode=@SettMode,Cash=@Cash,Cheque=@Cheque,ChequeNo=@ChequeNo,CBCard=@CBCard,TransferAmt=@TransferAmt,Paytm=@Paytm,Credit=@Credit,Remark=@Remark,BillStatus=@BillStatus,BillType=@BillType,BillModifyDate=@BillModifyDate,BillModifyTime=@BillModifyTime where BillNo=@BillNo and Session=@Session and Firm=@Firm";
-                        cmd = new SqlCommand(query3, con);
+                        cmd = new SqlCommand(query3, con, tran);
                         cmd.Parameters.AddWithValue("@BillNo", txtORDERNO.Text.Trim());
                         cmd.Parameters.AddWithValue("@CustomerName", txtCUSTNAME.Text.Trim());
                         cmd.Parameters.AddWithValue("@Mobile_No", txtMOBILENO.Text.Trim());
@@ -351,14 +344,12 @@ namespace ESTIMATE_SOFTWARE
                         cmd.Parameters.AddWithValue("@BillModifyTime", DateTime.Now.ToString("hh:mm:ss tt"));
                         cmd.Parameters.AddWithValue("@Session", session);
                         cmd.Parameters.AddWithValue("@Firm", firm);
-                        con.Open();
                         cmd.ExecuteNonQuery();
-                        con.Close();
                         // The day-book row is found by Narration, which holds the bill number
                         // written when the bill was created. Reference_No is not in the SET list,
                         // so the receipt number issued at creation is kept.
                         string query5 = "update PCSNP_DAYBOOK_MANAGEMENT set Date=@Date,DayBook_Type=@DayBook_Type,Settlement_Mode=@Settlement_Mode,DayBook_Head=@DayBook_Head,Cash=@Cash,CBCard=@CBCard,Cheque=@Cheque,Credit=@Credit,Transfer_Amt=@Transfer_Amt,PAYTM=@PAYTM,TaxableAmt=@TaxableAmt,Tax=@Tax,Amount=@Amount,Pay_Amount=@Pay_Amount,BillType=@BillType,Status=@Status where Narration=@Narration and Session=@Session and Firm=@Firm";
-                        cmd = new SqlCommand(query5, con);
+                        cmd = new SqlCommand(query5, con, tran);
                         cmd.Parameters.AddWithValue("@Date", Convert.ToDateTime(date));
                         cmd.Parameters.AddWithValue("@DayBook_Type", "Receipt");
                         cmd.Parameters.AddWithValue("@Settlement_Mode", settmode);
@@ -378,30 +369,27 @@ namespace ESTIMATE_SOFTWARE
                         cmd.Parameters.AddWithValue("@Narration", txtORDERNO.Text.Trim());
                         cmd.Parameters.AddWithValue("@Session", session);
                         cmd.Parameters.AddWithValue("@Firm", firm);
-                        con.Open();
                         cmd.ExecuteNonQuery();
-                        con.Close();
                         // This test must match the one used for new bills. Otherwise a bill that
                         // was saved with a credit entry could lose it, or gain a second one, on
                         // edit.
                         if (getsettmode.Equals("G - CUSTOMER CREDIT", StringComparison.InvariantCultureIgnoreCase) || string.IsNullOrEmpty(cmbSMODE.Text.Trim()))
                         {
-                            con.Open();
                             string query6 = "select AR_ReceiptNo from PCSNP_AR_CUSTSETTLEMENT where AR_ReceiptNo=@AR_ReceiptNo and Session=@Session and Firm=@Firm";
-                            cmd = new SqlCommand(query6, con);
+                            cmd = new SqlCommand(query6, con, tran);
                             cmd.Parameters.AddWithValue("@AR_ReceiptNo", txtORDERNO.Text.Trim());
                             cmd.Parameters.AddWithValue("@Session", session);
                             cmd.Parameters.AddWithValue("@Firm", firm);
                             SqlDataReader reader1 = cmd.ExecuteReader();
                             bool settlementExists = reader1 != null && reader1.HasRows;
-                            con.Close();
+                            reader1.Close();
                             // If an AR entry already exists it is updated in place. Otherwise it
                             // is inserted, so switching a bill to credit on edit still creates its
                             // ledger row.
                             if (settlementExists)
                             {
                                 string query7 = "update PCSNP_AR_CUSTSETTLEMENT set Status=@Status,MobileNo=@MobileNo,Cust_Name=@Cust_Name,Cash_Amt=@Cash_Amt,CrCard_Amt=@CrCard_Amt,Cheque_Amt=@Cheque_Amt,Credit_Amt=@Credit_Amt,Transfer_Amt=@Transfer_Amt,Settlement_Mode=@Settlement_Mode, PAYTM=@PAYTM, DR=@DR,CR=@CR,BillType=@BillType where AR_ReceiptNo=@AR_ReceiptNo and Session=@Session and Firm=@Firm";
-                                cmd = new SqlCommand(query7, con);
+                                cmd = new SqlCommand(query7, con, tran);
                                 cmd.Parameters.AddWithValue("@Status", cmbESTATUS.Text.Trim());
                                 cmd.Parameters.AddWithValue("@MobileNo", txtMOBILENO.Text.Trim());
                                 cmd.Parameters.AddWithValue("@Cust_Name", txtCUSTNAME.Text.Trim());
@@ -420,14 +408,12 @@ namespace ESTIMATE_SOFTWARE
                                 cmd.Parameters.AddWithValue("@AR_ReceiptNo", txtORDERNO.Text.Trim());
                                 cmd.Parameters.AddWithValue("@Session", session);
                                 cmd.Parameters.AddWithValue("@Firm", firm);
-                                con.Open();
                                 cmd.ExecuteNonQuery();
-                                con.Close();
                             }
                             else
                             {
                                 string query8 = "insert into PCSNP_AR_CUSTSETTLEMENT(AR_ReceiptNo,PInvoiceNo,MobileNo,Cust_Name,Settlement_Mode,Received_Date,Cash_Amt,CrCard_Amt,Cheque_Amt,Credit_Amt,Transfer_Amt,PAYTM,GST,BillType,Status,Type,DR,CR,Session,Firm)values(@AR_ReceiptNo,@PInvoiceNo,@MobileNo,@Cust_Name,@Settlement_Mode,@Received_Date,@Cash_Amt,@CrCard_Amt,@Cheque_Amt,@Credit_Amt,@Transfer_Amt,@PAYTM,@GST,@BillType,@Status,@Type,@DR,@CR,@Session,@Firm)";
-                                cmd = new SqlCommand(query8, con);
+                                cmd = new SqlCommand(query8, con, tran);
                                 cmd.Parameters.AddWithValue("@AR_ReceiptNo", txtORDERNO.Text.Trim());
                                 cmd.Parameters.AddWithValue("@PInvoiceNo", txtORDERNO.Text.Trim());
                                 cmd.Parameters.AddWithValue("@MobileNo", txtMOBILENO.Text.Trim());
@@ -451,34 +437,31 @@ namespace ESTIMATE_SOFTWARE
                                 cmd.Parameters.AddWithValue("@Type", "WOP");
                                 cmd.Parameters.AddWithValue("@DR", custcredit);
                                 cmd.Parameters.AddWithValue("@CR", (Convert.ToDouble(cashpayment) + Convert.ToDouble(ccredit) + Convert.ToDouble(cheque) + Convert.ToDouble(tranamt) + Convert.ToDouble(paytm)).ToString("0.00"));
-                                con.Open();
                                 cmd.ExecuteNonQuery();
-                                con.Close();
                             }
                         }
                         else
                         {
-                            con.Open();
                             string query6 = "select AR_ReceiptNo from PCSNP_AR_CUSTSETTLEMENT where AR_ReceiptNo=@AR_ReceiptNo and Session=@Session and Firm=@Firm";
-                            cmd = new SqlCommand(query6, con);
+                            cmd = new SqlCommand(query6, con, tran);
                             cmd.Parameters.AddWithValue("@AR_ReceiptNo", txtORDERNO.Text.Trim());
                             cmd.Parameters.AddWithValue("@Session", session);
                             cmd.Parameters.AddWithValue("@Firm", firm);
                             SqlDataReader reader1 = cmd.ExecuteReader();
                             bool settlementExists = reader1 != null && reader1.HasRows;
-                            con.Close();
+                            reader1.Close();
                             if (settlementExists)
                             {
                                 string query7 = "delete from  PCSNP_AR_CUSTSETTLEMENT where AR_ReceiptNo=@AR_ReceiptNo and Session=@Session and Firm=@Firm";
-                                cmd = new SqlCommand(query7, con);
+                                cmd = new SqlCommand(query7, con, tran);
                                 cmd.Parameters.AddWithValue("@AR_ReceiptNo", txtORDERNO.Text.Trim());
                                 cmd.Parameters.AddWithValue("@Session", session);
                                 cmd.Parameters.AddWithValue("@Firm", firm);
-                                con.Open();
                                 cmd.ExecuteNonQuery();
-                                con.Close();
                             }
                         }
+                        tran.Commit();
+                        con.Close();
                         MessageBox.Show("BILL UPDATED SUCCESSFULLY");
                     }
                     else
@@ -488,19 +471,23 @@ namespace ESTIMATE_SOFTWARE
                         MessageBox.Show("BILL NO. DOESN'T EXIST");
                     }
                 }
+                return true;
             }
             catch (SqlException sqlEx)
             {
                 MessageBox.Show(sqlEx.Message.ToString());
+                return false;
             }
             catch (Exception ex)
             {
                 MessageBox.Show(ex.Message.ToString());
+                return false;
             }
             finally
             {
-                // This closes the connection even when a step throws between Open and Close.
-                // Calling Close on a connection that is already closed has no effect.
+                // This closes the connection even when a step throws, which also rolls back what
+                // the transaction had not committed. Calling Close on a connection that is already
+                // closed has no effect.
                 con.Close();
             }
         }

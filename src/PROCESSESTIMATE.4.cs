@@ -891,12 +891,12 @@ namespace ESTIMATE_SOFTWARE
         }
 
         /// <summary>
-        /// An empty box becomes "0.00". Any other text is reformatted to 2 decimals; text that is
-        /// not a number, such as a lone ".", makes Convert throw.
+        /// An empty box, or a lone "." that the key filter lets through, becomes "0.00". Any other
+        /// text is reformatted to 2 decimals.
         /// </summary>
         private void txtTAXAMT_Leave(object sender, EventArgs e)
         {
-            if (String.IsNullOrEmpty(txtTAXAMT.Text.Trim()))
+            if (String.IsNullOrEmpty(txtTAXAMT.Text.Trim()) || txtTAXAMT.Text.Trim() == ".")
             {
                 txtTAXAMT.Text = "0.00";
                 return;
@@ -922,7 +922,7 @@ namespace ESTIMATE_SOFTWARE
 
         private void txtGST_Leave(object sender, EventArgs e)
         {
-            if (String.IsNullOrEmpty(txtGST.Text.Trim()))
+            if (String.IsNullOrEmpty(txtGST.Text.Trim()) || txtGST.Text.Trim() == ".")
             {
                 txtGST.Text = "0.00";
                 return;
@@ -985,8 +985,8 @@ namespace ESTIMATE_SOFTWARE
                 {
                     // The bill rows are inserted before GETEPRINT is called, and GETEPRINT
                     // receives txtORDERNO. GETRESET runs last, after the form's values have been
-                    // used.
-                    IUEBILL();
+                    // used. A print that could not be written keeps the screen as it is.
+                    if (!IUEBILL()) return;
                     CUSTCHECK();
                     GETEPRINT();
                     EDELETE();
@@ -1010,9 +1010,9 @@ namespace ESTIMATE_SOFTWARE
         /// <summary>
         /// Saves the estimate. It first looks up the settlement mode for the chosen description,
         /// then inserts one PCSNP_PRINTBILL row per grid row and one PCSNP_PRINTBILLPRINT header
-        /// row.
+        /// row, in one transaction. False when the rows could not be written.
         /// </summary>
-        private void IUEBILL()
+        private bool IUEBILL()
         {
             try
             {
@@ -1118,6 +1118,10 @@ namespace ESTIMATE_SOFTWARE
                 // is selected.
                 if (rbtnCRORDER.Checked == true)
                 {
+                    // One transaction for the bill's statements: when one fails, closing the connection
+                    // rolls back the others, so no part of the bill is left behind.
+                    con.Open();
+                    SqlTransaction tran = con.BeginTransaction();
                     for (int ro = 0; ro < dgvORDER.Rows.Count; ro++)
                     {
 
@@ -1126,7 +1130,7 @@ namespace ESTIMATE_SOFTWARE
                         // rate) goes to ActRate.
                         string BILLPRINT = "insert into PCSNP_PRINTBILL(BillNo,SNo,DNO,Box,PCS,Rate,Total,TaxCode,TaxableAmt,GST,DiscPer,DiscAmt,ActRate,BillDate,BillTime,BillStatus,SettType,Session,Firm)"
                                           + "values(@BillNo,@SNo,@DNO,@Box,@PCS,@Rate,@Total,@TaxCode,@TaxableAmt,@GST,@DiscPer,@DiscAmt,@ActRate,@BillDate,@BillTime,@BillStatus,@SettType,@Session,@Firm)";
-                        cmd = new SqlCommand(BILLPRINT, con);
+                        cmd = new SqlCommand(BILLPRINT, con, tran);
                         cmd.Parameters.AddWithValue("@BillNo", txtORDERNO.Text.Trim());
                         cmd.Parameters.AddWithValue("@SNo", dgvORDER.Rows[ro].Cells[0].FormattedValue.ToString());
                         cmd.Parameters.AddWithValue("@DNO", dgvORDER.Rows[ro].Cells[1].FormattedValue.ToString());
@@ -1149,16 +1153,12 @@ namespace ESTIMATE_SOFTWARE
                         cmd.Parameters.AddWithValue("@SettType", "WOP");
                         cmd.Parameters.AddWithValue("@Session", session);
                         cmd.Parameters.AddWithValue("@Firm", firm);
-                        // The connection is opened and closed around each insert, one round trip
-                        // per row. No transaction groups the rows with the header.
-                        con.Open();
                         cmd.ExecuteNonQuery();
-                        con.Close();
 
                     }
                     string BILLPRINTPRINT = "insert into PCSNP_PRINTBILLPRINT(BillNo,CustomerName,Mobile_No,Address,Total_Amt,Tax_Amt,GST,PackingCharge,Misc,SettMode,Cash,Cheque,ChequeNo,CBCard,TransferAmt,Paytm,Credit,Remark,BillStatus,SettType,BillDate,BillTime,Session,Firm)"
                                                       + "values(@BillNo,@CustomerName,@Mobile_No,@Address,@Total_Amt,@Tax_Amt,@GST,@PackingCharge,@Misc,@SettMode,@Cash,@Cheque,@ChequeNo,@CBCard,@TransferAmt,@Paytm,@Credit,@Remark,@BillStatus,@SettType,@BillDate,@BillTime,@Session,@Firm)";
-                    cmd = new SqlCommand(BILLPRINTPRINT, con);
+                    cmd = new SqlCommand(BILLPRINTPRINT, con, tran);
                     cmd.Parameters.AddWithValue("@BillNo", txtORDERNO.Text.Trim());
                     cmd.Parameters.AddWithValue("@CustomerName", txtCUSTNAME.Text.Trim());
                     cmd.Parameters.AddWithValue("@Mobile_No", txtMOBILENO.Text.Trim());
@@ -1184,20 +1184,23 @@ namespace ESTIMATE_SOFTWARE
                     cmd.Parameters.AddWithValue("@BillTime", DateTime.Now.ToString("hh:mm:ss tt"));
                     cmd.Parameters.AddWithValue("@Session", session);
                     cmd.Parameters.AddWithValue("@Firm", firm);
-                    con.Open();
                     cmd.ExecuteNonQuery();
+                    tran.Commit();
                     con.Close();
 
                 }
 
+                return true;
             }
             catch (SqlException ex)
             {
                 MessageBox.Show(ex.Message.ToString());
+                return false;
             }
             catch (Exception ex)
             {
                 MessageBox.Show(ex.Message.ToString());
+                return false;
             }
             finally
             {
@@ -1248,13 +1251,11 @@ namespace ESTIMATE_SOFTWARE
             }
             catch (SqlException ex)
             {
-                // Errors in this method show no message; the exception text is built and then
-                // dropped.
-                ex.ToString();
+                MessageBox.Show(ex.Message.ToString());
             }
             catch (Exception ex)
             {
-                ex.ToString();
+                MessageBox.Show(ex.Message.ToString());
             }
             finally
             {

@@ -34,11 +34,11 @@ namespace ESTIMATE_SOFTWARE
 			}
 			catch (System.Data.SqlClient.SqlException ex)
 			{
-				ex.ToString();
+				MessageBox.Show(ex.Message.ToString());
 			}
 			catch (System.Exception exce)
 			{
-				exce.ToString();
+				MessageBox.Show(exce.Message.ToString());
 			}
 			finally
 			{
@@ -98,40 +98,38 @@ namespace ESTIMATE_SOFTWARE
 						// Only 'WOP' records of the current session are removed. The order number
 						// is matched as BillNo here, as Narration in the day book and as
 						// AR_ReceiptNo in settlements.
+						// One transaction for the four deletes: when one fails, closing the connection
+						// rolls back the others, so no part of the estimate is left behind.
+						con.Open();
+						SqlTransaction tran = con.BeginTransaction();
 						string sqlBILL = "delete from PCSNP_BILL where BillNo=@BillNo and SettType='WOP' and Session=@Session";
-						cmd = new SqlCommand(sqlBILL, con);
+						cmd = new SqlCommand(sqlBILL, con, tran);
 						cmd.Parameters.AddWithValue("@BillNo", (txtORDERNO.Text.Trim()));
 						cmd.Parameters.AddWithValue("@Session", session);
-						con.Open();
 						cmd.ExecuteNonQuery();
-						con.Close();
 
 						string sqlBILLPRINT = "delete from PCSNP_BILLPRINT where BillNo=@BillNo and SettType='WOP' and Session=@Session";
-						cmd = new SqlCommand(sqlBILLPRINT, con);
+						cmd = new SqlCommand(sqlBILLPRINT, con, tran);
 						cmd.Parameters.AddWithValue("@BillNo", (txtORDERNO.Text.Trim()));
 						cmd.Parameters.AddWithValue("@Session", session);
-						con.Open();
 						cmd.ExecuteNonQuery();
-						con.Close();
 
 						string sqlDAYBOOK = "delete from PCSNP_DAYBOOK_MANAGEMENT where Narration=@Narration and DayBook_Head=@DayBook_Head and Session=@Session";
-						cmd = new SqlCommand(sqlDAYBOOK, con);
+						cmd = new SqlCommand(sqlDAYBOOK, con, tran);
 						cmd.Parameters.AddWithValue("@Narration", (txtORDERNO.Text.Trim()));
 						cmd.Parameters.AddWithValue("@DayBook_Head", "WOP");
 						cmd.Parameters.AddWithValue("@Session", session);
-						con.Open();
 						cmd.ExecuteNonQuery();
-						con.Close();
 
 						string sqlAR_CUSTSETT = "delete from PCSNP_AR_CUSTSETTLEMENT where AR_ReceiptNo=@AR_ReceiptNo and Type=@Type and Session=@Session";
-						cmd = new SqlCommand(sqlAR_CUSTSETT, con);
+						cmd = new SqlCommand(sqlAR_CUSTSETT, con, tran);
 						cmd.Parameters.AddWithValue("@AR_ReceiptNo", (txtORDERNO.Text.Trim()));
 						cmd.Parameters.AddWithValue("@Type", "WOP");
 						cmd.Parameters.AddWithValue("@Session", session);
-						con.Open();
 						cmd.ExecuteNonQuery();
-						con.Close();
 
+						tran.Commit();
+						con.Close();
 						MessageBox.Show("ESTIMATE DELETED SUCCESSFULLY");
 						GETRESET();
 					}
@@ -149,8 +147,8 @@ namespace ESTIMATE_SOFTWARE
 			}
 			finally
 			{
-				// The connection is closed even when an exception is thrown between Open and
-				// Close.
+				// The connection is closed even when an exception is thrown, which also rolls back
+				// deletes that were not committed.
 				con.Close();
 			}
 		}
@@ -201,9 +199,10 @@ namespace ESTIMATE_SOFTWARE
 
 		private void txtMISCELLANEOUS_Leave(object sender, System.EventArgs e)
 		{
-			if (string.IsNullOrEmpty(txtMISCELLANEOUS.Text.Trim()))
+			if (string.IsNullOrEmpty(txtMISCELLANEOUS.Text.Trim()) || txtMISCELLANEOUS.Text.Trim() == ".")
 			{
-				// An empty field becomes 0.00 so the conversions below always get a number.
+				// An empty field, or a lone point, becomes 0.00 so the conversions below always get
+				// a number.
 				txtMISCELLANEOUS.Text = "0.00";
 			}
 			else
@@ -213,10 +212,14 @@ namespace ESTIMATE_SOFTWARE
 
 			// The overall discount ovadisc is a percentage taken off packing charge, GST and
 			// miscellaneous each on its own. With ovadisc 10, a packing charge of 50.00 becomes
-			// 45.00.
-			txtPCKCHARGE.Text = (Convert.ToDouble(txtPCKCHARGE.Text.Trim()) - ((Convert.ToDouble(txtPCKCHARGE.Text.Trim()) * ovadisc) / 100)).ToString("0.00");
-			txtGST.Text = (Convert.ToDouble(txtGST.Text.Trim()) - ((Convert.ToDouble(txtGST.Text.Trim()) * ovadisc) / 100)).ToString("0.00");
-			txtMISCELLANEOUS.Text = (Convert.ToDouble(txtMISCELLANEOUS.Text.Trim()) - ((Convert.ToDouble(txtMISCELLANEOUS.Text.Trim()) * ovadisc) / 100)).ToString("0.00");
+			// 45.00. A box that still shows what the last leave wrote is already discounted, so
+			// leaving the field again does not take the discount twice.
+			if (txtPCKCHARGE.Text != discpck) txtPCKCHARGE.Text = (Convert.ToDouble(txtPCKCHARGE.Text.Trim()) - ((Convert.ToDouble(txtPCKCHARGE.Text.Trim()) * ovadisc) / 100)).ToString("0.00");
+			if (txtGST.Text != discgst) txtGST.Text = (Convert.ToDouble(txtGST.Text.Trim()) - ((Convert.ToDouble(txtGST.Text.Trim()) * ovadisc) / 100)).ToString("0.00");
+			if (txtMISCELLANEOUS.Text != discmisc) txtMISCELLANEOUS.Text = (Convert.ToDouble(txtMISCELLANEOUS.Text.Trim()) - ((Convert.ToDouble(txtMISCELLANEOUS.Text.Trim()) * ovadisc) / 100)).ToString("0.00");
+			discpck = txtPCKCHARGE.Text;
+			discgst = txtGST.Text;
+			discmisc = txtMISCELLANEOUS.Text;
 			// Miscellaneous is subtracted, not added. With tax amount 1000.00, packing 45.00, GST
 			// 90.00 and miscellaneous 9.00, gross is 1126.00.
 			txtGROSSAMT.Text = ((Convert.ToDouble(txtTAXAMT.Text.Trim()) + Convert.ToDouble(txtPCKCHARGE.Text.Trim()) + Convert.ToDouble(txtGST.Text.Trim())) - Convert.ToDouble(txtMISCELLANEOUS.Text.Trim())).ToString("0.00");

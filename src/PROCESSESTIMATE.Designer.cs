@@ -866,6 +866,8 @@ namespace ESTIMATE_SOFTWARE
         private double vat, vat1, vat2, roundtax;
         // overall discount percent (appSettings "ovadisc")
         private double ovadisc;
+        // packing, GST and miscellaneous as the miscellaneous box's Leave last wrote them, discounted
+        private string discpck, discgst, discmisc;
         private string getsettmode, settmode, cashpayment, bchand1, ccredit, custcredit, cheque, tranamt, paytm, settamount;
         private string prefno, oheader, ofooter;
     }

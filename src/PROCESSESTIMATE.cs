@@ -33,6 +33,8 @@ namespace ESTIMATE_SOFTWARE
                 }
                 else
                 {
+                    // An empty box counts as 0, because a merge adds boxes with Convert.ToDouble.
+                    if (String.IsNullOrEmpty(txtBOX.Text.Trim())) txtBOX.Text = "0";
                     rowindex = -1;
                     foreach (DataGridViewRow dgvrow in dgvORDER.Rows)
                     {
@@ -938,8 +940,8 @@ namespace ESTIMATE_SOFTWARE
                 {                    
                     // The bill is saved before the customer check and the report. The reset runs
                     // last so the report still reads the bill number from the form before the
-                    // fields are cleared.
-                    IUBILL();
+                    // fields are cleared. A save that failed keeps the screen as it is.
+                    if (!IUBILL()) return;
                     CUSTCHECK();
                     GETPRINT();
                     GETRESET();                                       
@@ -947,12 +949,11 @@ namespace ESTIMATE_SOFTWARE
             }
             catch (SqlException ex)
             {
-                // Errors in this handler are caught without any message being shown.
-                ex.ToString();
+                MessageBox.Show(ex.Message.ToString());
             }
             catch (Exception ex)
             {
-                ex.ToString();
+                MessageBox.Show(ex.Message.ToString());
             }
             finally
             {
@@ -973,8 +974,8 @@ namespace ESTIMATE_SOFTWARE
                 {
                     oheader = ds.Tables[0].Rows[0]["Order_Header"].ToString();
                     ofooter = ds.Tables[0].Rows[0]["Order_Footer"].ToString();
-                    // Order_Copies must be numeric text. Otherwise the conversion throws, and the
-                    // report form below is not opened.
+                    // Order_Copies must be numeric text. Otherwise the conversion throws, the
+                    // report form below is not opened and the error is shown.
                     ocopies = Convert.ToInt32(ds.Tables[0].Rows[0]["Order_Copies"].ToString());
                 }
                 else
@@ -992,11 +993,11 @@ namespace ESTIMATE_SOFTWARE
             }
             catch (SqlException ex)
             {
-                ex.ToString();
+                MessageBox.Show(ex.Message.ToString());
             }
             catch (Exception ex)
             {
-                ex.ToString();
+                MessageBox.Show(ex.Message.ToString());
             }
             finally
             {

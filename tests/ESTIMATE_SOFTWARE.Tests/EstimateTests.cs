@@ -86,6 +86,14 @@ namespace ESTIMATE_SOFTWARE.Tests
                 // A lone decimal point in the packing charge counts as empty on leaving it.
                 Ui.Leave(C<TextBox>(f, "txtPCKCHARGE"), ".", C<TextBox>(f, "txtREMARK"));
                 Assert.Equal("0.00", C<TextBox>(f, "txtPCKCHARGE").Text);
+
+                // An overall discount of 10 % comes off packing, GST and miscellaneous once, however
+                // often the miscellaneous box is left.
+                typeof(ESTIMATE).GetField("ovadisc", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).SetValue(f, 10.0);
+                C<TextBox>(f, "txtPCKCHARGE").Text = "50";
+                Ui.Leave(C<TextBox>(f, "txtMISCELLANEOUS"), "10", C<TextBox>(f, "txtREMARK"));
+                Ui.Leave(C<TextBox>(f, "txtMISCELLANEOUS"), C<TextBox>(f, "txtMISCELLANEOUS").Text, C<TextBox>(f, "txtREMARK"));
+                Assert.Equal("45.00|108.00|9.00|1144.00", string.Join("|", new[] { "txtPCKCHARGE", "txtGST", "txtMISCELLANEOUS", "txtGROSSAMT" }.Select(b => C<TextBox>(f, b).Text)));
             });
         }
 

@@ -118,6 +118,13 @@ namespace ESTIMATE_SOFTWARE.Tests
                 Assert.Equal("36.00", Text(f, "txtGST"));
                 Assert.Equal("336.00", Text(f, "txtGROSSAMT"));
                 Assert.Equal("2", Text(f, "txtSNO"));
+
+                // A lone decimal point typed into the taxable or GST box counts as empty on leaving it.
+                foreach (string box in new[] { "txtTAXAMT", "txtGST" })
+                {
+                    Ui.Leave(C<TextBox>(f, box), ".", C<TextBox>(f, "txtREMARK"));
+                    Assert.Equal("0.00", Text(f, box));
+                }
             });
         }
 
@@ -150,6 +157,11 @@ namespace ESTIMATE_SOFTWARE.Tests
                 Assert.Equal(2.0, Num(Grid(f)[2, 0].Value));
                 Assert.Equal("500.00", Text(f, "txtTAXAMT"));
                 Assert.Equal("60.00", Text(f, "txtGST"));
+
+                // An empty box merges as none.
+                Assert.Empty(AddLine(f, "D1", "1", "100", "GST 12%", ""));
+                Assert.Equal(6.0, Num(Grid(f)[3, 0].Value));
+                Assert.Equal(2.0, Num(Grid(f)[2, 0].Value));
             });
         }
 
@@ -359,6 +371,49 @@ namespace ESTIMATE_SOFTWARE.Tests
                 Assert.Equal("270.00", Text(f, "txtTAXAMT"));
                 Assert.Equal("32.40", Text(f, "txtGST"));
                 Assert.Equal("302.40", Text(f, "txtGROSSAMT"));
+
+                // Leaving the miscellaneous box takes the discount off packing, GST and
+                // miscellaneous once: a lone point counts as none, and leaving again changes nothing.
+                Set(f, "txtPCKCHARGE", "50");
+                Ui.Leave(C<TextBox>(f, "txtMISCELLANEOUS"), ".", C<TextBox>(f, "txtREMARK"));
+                Assert.Equal("0.00", Text(f, "txtMISCELLANEOUS"));
+                Ui.Leave(C<TextBox>(f, "txtMISCELLANEOUS"), "10", C<TextBox>(f, "txtREMARK"));
+                Ui.Leave(C<TextBox>(f, "txtMISCELLANEOUS"), Text(f, "txtMISCELLANEOUS"), C<TextBox>(f, "txtREMARK"));
+                Assert.Equal("45.00|29.16|9.00|335.16", Text(f, "txtPCKCHARGE") + "|" + Text(f, "txtGST") + "|" + Text(f, "txtMISCELLANEOUS") + "|" + Text(f, "txtGROSSAMT"));
+            });
+        }
+
+        [Fact]
+        public void ASaveOrPrintThatFailsPartwayWritesNoPartOfTheBillAndKeepsTheScreen()
+        {
+            Ui.Run(() =>
+            {
+                // A remark longer than its column (250) fails the header after the lines went in.
+                var f = Open();
+                string ses = Session(f);
+                string no = Text(f, "txtORDERNO");
+                Customer(f);
+                TwoLines(f);
+                Set(f, "txtREMARK", new string('R', 260));
+                Assert.DoesNotContain("BILL SAVED SUCCESSFULLY", Assert.Single(Click(f, "btnSAVE")));
+                Assert.Equal(0, Count("PCSNP_BILL", "BillNo=@p0 and Session=@p1", no, ses));
+                Assert.Equal(2, Grid(f).Rows.Count);
+
+                // Printing without saving fails the same way: no print rows, no report, the lines stay.
+                no = Text(f, "txtORDERNO");
+                Assert.Single(Click(f, "btnPRINT"));
+                Assert.Empty(Ui.OpenForms("ESTIMATEPRINT"));
+                Assert.Equal(0, Count("PCSNP_PRINTBILL", "BillNo=@p0 and Session=@p1", no, ses));
+                Assert.Equal(2, Grid(f).Rows.Count);
+
+                // An update that fails the same way keeps the estimate's old lines.
+                f = Open();
+                no = SaveNew(f, "CASH");
+                Reopen(f, no);
+                PickRow(f, 0, DialogResult.No);
+                Set(f, "txtREMARK", new string('R', 260));
+                Assert.DoesNotContain("BILL UPDATED SUCCESSFULLY", Assert.Single(Click(f, "btnSAVE")));
+                Assert.Equal(2, Count("PCSNP_BILL", "BillNo=@p0 and Session=@p1", no, ses));
             });
         }
 
