@@ -894,9 +894,9 @@ namespace ESTIMATE_SOFTWARE
                 {
                     // These steps run in sequence: the balance is read, then the bill is saved,
                     // the customer checked, the print made, the estimate deleted and the form
-                    // reset. Each step catches its own errors; a print that could not be written
-                    // stops there and keeps the screen as it is, and after the others the remaining
-                    // steps still run.
+                    // reset. Each step catches its own errors. A print that could not be written
+                    // stops the steps and keeps the screen as it is; after any other step the rest
+                    // still run.
                     GETCURRBAL();
                     if (!IUEBILL()) return;
                     CUSTCHECK();
