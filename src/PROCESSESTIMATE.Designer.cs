@@ -3,7 +3,7 @@ namespace ESTIMATE_SOFTWARE
     partial class PROCESSESTIMATE
     {
         /// <summary>
-        /// Required designer variable. Disposed by the Dispose override in PROCESSESTIMATE.5.cs.
+        /// Required designer variable. Disposed by the Dispose override in PROCESSESTIMATE.DeleteAndFields.cs.
         /// </summary>
         private System.ComponentModel.IContainer components = null;
 
