@@ -331,8 +331,8 @@ namespace ESTIMATE_SOFTWARE
                     con.Open();
                     // The existence check matches on BillNo and Session only. The update below
                     // also filters on Firm.
-                    var sqlCMD7x = "select CustomerName from PCSNP_BILLPRINT where BillNo=@BillNo and Session=@Session";
-                    cmd = new SqlCommand(sqlCMD7x, con);
+                    var sqlselect = "select CustomerName from PCSNP_BILLPRINT where BillNo=@BillNo and Session=@Session";
+                    cmd = new SqlCommand(sqlselect, con);
                     cmd.Parameters.AddWithValue("@BillNo", txtORDERNO.Text.Trim());
                     cmd.Parameters.AddWithValue("@Session", session);
                     reader = cmd.ExecuteReader();

@@ -903,20 +903,20 @@ namespace ESTIMATE_SOFTWARE
             try
             {
                 con.Open();
-                string Logintp = "select Particular from PCSNP_ITEM where Particular=@Particular";
-                cmd = new SqlCommand(Logintp, con);
+                string sqlselect = "select Particular from PCSNP_ITEM where Particular=@Particular";
+                cmd = new SqlCommand(sqlselect, con);
                 cmd.Parameters.AddWithValue("@Particular", txtPARTICULAR.Text.Trim());
                 
                 reader = cmd.ExecuteReader();
                 // HasRows is read before Close, because a closed reader cannot report it. The
                 // existence check and the insert use separate connection openings, so two
                 // simultaneous adds can both insert.
-                bool IsRedirect = (reader != null && reader.HasRows);
+                bool itemExists = (reader != null && reader.HasRows);
                 con.Close();
-                if (IsRedirect == false)
+                if (itemExists == false)
                 {
-                    string logint1 = "insert into PCSNP_ITEM(Particular,Price)values(@Particular,@Price)";
-                    cmd = new SqlCommand(logint1, con);
+                    string sqlinsert = "insert into PCSNP_ITEM(Particular,Price)values(@Particular,@Price)";
+                    cmd = new SqlCommand(sqlinsert, con);
                     cmd.Parameters.AddWithValue("@Particular", txtPARTICULAR.Text.Trim());
                     cmd.Parameters.AddWithValue("@Price", txtRATE.Text.Trim());
                     

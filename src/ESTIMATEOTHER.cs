@@ -1348,9 +1348,9 @@ namespace ESTIMATE_SOFTWARE
         {
             try
             {
-                REPORT.ESTIMATEPRINT e = new REPORT.ESTIMATEPRINT();
-                new delPASSBILL(e.BILLDATA).Invoke(txtORDERNO, esttype, session, firm);
-                e.Show();
+                REPORT.ESTIMATEPRINT frm = new REPORT.ESTIMATEPRINT();
+                new delPASSBILL(frm.BILLDATA).Invoke(txtORDERNO, esttype, session, firm);
+                frm.Show();
             }
             catch (SqlException ex)
             {
@@ -1373,16 +1373,16 @@ namespace ESTIMATE_SOFTWARE
         {
             try
             {
-                string sqlCUSTMER = "delete from PCSNP_PRINTBILL where BillNo=@BillNo and Session=@Session";
-                cmd = new SqlCommand(sqlCUSTMER, con);
+                string sqlPRINTBILL = "delete from PCSNP_PRINTBILL where BillNo=@BillNo and Session=@Session";
+                cmd = new SqlCommand(sqlPRINTBILL, con);
                 cmd.Parameters.AddWithValue("@BillNo", (txtORDERNO.Text.Trim()));
                 cmd.Parameters.AddWithValue("@Session", session);
                 con.Open();
                 cmd.ExecuteNonQuery();
                 con.Close();
 
-                string sqlCUSTMERPRINT = "delete from PCSNP_PRINTBILLPRINT where BillNo=@BillNo and Session=@Session";
-                cmd = new SqlCommand(sqlCUSTMERPRINT, con);
+                string sqlPRINTBILLPRINT = "delete from PCSNP_PRINTBILLPRINT where BillNo=@BillNo and Session=@Session";
+                cmd = new SqlCommand(sqlPRINTBILLPRINT, con);
                 cmd.Parameters.AddWithValue("@BillNo", (txtORDERNO.Text.Trim()));
                 cmd.Parameters.AddWithValue("@Session", session);
                 con.Open();

@@ -13,8 +13,8 @@ namespace ESTIMATE_SOFTWARE
 			{
 
 
-				string sqlCUSTMER = "delete from PCSNP_PRINTBILL where BillNo=@BillNo and Session=@Session";
-				cmd = new SqlCommand(sqlCUSTMER, con);
+				string sqlPRINTBILL = "delete from PCSNP_PRINTBILL where BillNo=@BillNo and Session=@Session";
+				cmd = new SqlCommand(sqlPRINTBILL, con);
 				cmd.Parameters.AddWithValue("@BillNo", (txtORDERNO.Text.Trim()));
 				cmd.Parameters.AddWithValue("@Session", session);
 				con.Open();
@@ -22,8 +22,8 @@ namespace ESTIMATE_SOFTWARE
 				con.Close();
 
 
-				string sqlCUSTMERPRINT = "delete from PCSNP_PRINTBILLPRINT where BillNo=@BillNo and Session=@Session";
-				cmd = new SqlCommand(sqlCUSTMERPRINT, con);
+				string sqlPRINTBILLPRINT = "delete from PCSNP_PRINTBILLPRINT where BillNo=@BillNo and Session=@Session";
+				cmd = new SqlCommand(sqlPRINTBILLPRINT, con);
 				cmd.Parameters.AddWithValue("@BillNo", (txtORDERNO.Text.Trim()));
 				cmd.Parameters.AddWithValue("@Session", session);
 				con.Open();

@@ -11,7 +11,7 @@ namespace ESTIMATE_SOFTWARE
 {
     public partial class PROCESSESTIMATE : Form
     {
-        #region OnVAlueDisc
+        #region OVADISC
 
         /// <summary>
         /// Recomputes every grid row after an overall discount (ovadisc, a percentage) is applied.
@@ -1016,8 +1016,8 @@ namespace ESTIMATE_SOFTWARE
         {
             try
             {
-                string GET_SEETMODE = "select Settlement_Mode from PCSNP_SETTLEMENT where Description=@Description";
-                da = new SqlDataAdapter(GET_SEETMODE, con);
+                string query1 = "select Settlement_Mode from PCSNP_SETTLEMENT where Description=@Description";
+                da = new SqlDataAdapter(query1, con);
                 da.SelectCommand.Parameters.AddWithValue("@Description", cmbSMODE.Text.Trim());
                 ds = new DataSet();
                 // The table name is only a DataSet label. The rows come from PCSNP_SETTLEMENT.
@@ -1128,9 +1128,9 @@ namespace ESTIMATE_SOFTWARE
                         // Each row is stored from its formatted grid text, as shown on screen.
                         // Column 4 (the discounted rate) goes to Rate and column 11 (the original
                         // rate) goes to ActRate.
-                        string BILLPRINT = "insert into PCSNP_PRINTBILL(BillNo,SNo,DNO,Box,PCS,Rate,Total,TaxCode,TaxableAmt,GST,DiscPer,DiscAmt,ActRate,BillDate,BillTime,BillStatus,SettType,Session,Firm)"
+                        string PRINTBILL = "insert into PCSNP_PRINTBILL(BillNo,SNo,DNO,Box,PCS,Rate,Total,TaxCode,TaxableAmt,GST,DiscPer,DiscAmt,ActRate,BillDate,BillTime,BillStatus,SettType,Session,Firm)"
                                           + "values(@BillNo,@SNo,@DNO,@Box,@PCS,@Rate,@Total,@TaxCode,@TaxableAmt,@GST,@DiscPer,@DiscAmt,@ActRate,@BillDate,@BillTime,@BillStatus,@SettType,@Session,@Firm)";
-                        cmd = new SqlCommand(BILLPRINT, con, tran);
+                        cmd = new SqlCommand(PRINTBILL, con, tran);
                         cmd.Parameters.AddWithValue("@BillNo", txtORDERNO.Text.Trim());
                         cmd.Parameters.AddWithValue("@SNo", dgvORDER.Rows[ro].Cells[0].FormattedValue.ToString());
                         cmd.Parameters.AddWithValue("@DNO", dgvORDER.Rows[ro].Cells[1].FormattedValue.ToString());
@@ -1156,9 +1156,9 @@ namespace ESTIMATE_SOFTWARE
                         cmd.ExecuteNonQuery();
 
                     }
-                    string BILLPRINTPRINT = "insert into PCSNP_PRINTBILLPRINT(BillNo,CustomerName,Mobile_No,Address,Total_Amt,Tax_Amt,GST,PackingCharge,Misc,SettMode,Cash,Cheque,ChequeNo,CBCard,TransferAmt,Paytm,Credit,Remark,BillStatus,SettType,BillDate,BillTime,Session,Firm)"
+                    string PRINTBILLPRINT = "insert into PCSNP_PRINTBILLPRINT(BillNo,CustomerName,Mobile_No,Address,Total_Amt,Tax_Amt,GST,PackingCharge,Misc,SettMode,Cash,Cheque,ChequeNo,CBCard,TransferAmt,Paytm,Credit,Remark,BillStatus,SettType,BillDate,BillTime,Session,Firm)"
                                                       + "values(@BillNo,@CustomerName,@Mobile_No,@Address,@Total_Amt,@Tax_Amt,@GST,@PackingCharge,@Misc,@SettMode,@Cash,@Cheque,@ChequeNo,@CBCard,@TransferAmt,@Paytm,@Credit,@Remark,@BillStatus,@SettType,@BillDate,@BillTime,@Session,@Firm)";
-                    cmd = new SqlCommand(BILLPRINTPRINT, con, tran);
+                    cmd = new SqlCommand(PRINTBILLPRINT, con, tran);
                     cmd.Parameters.AddWithValue("@BillNo", txtORDERNO.Text.Trim());
                     cmd.Parameters.AddWithValue("@CustomerName", txtCUSTNAME.Text.Trim());
                     cmd.Parameters.AddWithValue("@Mobile_No", txtMOBILENO.Text.Trim());
@@ -1219,8 +1219,8 @@ namespace ESTIMATE_SOFTWARE
         {
             try
             {
-                string GET_PRINTER = "select Order_Header,Order_Footer,Order_Copies from PCSNP_REPORTPARAMETER";
-                da = new SqlDataAdapter(GET_PRINTER, con);
+                string cmdstr = "select Order_Header,Order_Footer,Order_Copies from PCSNP_REPORTPARAMETER";
+                da = new SqlDataAdapter(cmdstr, con);
                 ds = new DataSet();
                 da.Fill(ds);
 
@@ -1241,13 +1241,13 @@ namespace ESTIMATE_SOFTWARE
                 }
 
 
-                ESTIMATEPRINT e = new ESTIMATEPRINT();
+                ESTIMATEPRINT frm = new ESTIMATEPRINT();
 
                 // BILLDATA receives the bill number box, esttype, session and firm through the
                 // delPASSBILL delegate before the report form is shown.
-                new delPASSBILL(e.BILLDATA).Invoke(txtORDERNO, esttype, session, firm);
+                new delPASSBILL(frm.BILLDATA).Invoke(txtORDERNO, esttype, session, firm);
 
-                e.Show();
+                frm.Show();
             }
             catch (SqlException ex)
             {

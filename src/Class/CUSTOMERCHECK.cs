@@ -20,16 +20,16 @@ namespace ESTIMATE_SOFTWARE.Class
             try
             {
                 con.Open();
-                string Logintp = "select Address from PCSNP_CUSTOMER where CustomerName=@CustomerName";
-                cmd = new SqlCommand(Logintp, con);
+                string sqlselect = "select Address from PCSNP_CUSTOMER where CustomerName=@CustomerName";
+                cmd = new SqlCommand(sqlselect, con);
                 cmd.Parameters.AddWithValue("@CustomerName", customer);
                 SqlDataReader readerCUST = cmd.ExecuteReader();
-                bool IsRedirect = (readerCUST != null && readerCUST.HasRows);
+                bool customerExists = (readerCUST != null && readerCUST.HasRows);
                 con.Close();
-                if (IsRedirect == false)
+                if (customerExists == false)
                 {
-                    string logint1 = "insert into PCSNP_CUSTOMER(CustomerName,MobileNo,Address)values(@CustomerName,@MobileNo,@Address)";
-                    cmd = new SqlCommand(logint1, con);
+                    string sqlinsert = "insert into PCSNP_CUSTOMER(CustomerName,MobileNo,Address)values(@CustomerName,@MobileNo,@Address)";
+                    cmd = new SqlCommand(sqlinsert, con);
                     cmd.Parameters.AddWithValue("@CustomerName", customer);
                     cmd.Parameters.AddWithValue("@MobileNo", mobile);
                     cmd.Parameters.AddWithValue("@Address", address);
@@ -37,8 +37,8 @@ namespace ESTIMATE_SOFTWARE.Class
                     cmd.ExecuteNonQuery();
                     con.Close();
 
-                    string logint2 = "insert into PCSNP_OPNBAL(CustomerName,MobileNo,Address,DR,CR,PmtDate,Session,Firm)values(@CustomerName,@MobileNo,@Address,@DR,@CR,@PmtDate,@Session,@Firm)";
-                    cmd = new SqlCommand(logint2, con);
+                    string sqlinsert1 = "insert into PCSNP_OPNBAL(CustomerName,MobileNo,Address,DR,CR,PmtDate,Session,Firm)values(@CustomerName,@MobileNo,@Address,@DR,@CR,@PmtDate,@Session,@Firm)";
+                    cmd = new SqlCommand(sqlinsert1, con);
                     cmd.Parameters.AddWithValue("@CustomerName", customer);
                     cmd.Parameters.AddWithValue("@MobileNo", mobile);
                     cmd.Parameters.AddWithValue("@Address", address);
@@ -57,17 +57,17 @@ namespace ESTIMATE_SOFTWARE.Class
                 else
                 {
                     con.Open();
-                    string logint = "select * from PCSNP_CUSTOMER where CustomerName=@CustomerName and Address=@Address";
-                    cmd = new SqlCommand(logint, con);
+                    string sqlselect1 = "select * from PCSNP_CUSTOMER where CustomerName=@CustomerName and Address=@Address";
+                    cmd = new SqlCommand(sqlselect1, con);
                     cmd.Parameters.AddWithValue("@CustomerName", customer);
                     cmd.Parameters.AddWithValue("@Address", address);
                     SqlDataReader readerADD = cmd.ExecuteReader();
-                    bool IsRedirect1 = (readerADD != null && readerADD.HasRows);
+                    bool addressExists = (readerADD != null && readerADD.HasRows);
                     con.Close();
-                    if (IsRedirect1 == true)
+                    if (addressExists == true)
                     {
-                        string logint3 = "update PCSNP_CUSTOMER set MobileNo=@MobileNo where CustomerName=@CustomerName and Address=@Address";
-                        cmd = new SqlCommand(logint3, con);
+                        string sqlupdate = "update PCSNP_CUSTOMER set MobileNo=@MobileNo where CustomerName=@CustomerName and Address=@Address";
+                        cmd = new SqlCommand(sqlupdate, con);
                         cmd.Parameters.AddWithValue("@CustomerName", customer);
                         cmd.Parameters.AddWithValue("@MobileNo", mobile);
                         cmd.Parameters.AddWithValue("@Address", address);
@@ -79,8 +79,8 @@ namespace ESTIMATE_SOFTWARE.Class
                     {
                         // This update matches on name alone, so every row with that customer name
                         // takes the new address and mobile number.
-                        string logint2 = "update PCSNP_CUSTOMER set MobileNo=@MobileNo,Address=@Address where CustomerName=@CustomerName";
-                        cmd = new SqlCommand(logint2, con);
+                        string sqlupdate1 = "update PCSNP_CUSTOMER set MobileNo=@MobileNo,Address=@Address where CustomerName=@CustomerName";
+                        cmd = new SqlCommand(sqlupdate1, con);
                         cmd.Parameters.AddWithValue("@CustomerName", customer);
                         cmd.Parameters.AddWithValue("@MobileNo", mobile);
                         cmd.Parameters.AddWithValue("@Address", address);
