@@ -40,9 +40,9 @@ namespace ESTIMATE_SOFTWARE
                     c = Convert.ToDouble(dgvORDER.Rows[i].Cells[15].FormattedValue.ToString());
                     // discamt is the line-discount amount from cell 6, a percentage. Example: rate
                     // 100 with 10 in cell 6 gives "10.00".
-                    discamt = ((Convert.ToDouble(c) * Convert.ToDouble(dgvORDER.Rows[i].Cells[6].FormattedValue.ToString())) / 100).ToString("0.00");
+                    discamt = ((c * Convert.ToDouble(dgvORDER.Rows[i].Cells[6].FormattedValue.ToString())) / 100).ToString("0.00");
                     // d is the rate after the line discount. Example: 100 less 10% gives 90.
-                    d = (Convert.ToDouble(c) - ((Convert.ToDouble(c) * Convert.ToDouble(dgvORDER.Rows[i].Cells[6].FormattedValue.ToString())) / 100));
+                    d = (c - ((c * Convert.ToDouble(dgvORDER.Rows[i].Cells[6].FormattedValue.ToString())) / 100));
                     r = Convert.ToDouble(dgvORDER.Rows[i].Cells[4].FormattedValue.ToString());
                     // The row's GST value is placed in cmbGST before GetTAX runs for that row, so
                     // each row is taxed with its own selection.
@@ -865,8 +865,6 @@ namespace ESTIMATE_SOFTWARE
         {
             try
             {
-                Regex PHONENO = new Regex(@"^\d{10}$");
-                Regex EMAIL = new Regex(@"^[a-zA-Z][\w\.-]{2,28}[a-zA-Z0-9]@[a-zA-Z0-9][\w\.-]*[a-zA-Z0-9]\.[a-zA-Z][a-zA-Z\.]*[a-zA-Z]$");
 
                 if (string.IsNullOrEmpty(txtORDERNO.Text.Trim()))
                 {

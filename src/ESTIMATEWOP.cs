@@ -401,9 +401,6 @@ namespace ESTIMATE_SOFTWARE
             try
             {
 
-                Regex rgxPHONE = new Regex(@"^\d{10}$");
-                Regex rgxEMAIL = new Regex(@"^[a-zA-Z][\w\.-]{2,28}[a-zA-Z0-9]@[a-zA-Z0-9][\w\.-]*[a-zA-Z0-9]\.[a-zA-Z][a-zA-Z\.]*[a-zA-Z]$");
-
                 // Checks run in this order and stop at the first failure. Only that field gets the
                 // tooltip and the focus.
                 if (string.IsNullOrEmpty(txtORDERNO.Text.Trim()))

@@ -956,8 +956,6 @@ namespace ESTIMATE_SOFTWARE
         {
             try
             {
-                Regex trnregex = new Regex("^\\d{10}$");
-                Regex mailregex = new Regex("^[a-zA-Z][\\w\\.-]{2,28}[a-zA-Z0-9]@[a-zA-Z0-9][\\w\\.-]*[a-zA-Z0-9]\\.[a-zA-Z][a-zA-Z\\.]*[a-zA-Z]$");
 
                 if (String.IsNullOrEmpty(txtORDERNO.Text.Trim()))
                 {

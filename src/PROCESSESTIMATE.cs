@@ -911,9 +911,6 @@ namespace ESTIMATE_SOFTWARE
         {
             try
             {
-                // These patterns are built on every click but not applied in the checks below.
-                Regex reg = new Regex(@"^\d{10}$");
-                Regex regEmail = new Regex(@"^[a-zA-Z][\w\.-]{2,28}[a-zA-Z0-9]@[a-zA-Z0-9][\w\.-]*[a-zA-Z0-9]\.[a-zA-Z][a-zA-Z\.]*[a-zA-Z]$");
                 if (string.IsNullOrEmpty(txtORDERNO.Text.Trim()))
                 {
                     tooltip.ToolTipTitle = "EMPTY";
