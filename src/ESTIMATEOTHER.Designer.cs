@@ -1421,9 +1421,9 @@ namespace ESTIMATE_SOFTWARE
             this.Name = "ESTIMATEOTHER";
             this.StartPosition = System.Windows.Forms.FormStartPosition.CenterScreen;
             this.Text = "ESTIMATE OTHER";
-            this.FormClosed += new System.Windows.Forms.FormClosedEventHandler(this.PROCESSORDER_FormClosed);
+            this.FormClosed += new System.Windows.Forms.FormClosedEventHandler(this.ESTIMATEOTHER_FormClosed);
             this.Load += new System.EventHandler(this.ESTIMATEOTHER_Load);
-            this.KeyDown += new System.Windows.Forms.KeyEventHandler(this.PROCESSORDER_KeyDown);
+            this.KeyDown += new System.Windows.Forms.KeyEventHandler(this.ESTIMATEOTHER_KeyDown);
             this.menuStrip1.ResumeLayout(false);
             this.menuStrip1.PerformLayout();
             this.groupBox1.ResumeLayout(false);

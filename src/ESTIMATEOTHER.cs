@@ -295,7 +295,7 @@ namespace ESTIMATE_SOFTWARE
                 this.Close();
             }
         }
-        private void PROCESSORDER_KeyDown(object sender, KeyEventArgs e)
+        private void ESTIMATEOTHER_KeyDown(object sender, KeyEventArgs e)
         {
             // In the item name box, Enter or Tab on an empty name ends item entry and jumps to the
             // packing charge; with a name, focus moves to the next field as usual.
@@ -667,7 +667,7 @@ namespace ESTIMATE_SOFTWARE
             }
         }
 
-        private void PROCESSORDER_FormClosed(object sender, FormClosedEventArgs e)
+        private void ESTIMATEOTHER_FormClosed(object sender, FormClosedEventArgs e)
         {
 
         }

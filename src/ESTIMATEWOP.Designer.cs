@@ -894,9 +894,9 @@ namespace ESTIMATE_SOFTWARE
             this.Name = "ESTIMATEWOP";
             this.StartPosition = System.Windows.Forms.FormStartPosition.CenterScreen;
             this.Text = "ESTIMATE";
-            this.FormClosed += new System.Windows.Forms.FormClosedEventHandler(this.PROCESSORDER_FormClosed);
+            this.FormClosed += new System.Windows.Forms.FormClosedEventHandler(this.ESTIMATEWOP_FormClosed);
             this.Load += new System.EventHandler(this.ESTIMATEWOP_Load);
-            this.KeyDown += new System.Windows.Forms.KeyEventHandler(this.PROCESSORDER_KeyDown);
+            this.KeyDown += new System.Windows.Forms.KeyEventHandler(this.ESTIMATEWOP_KeyDown);
             this.toolStrip1.ResumeLayout(false);
             this.toolStrip1.PerformLayout();
             ((System.ComponentModel.ISupportInitialize)(this.dgvORDER)).EndInit();

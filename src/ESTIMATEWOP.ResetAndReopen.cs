@@ -63,7 +63,7 @@ namespace ESTIMATE_SOFTWARE
             }
         }
 
-        private void PROCESSORDER_KeyDown(object sender, KeyEventArgs e)
+        private void ESTIMATEWOP_KeyDown(object sender, KeyEventArgs e)
         {
             // In the particular box, Enter or Tab on an empty line ends line entry. It applies the
             // overall discount and jumps to the tax fields. Any other text just moves to the next
@@ -482,7 +482,7 @@ namespace ESTIMATE_SOFTWARE
             catch (Exception es) { MessageBox.Show(es.Message.ToString()); }
             finally { con.Close(); }
         }
-        private void PROCESSORDER_FormClosed(object sender, FormClosedEventArgs e)
+        private void ESTIMATEWOP_FormClosed(object sender, FormClosedEventArgs e)
         {
         }
 
