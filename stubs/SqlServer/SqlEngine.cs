@@ -714,12 +714,12 @@ namespace SqlServerStandIn
             if (v is DateTime dt) return dt;
             if (v is string s)
             {
-                if (s.Trim().Length == 0) return new DateTime(1900, 1, 1);
+                if (s.Trim().Length == 0) return TypeInfo.Base1900;
                 if (DateTime.TryParseExact(s, new[] { DateFormat, "yyyy-MM-dd HH:mm:ss", "yyyy-MM-dd HH:mm", "yyyy-MM-dd", "yyyy-MM-ddTHH:mm:ss.fff", "yyyy-MM-ddTHH:mm:ss" }, Inv, DateTimeStyles.None, out DateTime d)) return d;
                 if (DateTime.TryParse(s, Inv, DateTimeStyles.None, out d)) return d;
                 throw new FormatException();
             }
-            return new DateTime(1900, 1, 1).AddDays(Convert.ToDouble(v, Inv));
+            return TypeInfo.Base1900.AddDays(Convert.ToDouble(v, Inv));
         }
 
         // ---------------------------------------------------------------- T-SQL functions
@@ -751,7 +751,7 @@ namespace SqlServerStandIn
             {
                 if (IsNull(pattern) || IsNull(s)) return null;
                 Match m = PatternRegex(Str(pattern)).Match(Str(s));
-                return (object)(long)(m.Success ? m.Index + 1 : 0);
+                return (long)(m.Success ? m.Index + 1 : 0);
             }, true);
             conn.CreateFunction<object, object>("TSQL_TOINT", v =>
             {

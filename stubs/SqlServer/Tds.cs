@@ -352,7 +352,7 @@ namespace SqlServerStandIn
 
         // LCID 0x0409 (English, code page 1252), case-insensitive, sort id 0x34
         public static readonly byte[] DefaultCollation = { 0x09, 0x04, 0xD0, 0x00, 0x34 };
-        static readonly DateTime Base1900 = new DateTime(1900, 1, 1);
+        internal static readonly DateTime Base1900 = new DateTime(1900, 1, 1);
 
         bool IsChar { get { return Type == 0xA7 || Type == 0xE7; } }
         Encoding TextEncoding { get { return Type == 0xE7 ? Encoding.Unicode : Encoding.Latin1; } }
