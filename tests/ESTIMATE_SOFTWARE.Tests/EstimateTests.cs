@@ -20,14 +20,14 @@ namespace ESTIMATE_SOFTWARE.Tests
             return prefix + " " + Guid.NewGuid().ToString("N").Substring(0, 8);
         }
 
-        static T C<T>(Form f, string name) where T : class
+        static T Get<T>(Form f, string name) where T : class
         {
             return Ui.Get<T>(f, name);
         }
 
         static DataGridView Grid(Form f)
         {
-            return C<DataGridView>(f, "dgvORDER");
+            return Get<DataGridView>(f, "dgvORDER");
         }
 
         static string Cell(Form f, int col, int row)
@@ -38,20 +38,20 @@ namespace ESTIMATE_SOFTWARE.Tests
         /// <summary>Fills the line inputs and clicks ADD; returns the messages it showed.</summary>
         static System.Collections.Generic.List<string> AddLine(Form f, string particular, string dno, string box, string pcs, string rate, string tax)
         {
-            C<TextBox>(f, "txtPARTICULAR").Text = particular;
-            C<TextBox>(f, "txtDNO").Text = dno;
-            C<TextBox>(f, "txtBOX").Text = box;
-            C<TextBox>(f, "txtPCSDOZEN").Text = pcs;
-            C<TextBox>(f, "txtRATE").Text = rate;
-            C<ComboBox>(f, "cmbGST").Text = tax;
-            return Ui.Messages(() => C<Button>(f, "btnADD").PerformClick());
+            Get<TextBox>(f, "txtPARTICULAR").Text = particular;
+            Get<TextBox>(f, "txtDNO").Text = dno;
+            Get<TextBox>(f, "txtBOX").Text = box;
+            Get<TextBox>(f, "txtPCSDOZEN").Text = pcs;
+            Get<TextBox>(f, "txtRATE").Text = rate;
+            Get<ComboBox>(f, "cmbGST").Text = tax;
+            return Ui.Messages(() => Get<Button>(f, "btnADD").PerformClick());
         }
 
         static void Customer(Form f, string name)
         {
-            C<TextBox>(f, "txtCUSTNAME").Text = name;
-            C<TextBox>(f, "txtMOBILENO").Text = "9876543210";
-            C<TextBox>(f, "txtADDRESS").Text = "MAIN ROAD";
+            Get<TextBox>(f, "txtCUSTNAME").Text = name;
+            Get<TextBox>(f, "txtMOBILENO").Text = "9876543210";
+            Get<TextBox>(f, "txtADDRESS").Text = "MAIN ROAD";
         }
 
         static int CurrNo(string description)
@@ -77,23 +77,23 @@ namespace ESTIMATE_SOFTWARE.Tests
                 Assert.Equal("1000", Cell(f, 6, 0));
                 Assert.Equal("1000", Cell(f, 8, 0));
                 Assert.Equal("120", Cell(f, 9, 0));
-                Assert.Equal("1000.00", C<TextBox>(f, "txtTAXAMT").Text);
-                Assert.Equal("120.00", C<TextBox>(f, "txtGST").Text);
-                Assert.Equal("1120.00", C<TextBox>(f, "txtGROSSAMT").Text);
-                Assert.Equal("2", C<TextBox>(f, "txtSNO").Text);
-                Assert.Equal("", C<TextBox>(f, "txtPARTICULAR").Text);
+                Assert.Equal("1000.00", Get<TextBox>(f, "txtTAXAMT").Text);
+                Assert.Equal("120.00", Get<TextBox>(f, "txtGST").Text);
+                Assert.Equal("1120.00", Get<TextBox>(f, "txtGROSSAMT").Text);
+                Assert.Equal("2", Get<TextBox>(f, "txtSNO").Text);
+                Assert.Equal("", Get<TextBox>(f, "txtPARTICULAR").Text);
 
                 // A lone decimal point in the packing charge counts as empty on leaving it.
-                Ui.Leave(C<TextBox>(f, "txtPCKCHARGE"), ".", C<TextBox>(f, "txtREMARK"));
-                Assert.Equal("0.00", C<TextBox>(f, "txtPCKCHARGE").Text);
+                Ui.Leave(Get<TextBox>(f, "txtPCKCHARGE"), ".", Get<TextBox>(f, "txtREMARK"));
+                Assert.Equal("0.00", Get<TextBox>(f, "txtPCKCHARGE").Text);
 
                 // An overall discount of 10 % comes off packing, GST and miscellaneous once, however
                 // often the miscellaneous box is left.
                 typeof(ESTIMATE).GetField("ovadisc", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).SetValue(f, 10.0);
-                C<TextBox>(f, "txtPCKCHARGE").Text = "50";
-                Ui.Leave(C<TextBox>(f, "txtMISCELLANEOUS"), "10", C<TextBox>(f, "txtREMARK"));
-                Ui.Leave(C<TextBox>(f, "txtMISCELLANEOUS"), C<TextBox>(f, "txtMISCELLANEOUS").Text, C<TextBox>(f, "txtREMARK"));
-                Assert.Equal("45.00|108.00|9.00|1144.00", string.Join("|", new[] { "txtPCKCHARGE", "txtGST", "txtMISCELLANEOUS", "txtGROSSAMT" }.Select(b => C<TextBox>(f, b).Text)));
+                Get<TextBox>(f, "txtPCKCHARGE").Text = "50";
+                Ui.Leave(Get<TextBox>(f, "txtMISCELLANEOUS"), "10", Get<TextBox>(f, "txtREMARK"));
+                Ui.Leave(Get<TextBox>(f, "txtMISCELLANEOUS"), Get<TextBox>(f, "txtMISCELLANEOUS").Text, Get<TextBox>(f, "txtREMARK"));
+                Assert.Equal("45.00|108.00|9.00|1144.00", string.Join("|", new[] { "txtPCKCHARGE", "txtGST", "txtMISCELLANEOUS", "txtGROSSAMT" }.Select(b => Get<TextBox>(f, b).Text)));
             });
         }
 
@@ -109,7 +109,7 @@ namespace ESTIMATE_SOFTWARE.Tests
                 Assert.Empty(AddLine(f, Unique("LEHENGA"), "", "", "1", rate, code));
                 Assert.Equal(taxable, Cell(f, 8, 0));
                 Assert.Equal(tax, Cell(f, 9, 0));
-                Assert.Equal(gross, C<TextBox>(f, "txtGROSSAMT").Text);
+                Assert.Equal(gross, Get<TextBox>(f, "txtGROSSAMT").Text);
             });
         }
 
@@ -127,8 +127,8 @@ namespace ESTIMATE_SOFTWARE.Tests
                 Assert.Equal("20", Cell(f, 4, 0));
                 Assert.Equal("1000", Cell(f, 6, 0));
                 Assert.Equal("50", Cell(f, 9, 0));
-                Assert.Equal("1050.00", C<TextBox>(f, "txtGROSSAMT").Text);
-                Assert.Equal("2", C<TextBox>(f, "txtSNO").Text);
+                Assert.Equal("1050.00", Get<TextBox>(f, "txtGROSSAMT").Text);
+                Assert.Equal("2", Get<TextBox>(f, "txtSNO").Text);
             });
         }
 
@@ -139,14 +139,14 @@ namespace ESTIMATE_SOFTWARE.Tests
             {
                 var f = Ui.Open<ESTIMATE>();
                 string item = Unique("DUPATTA");
-                Assert.DoesNotContain(item, C<TextBox>(f, "txtPARTICULAR").AutoCompleteCustomSource.Cast<string>());
+                Assert.DoesNotContain(item, Get<TextBox>(f, "txtPARTICULAR").AutoCompleteCustomSource.Cast<string>());
                 AddLine(f, item, "", "1", "2", "150", "GST 5%");
                 DataTable rows = Db.Query("select Price from PCSNP_ITEM where Particular=@p0", item);
                 Assert.Equal(1, rows.Rows.Count);
                 Assert.Equal(150, Convert.ToDouble(rows.Rows[0]["Price"]));
-                Assert.Contains(item, C<TextBox>(f, "txtPARTICULAR").AutoCompleteCustomSource.Cast<string>());
+                Assert.Contains(item, Get<TextBox>(f, "txtPARTICULAR").AutoCompleteCustomSource.Cast<string>());
                 var next = Ui.Open<ESTIMATE>();
-                Assert.Contains(item, C<TextBox>(next, "txtPARTICULAR").AutoCompleteCustomSource.Cast<string>());
+                Assert.Contains(item, Get<TextBox>(next, "txtPARTICULAR").AutoCompleteCustomSource.Cast<string>());
             });
         }
 
@@ -168,21 +168,21 @@ namespace ESTIMATE_SOFTWARE.Tests
             {
                 var f = Ui.Open<ESTIMATE>();
                 int bill = CurrNo("ESTIMATE NET"), receipt = CurrNo("Receipt");
-                string no = C<TextBox>(f, "txtORDERNO").Text;
+                string no = Get<TextBox>(f, "txtORDERNO").Text;
                 Assert.Equal("EN/" + bill, no);
                 // Picking a bill type renumbers at once; the save takes NET again.
-                var type = C<ComboBox>(f, "cmbBILLTYPE");
+                var type = Get<ComboBox>(f, "cmbBILLTYPE");
                 type.SelectedIndex = 1;
-                Assert.Equal("ED/" + CurrNo("ESTIMATE DISCOUNT"), C<TextBox>(f, "txtORDERNO").Text);
+                Assert.Equal("ED/" + CurrNo("ESTIMATE DISCOUNT"), Get<TextBox>(f, "txtORDERNO").Text);
                 type.SelectedIndex = 0;
-                Assert.Equal(no, C<TextBox>(f, "txtORDERNO").Text);
+                Assert.Equal(no, Get<TextBox>(f, "txtORDERNO").Text);
                 string name = Unique("RADHA");
                 string item = Unique("SHAWL");
                 Customer(f, name);
                 AddLine(f, item, "D9", "2", "4", "250", "GST 12%");
-                C<ComboBox>(f, "cmbSMODE").Text = "CASH";
+                Get<ComboBox>(f, "cmbSMODE").Text = "CASH";
 
-                Assert.Equal(new[] { "BILL SAVED SUCCESSFULLY" }, Ui.Messages(() => C<Button>(f, "btnSAVE").PerformClick()));
+                Assert.Equal(new[] { "BILL SAVED SUCCESSFULLY" }, Ui.Messages(() => Get<Button>(f, "btnSAVE").PerformClick()));
 
                 DataTable lines = Db.Query("select Particular,DNO,PCS,TaxableAmt,GST,CustomerName from PCSNP_BILL where BillNo=@p0 and SettType='WP' and Session=@p1", no, Session);
                 Assert.Equal(1, lines.Rows.Count);
@@ -203,7 +203,7 @@ namespace ESTIMATE_SOFTWARE.Tests
                 Assert.Equal(1, Db.Query("select CustomerName from PCSNP_OPNBAL where CustomerName=@p0", name).Rows.Count);
                 // The screen is reset for the next estimate.
                 Assert.Equal(0, Grid(f).Rows.Count);
-                Assert.Equal("", C<TextBox>(f, "txtCUSTNAME").Text);
+                Assert.Equal("", Get<TextBox>(f, "txtCUSTNAME").Text);
             });
         }
 
@@ -214,25 +214,25 @@ namespace ESTIMATE_SOFTWARE.Tests
             {
                 // A remark longer than its column (250) fails the header after the lines went in.
                 var f = Ui.Open<ESTIMATE>();
-                string no = C<TextBox>(f, "txtORDERNO").Text;
+                string no = Get<TextBox>(f, "txtORDERNO").Text;
                 Customer(f, Unique("GITA"));
                 AddLine(f, Unique("SILK"), "A1", "1", "10", "100", "GST 5%");
-                C<TextBox>(f, "txtREMARK").Text = new string('R', 260);
-                Assert.DoesNotContain("BILL SAVED SUCCESSFULLY", Assert.Single(Ui.Messages(() => C<Button>(f, "btnSAVE").PerformClick())));
+                Get<TextBox>(f, "txtREMARK").Text = new string('R', 260);
+                Assert.DoesNotContain("BILL SAVED SUCCESSFULLY", Assert.Single(Ui.Messages(() => Get<Button>(f, "btnSAVE").PerformClick())));
                 Assert.Equal(0, Db.Query("select SNo from PCSNP_BILL where BillNo=@p0 and Session=@p1", no, Session).Rows.Count);
                 Assert.Equal(1, Grid(f).Rows.Count);
 
                 // An update that fails the same way keeps the estimate's old lines.
                 f = Ui.Open<ESTIMATE>();
-                no = C<TextBox>(f, "txtORDERNO").Text;
+                no = Get<TextBox>(f, "txtORDERNO").Text;
                 Customer(f, Unique("GITA"));
                 AddLine(f, Unique("SILK"), "A1", "1", "10", "100", "GST 5%");
-                Ui.Messages(() => C<Button>(f, "btnSAVE").PerformClick());
-                C<RadioButton>(f, "rbtnEORDER").Checked = true;
-                C<TextBox>(f, "txtORDERNO").Text = no;
+                Ui.Messages(() => Get<Button>(f, "btnSAVE").PerformClick());
+                Get<RadioButton>(f, "rbtnEORDER").Checked = true;
+                Get<TextBox>(f, "txtORDERNO").Text = no;
                 AddLine(f, Unique("COTTON"), "B2", "1", "3", "200", "GST 18%");
-                C<TextBox>(f, "txtREMARK").Text = new string('R', 260);
-                Assert.DoesNotContain("BILL UPDATED SUCCESSFULLY", Assert.Single(Ui.Messages(() => C<Button>(f, "btnSAVE").PerformClick())));
+                Get<TextBox>(f, "txtREMARK").Text = new string('R', 260);
+                Assert.DoesNotContain("BILL UPDATED SUCCESSFULLY", Assert.Single(Ui.Messages(() => Get<Button>(f, "btnSAVE").PerformClick())));
                 Assert.Equal(1, Db.Query("select SNo from PCSNP_BILL where BillNo=@p0 and Session=@p1", no, Session).Rows.Count);
             });
         }
@@ -243,25 +243,25 @@ namespace ESTIMATE_SOFTWARE.Tests
             Ui.Run(() =>
             {
                 var f = Ui.Open<ESTIMATE>();
-                string no = C<TextBox>(f, "txtORDERNO").Text;
+                string no = Get<TextBox>(f, "txtORDERNO").Text;
                 string name = Unique("MEERA");
                 string first = Unique("SILK"), second = Unique("COTTON");
                 Customer(f, name);
                 AddLine(f, first, "A1", "1", "10", "100", "GST 5%");
-                Ui.Messages(() => C<Button>(f, "btnSAVE").PerformClick());
+                Ui.Messages(() => Get<Button>(f, "btnSAVE").PerformClick());
 
-                C<RadioButton>(f, "rbtnEORDER").Checked = true;
-                C<TextBox>(f, "txtORDERNO").Text = no;
+                Get<RadioButton>(f, "rbtnEORDER").Checked = true;
+                Get<TextBox>(f, "txtORDERNO").Text = no;
                 Assert.IsType<DataTable>(Grid(f).DataSource);
                 Assert.Equal(1, Grid(f).Rows.Count);
-                Assert.Equal(name, C<TextBox>(f, "txtCUSTNAME").Text);
-                Assert.Equal("2", C<TextBox>(f, "txtSNO").Text);
+                Assert.Equal(name, Get<TextBox>(f, "txtCUSTNAME").Text);
+                Assert.Equal("2", Get<TextBox>(f, "txtSNO").Text);
                 Assert.Empty(AddLine(f, second, "B2", "1", "3", "200", "GST 18%"));
                 Assert.Equal(2, Grid(f).Rows.Count);
                 var shown = Enumerable.Range(0, 2).Select(r => Cell(f, 0, r) + "|" + Cell(f, 1, r) + "|" + Cell(f, 4, r) + "|" + Convert.ToDouble(Cell(f, 9, r))).ToList();
-                Assert.Equal("1758.00", C<TextBox>(f, "txtGROSSAMT").Text);
+                Assert.Equal("1758.00", Get<TextBox>(f, "txtGROSSAMT").Text);
 
-                Assert.Equal(new[] { "BILL UPDATED SUCCESSFULLY" }, Ui.Messages(() => C<Button>(f, "btnSAVE").PerformClick()));
+                Assert.Equal(new[] { "BILL UPDATED SUCCESSFULLY" }, Ui.Messages(() => Get<Button>(f, "btnSAVE").PerformClick()));
 
                 DataTable lines = Db.Query("select SNo,Particular,PCS,GST from PCSNP_BILL where BillNo=@p0 and SettType='WP' and Session=@p1", no, Session);
                 var saved = lines.Rows.Cast<DataRow>().Select(r => r["SNo"] + "|" + r["Particular"] + "|" + r["PCS"] + "|" + Convert.ToDouble(r["GST"])).ToList();
@@ -281,20 +281,20 @@ namespace ESTIMATE_SOFTWARE.Tests
             Ui.Run(() =>
             {
                 var f = Ui.Open<ESTIMATE>();
-                string no = C<TextBox>(f, "txtORDERNO").Text;
+                string no = Get<TextBox>(f, "txtORDERNO").Text;
                 string first = Unique("CHIFFON"), second = Unique("GEORGETTE");
                 Customer(f, Unique("SITA"));
                 AddLine(f, first, "C1", "1", "2", "100", "GST 5%");
                 AddLine(f, second, "C2", "1", "4", "100", "GST 5%");
-                Ui.Messages(() => C<Button>(f, "btnSAVE").PerformClick());
-                C<RadioButton>(f, "rbtnEORDER").Checked = true;
-                C<TextBox>(f, "txtORDERNO").Text = no;
+                Ui.Messages(() => Get<Button>(f, "btnSAVE").PerformClick());
+                Get<RadioButton>(f, "rbtnEORDER").Checked = true;
+                Get<TextBox>(f, "txtORDERNO").Text = no;
 
                 Assert.Equal(new[] { "What you want to do ?" }, PickRow(f, 1, DialogResult.Yes));
-                Assert.Equal(second, C<TextBox>(f, "txtPARTICULAR").Text);
-                Assert.Equal("GST 5%", C<ComboBox>(f, "cmbGST").Text);
-                C<TextBox>(f, "txtPCSDOZEN").Text = "6";
-                Assert.Empty(Ui.Messages(() => C<Button>(f, "btnADD").PerformClick()));
+                Assert.Equal(second, Get<TextBox>(f, "txtPARTICULAR").Text);
+                Assert.Equal("GST 5%", Get<ComboBox>(f, "cmbGST").Text);
+                Get<TextBox>(f, "txtPCSDOZEN").Text = "6";
+                Assert.Empty(Ui.Messages(() => Get<Button>(f, "btnADD").PerformClick()));
                 Assert.Equal(2, Grid(f).Rows.Count);
                 Assert.Equal("6", Cell(f, 4, 1));
 
@@ -302,10 +302,10 @@ namespace ESTIMATE_SOFTWARE.Tests
                 Assert.Equal(1, Grid(f).Rows.Count);
                 Assert.Equal(1, ((DataTable)Grid(f).DataSource).Rows.Count);
                 Assert.Equal("1", Cell(f, 0, 0));
-                Assert.Equal("2", C<TextBox>(f, "txtSNO").Text);
-                Assert.Equal("630.00", C<TextBox>(f, "txtGROSSAMT").Text);
+                Assert.Equal("2", Get<TextBox>(f, "txtSNO").Text);
+                Assert.Equal("630.00", Get<TextBox>(f, "txtGROSSAMT").Text);
 
-                Assert.Equal(new[] { "BILL UPDATED SUCCESSFULLY" }, Ui.Messages(() => C<Button>(f, "btnSAVE").PerformClick()));
+                Assert.Equal(new[] { "BILL UPDATED SUCCESSFULLY" }, Ui.Messages(() => Get<Button>(f, "btnSAVE").PerformClick()));
                 DataTable lines = Db.Query("select SNo,Particular,PCS from PCSNP_BILL where BillNo=@p0 and Session=@p1", no, Session);
                 Assert.Equal(1, lines.Rows.Count);
                 Assert.Equal("1|" + second + "|6", lines.Rows[0]["SNo"] + "|" + lines.Rows[0]["Particular"] + "|" + lines.Rows[0]["PCS"]);
@@ -339,7 +339,7 @@ namespace ESTIMATE_SOFTWARE.Tests
                 Assert.Empty(AddLine(f, Unique("BEDSHEET"), "", "", "1", "105", code));
                 Assert.Equal("105", Cell(f, 8, 0));
                 Assert.Equal(tax, Cell(f, 9, 0));
-                Assert.Equal((105 + Convert.ToDouble(tax)).ToString("0.00"), C<TextBox>(f, "txtGROSSAMT").Text);
+                Assert.Equal((105 + Convert.ToDouble(tax)).ToString("0.00"), Get<TextBox>(f, "txtGROSSAMT").Text);
             });
         }
     }

@@ -9,30 +9,30 @@ namespace ESTIMATE_SOFTWARE.Tests
     /// <summary>The ESTIMATEWOP screen: estimates with particular, line discount and overall discount.</summary>
     public class EstimateWopTests
     {
-        static T C<T>(Form f, string name) where T : class { return Ui.Get<T>(f, name); }
-        static DataGridView Grid(Form f) { return C<DataGridView>(f, "dgvORDER"); }
+        static T Get<T>(Form f, string name) where T : class { return Ui.Get<T>(f, name); }
+        static DataGridView Grid(Form f) { return Get<DataGridView>(f, "dgvORDER"); }
         static string Cell(Form f, int col, int row) { return Grid(f)[col, row].FormattedValue.ToString(); }
 
         static void Line(Form f, string particular, string pcs, string price, string disc, string gst)
         {
-            C<TextBox>(f, "txtPARTICULAR").Text = particular;
-            C<TextBox>(f, "txtDNO").Text = "D-" + particular;
-            C<TextBox>(f, "txtBOX").Text = "1";
-            C<TextBox>(f, "txtPCSDOZEN").Text = pcs;
-            C<TextBox>(f, "txtPRICE").Text = price;
-            C<TextBox>(f, "txtDISCPER").Text = disc;
-            C<ComboBox>(f, "cmbGST").Text = gst;
-            Assert.Empty(Ui.Messages(() => C<Button>(f, "btnADD").PerformClick()));
+            Get<TextBox>(f, "txtPARTICULAR").Text = particular;
+            Get<TextBox>(f, "txtDNO").Text = "D-" + particular;
+            Get<TextBox>(f, "txtBOX").Text = "1";
+            Get<TextBox>(f, "txtPCSDOZEN").Text = pcs;
+            Get<TextBox>(f, "txtPRICE").Text = price;
+            Get<TextBox>(f, "txtDISCPER").Text = disc;
+            Get<ComboBox>(f, "cmbGST").Text = gst;
+            Assert.Empty(Ui.Messages(() => Get<Button>(f, "btnADD").PerformClick()));
         }
 
         /// <summary>A new estimate for a new customer with two lines: 2 x 100 less 10 % at 18 % and 1 x 250 at 5 %.</summary>
         static ESTIMATEWOP NewEstimate(string customer, string mode)
         {
             var f = Ui.Open<ESTIMATEWOP>();
-            C<TextBox>(f, "txtCUSTNAME").Text = customer;
-            C<TextBox>(f, "txtMOBILENO").Text = "9876543210";
-            C<TextBox>(f, "txtADDRESS").Text = "MAIN ROAD";
-            C<ComboBox>(f, "cmbSMODE").Text = mode;
+            Get<TextBox>(f, "txtCUSTNAME").Text = customer;
+            Get<TextBox>(f, "txtMOBILENO").Text = "9876543210";
+            Get<TextBox>(f, "txtADDRESS").Text = "MAIN ROAD";
+            Get<ComboBox>(f, "cmbSMODE").Text = mode;
             Line(f, "SHIRT", "2", "100", "10", "GST 18%");
             Line(f, "PANT", "1", "250", "", "GST 5%");
             return f;
@@ -45,7 +45,7 @@ namespace ESTIMATE_SOFTWARE.Tests
 
         static string Customer() { return "WOP " + Guid.NewGuid().ToString("N").Substring(0, 8); }
 
-        static string Shown(Form report) { return C<Control>(report, "crystalReportViewer1").Text; }
+        static string Shown(Form report) { return Get<Control>(report, "crystalReportViewer1").Text; }
 
         [Fact]
         public void AddingLinesAppliesTheLineDiscountAndTotalsTheGst()
@@ -62,19 +62,19 @@ namespace ESTIMATE_SOFTWARE.Tests
                 Assert.Equal("32.4", Cell(f, 12, 0));
                 Assert.Equal("250", Cell(f, 11, 1));
                 Assert.Equal("12.5", Cell(f, 12, 1));
-                Assert.Equal("250.00", C<TextBox>(f, "txtNETPRICE").Text);
-                Assert.Equal("430.00", C<Label>(f, "label18").Text);
-                Assert.Equal("44.90", C<Label>(f, "label19").Text);
-                Assert.Equal("430.00", C<TextBox>(f, "txtTAXAMT").Text);
-                Assert.Equal("44.90", C<TextBox>(f, "txtGST").Text);
-                Assert.Equal("474.90", C<TextBox>(f, "txtGROSSAMT").Text);
-                Assert.Equal("3", C<TextBox>(f, "txtSNO").Text);
+                Assert.Equal("250.00", Get<TextBox>(f, "txtNETPRICE").Text);
+                Assert.Equal("430.00", Get<Label>(f, "label18").Text);
+                Assert.Equal("44.90", Get<Label>(f, "label19").Text);
+                Assert.Equal("430.00", Get<TextBox>(f, "txtTAXAMT").Text);
+                Assert.Equal("44.90", Get<TextBox>(f, "txtGST").Text);
+                Assert.Equal("474.90", Get<TextBox>(f, "txtGROSSAMT").Text);
+                Assert.Equal("3", Get<TextBox>(f, "txtSNO").Text);
 
                 // A lone decimal point typed into an amount box counts as empty on leaving it.
                 foreach (string box in new[] { "txtTAXAMT", "txtGST", "txtPCKCHARGE", "txtGROSSAMT" })
                 {
-                    Ui.Leave(C<TextBox>(f, box), ".", C<TextBox>(f, "txtREMARK"));
-                    Assert.Equal("0.00", C<TextBox>(f, box).Text);
+                    Ui.Leave(Get<TextBox>(f, box), ".", Get<TextBox>(f, "txtREMARK"));
+                    Assert.Equal("0.00", Get<TextBox>(f, box).Text);
                 }
             });
         }
@@ -86,7 +86,7 @@ namespace ESTIMATE_SOFTWARE.Tests
             {
                 var f = NewEstimate(Customer(), "CASH");
                 typeof(ESTIMATEWOP).GetField("ovadisc", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(f, 10.0);
-                Ui.Key(f, C<TextBox>(f, "txtPARTICULAR"), Keys.Enter);
+                Ui.Key(f, Get<TextBox>(f, "txtPARTICULAR"), Keys.Enter);
                 // line 1: 100 less 10 % overall = 90.00; 90 less 10 % overall = 81.00 net, x 2 = 162
                 Assert.Equal("90.00", Cell(f, 5, 0));
                 Assert.Equal("81.00", Cell(f, 8, 0));
@@ -95,9 +95,9 @@ namespace ESTIMATE_SOFTWARE.Tests
                 Assert.Equal("225.00", Cell(f, 8, 1));
                 Assert.Equal("10", Cell(f, 13, 1));
                 // 162 + 225 taxable; 29.16 + 11.25 GST
-                Assert.Equal("387.00", C<Label>(f, "label18").Text);
-                Assert.Equal("40.41", C<TextBox>(f, "txtGST").Text);
-                Assert.Equal("427.41", C<TextBox>(f, "txtGROSSAMT").Text);
+                Assert.Equal("387.00", Get<Label>(f, "label18").Text);
+                Assert.Equal("40.41", Get<TextBox>(f, "txtGST").Text);
+                Assert.Equal("427.41", Get<TextBox>(f, "txtGROSSAMT").Text);
             });
         }
 
@@ -111,10 +111,10 @@ namespace ESTIMATE_SOFTWARE.Tests
                 Db.Exec("insert into PCSNP_AR_CUSTSETTLEMENT(Cust_Name,DR,CR,Session,Firm) values(@p0,0,100,'2026-2027','1')", customer);
                 int net = Series("ESTIMATE NET"), receipt = Series("Receipt");
                 var f = NewEstimate(customer, "CUSTOMER CREDIT");
-                string billno = C<TextBox>(f, "txtORDERNO").Text;
+                string billno = Get<TextBox>(f, "txtORDERNO").Text;
                 Assert.Equal("EN/" + net, billno);
 
-                Assert.Equal(new[] { "BILL SAVED SUCCESSFULLY" }, Ui.Messages(() => C<Button>(f, "btnSAVE").PerformClick()));
+                Assert.Equal(new[] { "BILL SAVED SUCCESSFULLY" }, Ui.Messages(() => Get<Button>(f, "btnSAVE").PerformClick()));
 
                 var lines = Db.Query("select Particular,PreRate,LDiscPer,LDiscAmt,Rate,TaxableAmt,GST,SettType from PCSNP_BILL where BillNo=@p0 and Session='2026-2027' order by SNo", billno);
                 Assert.Equal(2, lines.Rows.Count);
@@ -140,7 +140,7 @@ namespace ESTIMATE_SOFTWARE.Tests
                 Assert.Equal(receipt + 1, Series("Receipt"));
                 Assert.Equal("9876543210", Db.Scalar("select MobileNo from PCSNP_CUSTOMER where CustomerName=@p0", customer));
                 // the screen is ready for the next estimate
-                Assert.Equal("EN/" + (net + 1), C<TextBox>(f, "txtORDERNO").Text);
+                Assert.Equal("EN/" + (net + 1), Get<TextBox>(f, "txtORDERNO").Text);
                 Assert.Equal(0, Grid(f).Rows.Count);
             });
         }
@@ -152,28 +152,28 @@ namespace ESTIMATE_SOFTWARE.Tests
             {
                 string customer = Customer();
                 var f = NewEstimate(customer, "CUSTOMER CREDIT");
-                string billno = C<TextBox>(f, "txtORDERNO").Text;
-                Assert.Equal(new[] { "BILL SAVED SUCCESSFULLY" }, Ui.Messages(() => C<Button>(f, "btnSAVE").PerformClick()));
+                string billno = Get<TextBox>(f, "txtORDERNO").Text;
+                Assert.Equal(new[] { "BILL SAVED SUCCESSFULLY" }, Ui.Messages(() => Get<Button>(f, "btnSAVE").PerformClick()));
 
-                Assert.Empty(Ui.Messages(() => C<RadioButton>(f, "rbtnEORDER").Checked = true));
-                Assert.Empty(Ui.Messages(() => C<TextBox>(f, "txtORDERNO").Text = billno));
+                Assert.Empty(Ui.Messages(() => Get<RadioButton>(f, "rbtnEORDER").Checked = true));
+                Assert.Empty(Ui.Messages(() => Get<TextBox>(f, "txtORDERNO").Text = billno));
                 Assert.Equal(2, Grid(f).Rows.Count);
-                Assert.Equal(customer + "-MAIN ROAD", C<TextBox>(f, "txtCUSTNAME").Text);
-                Assert.Equal("474.90", C<TextBox>(f, "txtGROSSAMT").Text);
-                Assert.Equal("430.00", C<Label>(f, "label18").Text);
-                Assert.Equal("CUSTOMER CREDIT", C<ComboBox>(f, "cmbSMODE").Text);
-                Assert.Equal("474.90", C<Label>(f, "lblBALANCE").Text);
+                Assert.Equal(customer + "-MAIN ROAD", Get<TextBox>(f, "txtCUSTNAME").Text);
+                Assert.Equal("474.90", Get<TextBox>(f, "txtGROSSAMT").Text);
+                Assert.Equal("430.00", Get<Label>(f, "label18").Text);
+                Assert.Equal("CUSTOMER CREDIT", Get<ComboBox>(f, "cmbSMODE").Text);
+                Assert.Equal("474.90", Get<Label>(f, "lblBALANCE").Text);
 
                 // modify line 1: the row header's Yes loads the line with its base price
                 Ui.Messages(() => Ui.DoubleClick(Grid(f), 0), DialogResult.Yes);
-                Assert.Equal("SHIRT", C<TextBox>(f, "txtPARTICULAR").Text);
-                Assert.Equal("100", C<TextBox>(f, "txtPRICE").Text);
-                C<TextBox>(f, "txtPCSDOZEN").Text = "3";
-                Assert.Empty(Ui.Messages(() => C<Button>(f, "btnADD").PerformClick()));
+                Assert.Equal("SHIRT", Get<TextBox>(f, "txtPARTICULAR").Text);
+                Assert.Equal("100", Get<TextBox>(f, "txtPRICE").Text);
+                Get<TextBox>(f, "txtPCSDOZEN").Text = "3";
+                Assert.Empty(Ui.Messages(() => Get<Button>(f, "btnADD").PerformClick()));
                 Assert.Equal(2, Grid(f).Rows.Count);
                 Assert.Equal("270", Cell(f, 11, 0));
 
-                Assert.Equal(new[] { "BILL UPDATED SUCCESSFULLY" }, Ui.Messages(() => C<Button>(f, "btnSAVE").PerformClick()));
+                Assert.Equal(new[] { "BILL UPDATED SUCCESSFULLY" }, Ui.Messages(() => Get<Button>(f, "btnSAVE").PerformClick()));
                 Assert.Equal("3", Db.Scalar("select PCS from PCSNP_BILL where BillNo=@p0 and SNo='1' and Session='2026-2027'", billno));
                 Assert.Equal(2, Convert.ToInt32(Db.Scalar("select count(*) from PCSNP_BILL where BillNo=@p0 and Session='2026-2027'", billno)));
                 var head = Db.Query("select Total_Amt,ModCurrBal,BillModifyDate from PCSNP_BILLPRINT where BillNo=@p0 and Session='2026-2027'", billno);
@@ -191,19 +191,19 @@ namespace ESTIMATE_SOFTWARE.Tests
             Ui.Run(() =>
             {
                 var f = NewEstimate(Customer(), "CASH");
-                string billno = C<TextBox>(f, "txtORDERNO").Text;
-                Assert.Equal(new[] { "BILL SAVED SUCCESSFULLY" }, Ui.Messages(() => C<Button>(f, "btnSAVE").PerformClick()));
-                C<RadioButton>(f, "rbtnEORDER").Checked = true;
-                C<TextBox>(f, "txtORDERNO").Text = billno;
+                string billno = Get<TextBox>(f, "txtORDERNO").Text;
+                Assert.Equal(new[] { "BILL SAVED SUCCESSFULLY" }, Ui.Messages(() => Get<Button>(f, "btnSAVE").PerformClick()));
+                Get<RadioButton>(f, "rbtnEORDER").Checked = true;
+                Get<TextBox>(f, "txtORDERNO").Text = billno;
 
                 Ui.Messages(() => Ui.DoubleClick(Grid(f), 0), DialogResult.No);
                 Assert.Equal(1, Grid(f).Rows.Count);
                 Assert.Equal("PANT", Cell(f, 1, 0));
                 Assert.Equal("1", Cell(f, 0, 0));
-                Assert.Equal("2", C<TextBox>(f, "txtSNO").Text);
-                Assert.Equal("262.50", C<TextBox>(f, "txtGROSSAMT").Text);
+                Assert.Equal("2", Get<TextBox>(f, "txtSNO").Text);
+                Assert.Equal("262.50", Get<TextBox>(f, "txtGROSSAMT").Text);
 
-                Assert.Equal(new[] { "BILL UPDATED SUCCESSFULLY" }, Ui.Messages(() => C<Button>(f, "btnSAVE").PerformClick()));
+                Assert.Equal(new[] { "BILL UPDATED SUCCESSFULLY" }, Ui.Messages(() => Get<Button>(f, "btnSAVE").PerformClick()));
                 Assert.Equal("PANT", Db.Scalar("select Particular from PCSNP_BILL where BillNo=@p0 and Session='2026-2027'", billno));
             });
         }
@@ -215,8 +215,8 @@ namespace ESTIMATE_SOFTWARE.Tests
             {
                 int net = Series("ESTIMATE NET");
                 var f = NewEstimate(Customer(), "CASH");
-                string billno = C<TextBox>(f, "txtORDERNO").Text;
-                Assert.Empty(Ui.Messages(() => C<Button>(f, "btnPRINT").PerformClick()));
+                string billno = Get<TextBox>(f, "txtORDERNO").Text;
+                Assert.Empty(Ui.Messages(() => Get<Button>(f, "btnPRINT").PerformClick()));
                 string shown = Shown(Assert.Single(Ui.OpenForms("ESTIMATEPRINT")));
                 Assert.Contains(billno, shown);
                 Assert.Contains("SHIRT", shown);
@@ -228,10 +228,10 @@ namespace ESTIMATE_SOFTWARE.Tests
                 Assert.Equal(0, Grid(f).Rows.Count);
 
                 // A print whose header cannot be written leaves no print rows and keeps the lines.
-                C<TextBox>(f, "txtCUSTNAME").Text = Customer();
+                Get<TextBox>(f, "txtCUSTNAME").Text = Customer();
                 Line(f, "CAP", "1", "100", "", "GST 5%");
-                C<TextBox>(f, "txtREMARK").Text = new string('R', 260);
-                Assert.Single(Ui.Messages(() => C<Button>(f, "btnPRINT").PerformClick()));
+                Get<TextBox>(f, "txtREMARK").Text = new string('R', 260);
+                Assert.Single(Ui.Messages(() => Get<Button>(f, "btnPRINT").PerformClick()));
                 Assert.Single(Ui.OpenForms("ESTIMATEPRINT"));
                 Assert.Equal(0, Convert.ToInt32(Db.Scalar("select count(*) from PCSNP_PRINTBILL where BillNo=@p0", billno)));
                 Assert.Equal(1, Grid(f).Rows.Count);
@@ -245,21 +245,21 @@ namespace ESTIMATE_SOFTWARE.Tests
             {
                 // A remark longer than its column (250) fails the header after the lines went in.
                 var f = NewEstimate(Customer(), "CASH");
-                string billno = C<TextBox>(f, "txtORDERNO").Text;
-                C<TextBox>(f, "txtREMARK").Text = new string('R', 260);
-                Assert.DoesNotContain("BILL SAVED SUCCESSFULLY", Assert.Single(Ui.Messages(() => C<Button>(f, "btnSAVE").PerformClick())));
+                string billno = Get<TextBox>(f, "txtORDERNO").Text;
+                Get<TextBox>(f, "txtREMARK").Text = new string('R', 260);
+                Assert.DoesNotContain("BILL SAVED SUCCESSFULLY", Assert.Single(Ui.Messages(() => Get<Button>(f, "btnSAVE").PerformClick())));
                 Assert.Equal(0, Convert.ToInt32(Db.Scalar("select count(*) from PCSNP_BILL where BillNo=@p0 and Session='2026-2027'", billno)));
                 Assert.Equal(2, Grid(f).Rows.Count);
 
                 // An update that fails the same way keeps the estimate's old lines.
                 f = NewEstimate(Customer(), "CASH");
-                billno = C<TextBox>(f, "txtORDERNO").Text;
-                Ui.Messages(() => C<Button>(f, "btnSAVE").PerformClick());
-                C<RadioButton>(f, "rbtnEORDER").Checked = true;
-                C<TextBox>(f, "txtORDERNO").Text = billno;
+                billno = Get<TextBox>(f, "txtORDERNO").Text;
+                Ui.Messages(() => Get<Button>(f, "btnSAVE").PerformClick());
+                Get<RadioButton>(f, "rbtnEORDER").Checked = true;
+                Get<TextBox>(f, "txtORDERNO").Text = billno;
                 Ui.Messages(() => Ui.DoubleClick(Grid(f), 0), DialogResult.No);
-                C<TextBox>(f, "txtREMARK").Text = new string('R', 260);
-                Assert.DoesNotContain("BILL UPDATED SUCCESSFULLY", Assert.Single(Ui.Messages(() => C<Button>(f, "btnSAVE").PerformClick())));
+                Get<TextBox>(f, "txtREMARK").Text = new string('R', 260);
+                Assert.DoesNotContain("BILL UPDATED SUCCESSFULLY", Assert.Single(Ui.Messages(() => Get<Button>(f, "btnSAVE").PerformClick())));
                 Assert.Equal(2, Convert.ToInt32(Db.Scalar("select count(*) from PCSNP_BILL where BillNo=@p0 and Session='2026-2027'", billno)));
             });
         }
@@ -270,8 +270,8 @@ namespace ESTIMATE_SOFTWARE.Tests
             Ui.Run(() =>
             {
                 var f = NewEstimate(Customer(), "CASH");
-                string billno = C<TextBox>(f, "txtORDERNO").Text;
-                Assert.Equal(new[] { "BILL SAVED SUCCESSFULLY" }, Ui.Messages(() => C<Button>(f, "btnSPRINT").PerformClick()));
+                string billno = Get<TextBox>(f, "txtORDERNO").Text;
+                Assert.Equal(new[] { "BILL SAVED SUCCESSFULLY" }, Ui.Messages(() => Get<Button>(f, "btnSPRINT").PerformClick()));
                 string shown = Shown(Assert.Single(Ui.OpenForms("ESTIMATECUSTOMER")));
                 Assert.Contains(billno, shown);
                 Assert.Contains("SHIRT", shown);
@@ -288,8 +288,8 @@ namespace ESTIMATE_SOFTWARE.Tests
                 int net = Series("ESTIMATE NET");
                 var f = Ui.Open<ESTIMATEWOP>();
                 string customer = Customer();
-                C<TextBox>(f, "txtCUSTNAME").Text = customer;
-                Assert.Equal(new[] { "ATLEAST ONE ITEM SHOULD BE IN ORDER" }, Ui.Messages(() => C<Button>(f, "btnSAVE").PerformClick()));
+                Get<TextBox>(f, "txtCUSTNAME").Text = customer;
+                Assert.Equal(new[] { "ATLEAST ONE ITEM SHOULD BE IN ORDER" }, Ui.Messages(() => Get<Button>(f, "btnSAVE").PerformClick()));
                 Assert.Equal(net, Series("ESTIMATE NET"));
                 Assert.Equal(0, Convert.ToInt32(Db.Scalar("select count(*) from PCSNP_BILLPRINT where CustomerName=@p0", customer)));
                 Assert.Equal(0, Convert.ToInt32(Db.Scalar("select count(*) from PCSNP_CUSTOMER where CustomerName=@p0", customer)));
@@ -312,7 +312,7 @@ namespace ESTIMATE_SOFTWARE.Tests
                 Assert.Equal("11", Cell(f, 12, 0));
                 Assert.Equal("5", Cell(f, 12, 1));
                 Assert.Equal("15.25", Cell(f, 12, 2));
-                Assert.Equal("31.25", C<Label>(f, "label19").Text);
+                Assert.Equal("31.25", Get<Label>(f, "label19").Text);
             });
         }
 
@@ -328,7 +328,7 @@ namespace ESTIMATE_SOFTWARE.Tests
                 Line(f, "A", "1", "101", "", code);
                 Assert.Equal("101", Cell(f, 11, 0));
                 Assert.Equal("18", Cell(f, 12, 0));
-                Assert.Equal("119.00", C<TextBox>(f, "txtGROSSAMT").Text);
+                Assert.Equal("119.00", Get<TextBox>(f, "txtGROSSAMT").Text);
             });
         }
     }

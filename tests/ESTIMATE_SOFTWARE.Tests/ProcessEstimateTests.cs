@@ -14,13 +14,13 @@ namespace ESTIMATE_SOFTWARE.Tests
     /// </summary>
     public class ProcessEstimateTests
     {
-        static T C<T>(Form f, string name) where T : class { return Ui.Get<T>(f, name); }
-        static string Text(Form f, string name) { return C<Control>(f, name).Text; }
-        static void Set(Form f, string name, string text) { C<Control>(f, name).Text = text; }
-        static DataGridView Grid(Form f) { return C<DataGridView>(f, "dgvORDER"); }
+        static T Get<T>(Form f, string name) where T : class { return Ui.Get<T>(f, name); }
+        static string Text(Form f, string name) { return Get<Control>(f, name).Text; }
+        static void Set(Form f, string name, string text) { Get<Control>(f, name).Text = text; }
+        static DataGridView Grid(Form f) { return Get<DataGridView>(f, "dgvORDER"); }
         static List<string> Click(Form f, string button, DialogResult answer = DialogResult.OK)
         {
-            return Ui.Messages(() => C<Button>(f, button).PerformClick(), answer);
+            return Ui.Messages(() => Get<Button>(f, button).PerformClick(), answer);
         }
 
         static PROCESSESTIMATE Open()
@@ -76,7 +76,7 @@ namespace ESTIMATE_SOFTWARE.Tests
 
         static void Reopen(Form f, string no)
         {
-            C<RadioButton>(f, "rbtnEORDER").Checked = true;
+            Get<RadioButton>(f, "rbtnEORDER").Checked = true;
             Assert.Empty(Ui.Messages(() => Set(f, "txtORDERNO", no)));
         }
 
@@ -96,9 +96,9 @@ namespace ESTIMATE_SOFTWARE.Tests
             Ui.Run(() =>
             {
                 var f = Open();
-                Assert.Contains("CASH", C<ComboBox>(f, "cmbSMODE").Items.Cast<object>().Select(x => x.ToString()));
-                Assert.Contains("GST 18% INC", C<ComboBox>(f, "cmbGST").Items.Cast<object>().Select(x => x.ToString()));
-                Assert.True(C<RadioButton>(f, "rbtnCRORDER").Checked);
+                Assert.Contains("CASH", Get<ComboBox>(f, "cmbSMODE").Items.Cast<object>().Select(x => x.ToString()));
+                Assert.Contains("GST 18% INC", Get<ComboBox>(f, "cmbGST").Items.Cast<object>().Select(x => x.ToString()));
+                Assert.True(Get<RadioButton>(f, "rbtnCRORDER").Checked);
                 Assert.Equal(Next(f, "ESTIMATE NET"), Text(f, "txtORDERNO"));
                 Set(f, "cmbBILLTYPE", "DISCOUNT");
                 Assert.Equal(Next(f, "ESTIMATE DISCOUNT"), Text(f, "txtORDERNO"));
@@ -122,7 +122,7 @@ namespace ESTIMATE_SOFTWARE.Tests
                 // A lone decimal point typed into the taxable or GST box counts as empty on leaving it.
                 foreach (string box in new[] { "txtTAXAMT", "txtGST" })
                 {
-                    Ui.Leave(C<TextBox>(f, box), ".", C<TextBox>(f, "txtREMARK"));
+                    Ui.Leave(Get<TextBox>(f, box), ".", Get<TextBox>(f, "txtREMARK"));
                     Assert.Equal("0.00", Text(f, box));
                 }
             });
@@ -365,7 +365,7 @@ namespace ESTIMATE_SOFTWARE.Tests
                 var f = Open();
                 Assert.Empty(AddLine(f, "D1", "3", "100", code));
                 Assert.Equal("300.00", Text(f, "txtTAXAMT"));
-                Assert.Empty(Ui.Messages(() => Ui.Key(f, C<Control>(f, "txtDNO"), Keys.Return)));
+                Assert.Empty(Ui.Messages(() => Ui.Key(f, Get<Control>(f, "txtDNO"), Keys.Return)));
                 Assert.Equal("90.00", Grid(f)[4, 0].Value.ToString());
                 Assert.Equal("30.00", Grid(f)[10, 0].Value.ToString());
                 Assert.Equal("270.00", Text(f, "txtTAXAMT"));
@@ -375,10 +375,10 @@ namespace ESTIMATE_SOFTWARE.Tests
                 // Leaving the miscellaneous box takes the discount off packing, GST and
                 // miscellaneous once: a lone point counts as none, and leaving again changes nothing.
                 Set(f, "txtPCKCHARGE", "50");
-                Ui.Leave(C<TextBox>(f, "txtMISCELLANEOUS"), ".", C<TextBox>(f, "txtREMARK"));
+                Ui.Leave(Get<TextBox>(f, "txtMISCELLANEOUS"), ".", Get<TextBox>(f, "txtREMARK"));
                 Assert.Equal("0.00", Text(f, "txtMISCELLANEOUS"));
-                Ui.Leave(C<TextBox>(f, "txtMISCELLANEOUS"), "10", C<TextBox>(f, "txtREMARK"));
-                Ui.Leave(C<TextBox>(f, "txtMISCELLANEOUS"), Text(f, "txtMISCELLANEOUS"), C<TextBox>(f, "txtREMARK"));
+                Ui.Leave(Get<TextBox>(f, "txtMISCELLANEOUS"), "10", Get<TextBox>(f, "txtREMARK"));
+                Ui.Leave(Get<TextBox>(f, "txtMISCELLANEOUS"), Text(f, "txtMISCELLANEOUS"), Get<TextBox>(f, "txtREMARK"));
                 Assert.Equal("45.00|29.16|9.00|335.16", Text(f, "txtPCKCHARGE") + "|" + Text(f, "txtGST") + "|" + Text(f, "txtMISCELLANEOUS") + "|" + Text(f, "txtGROSSAMT"));
             });
         }
@@ -426,7 +426,7 @@ namespace ESTIMATE_SOFTWARE.Tests
                 string no = Text(f, "txtORDERNO");
                 TwoLines(f);
                 Assert.Empty(Click(f, "btnSAVE"));
-                var tip = C<ToolTip>(f, "tooltip");
+                var tip = Get<ToolTip>(f, "tooltip");
                 var window = (Control)typeof(ToolTip).GetField("tooltip_window", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(tip);
                 Assert.Equal("CUSTOMER NAME SHOULDN'T EMPTY", window.Text);
                 Assert.Equal(0, Count("PCSNP_BILL", "BillNo=@p0", no));
