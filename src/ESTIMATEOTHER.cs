@@ -325,12 +325,12 @@ namespace ESTIMATE_SOFTWARE
             // KeyPreview on the form.
             if (e.KeyCode == Keys.Escape)
             {
-                DialogResult dsresult = MessageBox.Show("Do You want to Close ?", "Warning", MessageBoxButtons.OKCancel, MessageBoxIcon.Asterisk);
-                if (dsresult == DialogResult.OK)
+                DialogResult dr = MessageBox.Show("Do You want to Close ?", "Warning", MessageBoxButtons.OKCancel, MessageBoxIcon.Asterisk);
+                if (dr == DialogResult.OK)
                 {
                     this.Close();
                 }
-                if (dsresult == DialogResult.Cancel)
+                if (dr == DialogResult.Cancel)
                 {
                     return;
                 }
@@ -677,9 +677,9 @@ namespace ESTIMATE_SOFTWARE
             try
             {
                 //--------MESSAGE BOX COMES WHILE CLICKING DATAGRIDVIEW ROW HEADER----------
-                DialogResult dsresult = MessageBox.Show("What you want to do ?", "Modify/Delete Particular", MessageBoxButtons.YesNoCancel, MessageBoxIcon.Question);
+                DialogResult dr = MessageBox.Show("What you want to do ?", "Modify/Delete Particular", MessageBoxButtons.YesNoCancel, MessageBoxIcon.Question);
                 //------------IF YES IS CLICKED, PARTICULAR NAME, BOX, QTY, UOM, RATE IS TO BE TRANSFER TO TEXTBOX "TO BE MODIFY"---------
-                if (dsresult == DialogResult.Yes)
+                if (dr == DialogResult.Yes)
                 {
                     // The row to modify is the current cell's row, while the values below come
                     // from the clicked header row e.RowIndex; the two are normally the same after
@@ -695,7 +695,7 @@ namespace ESTIMATE_SOFTWARE
                     cmbGST.Text = dgvORDER[7, e.RowIndex].Value.ToString();
                 }
                 //--------------if NO is cliked getting down the amt from gross amt --const tax from TAXAMT ---- DELETE THE PARTICULAR NAME=====
-                if (dsresult == DialogResult.No)
+                if (dr == DialogResult.No)
                 {
                     // After a deletion the rows are renumbered from 1 in grid order, so serials
                     // stay gapless; with rows 1, 2, 3 and row 2 removed, the rest become 1 and 2
